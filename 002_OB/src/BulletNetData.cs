@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no synced fields.
+/// </summary>
+public class BulletNetData : ReflectData
+{
+}

@@ -1,0 +1,43 @@
+using System;
+using DotNetty.Buffers;
+using DotNetty.Transport.Channels;
+using DotNetty.Common.Utilities;
+using DotNetty.Transport.Channels.Sockets;
+
+public class ClientUdpHandler : ChannelHandlerAdapter
+{
+	private GateManager gate = null;
+
+	public override void ChannelRegistered(IChannelHandlerContext context)
+	{
+		gate = GateManager.Instance;
+	}
+
+	public override void ChannelRead(IChannelHandlerContext context, object message)
+	{
+		DatagramPacket packet = message as DatagramPacket;
+
+		RecvProtoEvent ev = ProtoClientDecoder.Decode(packet.Content);
+
+		if (ev != null)
+		{
+			if (ev.id == ProtoDef.LoginClientReq)
+			{
+				ClientLoginReqEvent loginEv = new ClientLoginReqEvent(ev.userid);
+				loginEv.channel = context.Channel;
+				gate.PostEvent(gate.GetEventServiceID(EventDef.ClientLoginReq), loginEv);
+			}
+			else
+			{
+				gate.PostEvent(gate.GetEventServiceID(ev.id), ev);
+			}
+		}
+
+		ReferenceCountUtil.Release(message);
+	}
+
+	public override void ExceptionCaught(IChannelHandlerContext context, Exception exception)
+	{
+		Shell.LogError_Game(LogType.Log_GameProc, 0, "{0}\n{1}", exception.Message, exception.StackTrace);
+	}
+}

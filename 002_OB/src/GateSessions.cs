@@ -1,0 +1,119 @@
+using DotNetty.Transport.Channels;
+using System.Net;
+
+public class GateSession
+{
+    const int m_maxRoomSession = 200;
+    const int m_maxTempSession = 200;
+
+    SessionItem[] m_session = new SessionItem[m_maxRoomSession];
+
+    public bool AddLockedSession(int _userid,EndPoint _udpEndPoint, IChannel _tcpChannel)
+    {
+        SessionItem item = new SessionItem();
+        item.locked = true;
+        item.userid = _userid;
+        item.udpEndPoint = _udpEndPoint;
+        item.tcpChannel = _tcpChannel;
+        if( m_session[ _userid] == null)
+        {
+            m_session[ _userid] = item;
+            return true;
+        }
+
+        return false;
+    }
+
+    public void LockSession(int _userid)
+    {
+        if (_userid <= 0 || _userid >= m_maxRoomSession)
+            return;
+        if (m_session[_userid] == null)
+            return;
+        m_session[_userid].locked = true;
+    } 
+
+    public SessionItem GetSession(int _userid)
+    {
+        return m_session[_userid];
+    }
+
+    public void UnlockSession(int _userid)
+    {
+        if( m_session[_userid] == null)
+            return;
+        m_session[_userid].locked = false;
+    }
+
+    public void RemoveSession(int _userid)
+    {
+        if (m_session[_userid] != null)
+        {
+            if (m_session[_userid].tcpChannel != null)
+            {
+                ClientStatusNotifyEvent ev = new ClientStatusNotifyEvent(_userid);
+                ev.clientID = _userid;
+                ev.status = 2;
+                GateManager.Instance.PostEvent(2, ev);
+                m_session[_userid].tcpChannel.CloseAsync();
+                m_session[_userid].tcpChannel = null;
+            }
+        }
+        m_session[_userid] = null;
+    }
+
+    public int RemoveSessionByTcpChannel(IChannel _channel)
+    {
+        int userid = -1;
+        if( _channel == null)
+            return userid;
+  
+        for (int i = 0; i < m_maxRoomSession; i++)
+        {
+            if (m_session[i] != null && _channel == m_session[i].tcpChannel)
+            {
+                userid = i;
+                m_session[i].tcpChannel.CloseAsync();
+                m_session[i].tcpChannel = null;
+                m_session[i] = null;
+                break;
+            }
+        }
+        return userid;
+    }
+
+    public void ClearSession()
+    {
+        for (int i = 0; i < m_maxRoomSession; i++)
+        {
+            m_session[i] = null;
+        }
+    }
+
+    public int GetUserIdByChannel(IChannel channel)
+    {
+        int clientid = -1;
+        for (int i = 0; i < m_maxRoomSession; i++)
+        {
+            if(m_session[i] != null)
+            {
+                if (m_session[i].tcpChannel == channel)
+                {
+                    clientid = i;
+                    break;
+                }
+            }
+        }
+        return clientid;
+    }
+
+}
+
+public class SessionItem
+{
+    public bool locked;
+    public int userid;
+    public uint robotIdentifier;//机器人身份标识（当收到第一条机器人消息的时候设置）
+    public EndPoint udpEndPoint;
+    public IChannel tcpChannel;
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Holds one sync table for each of the six robot types, rebuilt on every LoadConfig.
+/// </summary>
+public class RobotInitTableConfig
+{
+    private static Dictionary<int,RobotConfigSyncTab> m_dic = null;
+
+    private RobotInitTableConfig() { }
+
+    private static RobotInitTableConfig m_instance;
+    public static RobotInitTableConfig Instance
+    {
+        get
+        {
+            if (m_instance == null)
+            {
+                m_instance = new RobotInitTableConfig();
+            }
+            return m_instance;
+        }
+    }
+
+    public static  void LoadConfig()
+    {
+        m_dic = new Dictionary<int, RobotConfigSyncTab>();
+        // Add throws if two of these enum members have the same value.
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_SOLDIER, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_SOLDIER));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_SAPPER, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_SAPPER));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_CARLOS, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_CARLOS));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_ALLLION, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_ALLLION));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_WHEELED, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_WHEELED));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_BASE, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_BASE));
+    }
+
+    /// <summary>
+    /// Returns null for types without a table. It throws if LoadConfig has not run yet, because
+    /// m_dic is still null.
+    /// </summary>
+    public static RobotConfigSyncTab GetRobotInitTable(int robotType)
+    {
+        if(m_dic.ContainsKey(robotType))
+        {
+            return m_dic[robotType];
+        }
+
+        return null;
+    }
+}

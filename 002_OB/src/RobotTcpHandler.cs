@@ -1,0 +1,10 @@
+using DotNetty.Buffers;
+using DotNetty.Transport.Channels;
+
+public class RobotTcpHandler
+{
+
+	public RobotTcpHandler()
+	{
+	}
+}
