@@ -1,4 +1,3 @@
-using ServiceStack.Redis.Generic;
 
 /// <summary>
 /// 一血通报机制

@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.Collections.Generic;
-using ServiceStack.Redis;
 using SimulatorClientProto;
 /// <summary>
 /// 模拟器网络对象生命周期管理器

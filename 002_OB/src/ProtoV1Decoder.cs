@@ -57,7 +57,7 @@ public static class ProtoV1Decoder
         // The crc16 sits right after the body and is read as little-endian; the reader index is
         // then restored so the rest of the parsing starts from the header.
         input.SkipBytes(headerLen + header.datalen);
-        ushort crc16Value = input.ReadUnsignedShort();
+        ushort crc16Value = input.ReadUnsignedShortLE();
         input.ResetReaderIndex();
 
 

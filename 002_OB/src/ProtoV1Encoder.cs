@@ -100,7 +100,7 @@ public static class ProtoV1Encoder
         //6.计算协议CRC16
         ushort crc16 = CRCCheck.GetCRC16(buf.Array, buf.ArrayOffset + coderbufIndex, headerLen + dataLen);
         // The CRC16 trails the frame, so a frame is headerLen + dataLen + 2 bytes.
-        buf.WriteUnsignedShort(crc16);
+        buf.WriteUnsignedShortLE(crc16);
 
         return buf;//字节缓冲
     }
@@ -164,7 +164,7 @@ public static class ProtoV1Encoder
 
         //6.计算协议CRC16
         ushort crc16 = CRCCheck.GetCRC16(buf.Array, buf.ArrayOffset + coderbufIndex, headerLen + dataLen);
-        buf.WriteUnsignedShort(crc16);
+        buf.WriteUnsignedShortLE(crc16);
 
         return buf;//字节缓冲
     }

@@ -41,7 +41,7 @@ public static class ProtoV3Decoder
         //crc16 check
         input.ResetReaderIndex();
         input.SkipBytes( headerLen + header.datalen );
-        ushort crc16 = input.ReadUnsignedShort();
+        ushort crc16 = input.ReadUnsignedShortLE();
         input.ResetReaderIndex();
         if (crc16 != CRCCheck.GetCRC16(input.Array, input.ArrayOffset + index, headerLen + header.datalen ) )
         {

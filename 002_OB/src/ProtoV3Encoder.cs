@@ -65,7 +65,7 @@ public static class ProtoV3Encoder
 
 
         ushort crc16 = CRCCheck.GetCRC16(output.Array, output.ArrayOffset + index, headerLen + datalen);
-        output.WriteUnsignedShort( crc16 );
+        output.WriteUnsignedShortLE( crc16 );
 
         return output;
     }

@@ -46,7 +46,7 @@ public static class ProtoV3QueryEncoder
             buffer.WriteBytes(databytes);
 
         ushort crc16 = CRCCheck.GetCRC16(buffer.Array, buffer.ArrayOffset + index, headerLen + len);
-        buffer.WriteUnsignedShort(crc16);
+        buffer.WriteUnsignedShortLE(crc16);
 
         return buffer;
     }
