@@ -32,7 +32,7 @@ public class NetObject : BaseNetObject
                 SyncProto proto = new SyncProto();
                 proto.NetWorkId = netId;
                 proto.JsonContent = message;
-                proto.RouteType = 1;
+                proto.RouteType = SyncProto.Types.RouteType.ServerToClient;
                 // The sync message is addressed to user 122.
                 PostProto(ProtoDef.SyncProto, proto, 122);
             }

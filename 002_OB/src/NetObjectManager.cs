@@ -296,7 +296,7 @@ public class NetObjectManager:GameServiceObject
         // Only route type 2 is handled; other route types are dropped.
         switch (syncProto.RouteType)
         {
-            case 2: //客户端发送
+            case SyncProto.Types.RouteType.ClientToClient: //客户端发送
                 // Unknown net ids are still forwarded; only the local copy update is skipped.
                 if (m_dic.ContainsKey(syncProto.NetWorkId))
                 {
