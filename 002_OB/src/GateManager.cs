@@ -76,6 +76,15 @@ public class GateManager : GateServiceObject
 
         EP_SERVER_LOG = new IPEndPoint(IPAddress.Parse(IPConfig.LogIPAddress), 62103);
         EP_SERVER_MAP = new IPEndPoint(IPAddress.Parse(IPConfig.MapIPAddress), 62104);
+        // A device endpoint named by an element of the same file (<EP_SUPPLY_RED1 ip="..."/>) takes
+        // that address and keeps its port.
+        System.Xml.XmlDocument ipDoc = new System.Xml.XmlDocument();
+        ipDoc.Load("./Config/" + ipAddressConfig);
+        foreach (System.Reflection.FieldInfo field in typeof(GateManager).GetFields())
+        {
+            if (field.FieldType == typeof(IPEndPoint) && ipDoc.DocumentElement[field.Name] != null)
+                field.SetValue(this, new IPEndPoint(IPAddress.Parse(ipDoc.DocumentElement[field.Name].GetAttribute("ip")), ((IPEndPoint)field.GetValue(this)).Port));
+        }
         AddEvent(EventDef.Register_AddEvent_SvcID, OnRegister_AddEvent_SvcID);
         AddEvent(EventDef.SendProto, OnSendProto);
         AddEvent(EventDef.RemoveSession, OnRemoveSession);

@@ -172,6 +172,7 @@ public class RobotsConfig
     public static void LoadRobotsDataConfig(string csvpath)
     {
         m_robotsDataConfigItems = new List<RobotDataConfigItem>();
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         string csvRobotDataConfigContent = File.ReadAllText(csvpath, Encoding.GetEncoding("gb2312"));
         StringReader reader = new StringReader(csvRobotDataConfigContent);
         string line;           
