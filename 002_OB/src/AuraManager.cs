@@ -146,3 +146,67 @@ public class BlueSmallRuneAura : BaseAura
         Destroy(this);
     }
 }
+
+/// <summary>
+/// Holds the one running aura of each kind per team. Adding an aura replaces a running one of the
+/// same kind, so its time starts again; an aura clears its own slot when it ends.
+/// </summary>
+public class AuraManager
+{
+    private static AuraManager m_instance;
+    public static AuraManager Instance
+    {
+        get
+        {
+            if (m_instance == null)
+            {
+                m_instance = new AuraManager();
+            }
+            return m_instance;
+        }
+    }
+
+    public BaseAura RedBigRuneAura;
+    public BaseAura RedSmallRuneAura;
+    public BaseAura BlueBigRuneAura;
+    public BaseAura BlueSmallRuneAura;
+
+    private AuraManager()
+    {
+    }
+
+    public void AddRedBigRuneAura()
+    {
+        if (RedBigRuneAura != null)
+            RedBigRuneAura.DestroySelfCompletely();
+        RedBigRuneAura = NewAura(new RedBigRuneAura());
+    }
+
+    public void AddRedSmallRuneAura()
+    {
+        if (RedSmallRuneAura != null)
+            RedSmallRuneAura.DestroySelfCompletely();
+        RedSmallRuneAura = NewAura(new RedSmallRuneAura());
+    }
+
+    public void AddBlueBigRuneAura()
+    {
+        if (BlueBigRuneAura != null)
+            BlueBigRuneAura.DestroySelfCompletely();
+        BlueBigRuneAura = NewAura(new BlueBigRuneAura());
+    }
+
+    public void AddBlueSmallRuneAura()
+    {
+        if (BlueSmallRuneAura != null)
+            BlueSmallRuneAura.DestroySelfCompletely();
+        BlueSmallRuneAura = NewAura(new BlueSmallRuneAura());
+    }
+
+    // The aura may end before its Start has run, so it knows its manager from the outset.
+    private BaseAura NewAura(BaseAura aura)
+    {
+        aura.m_auraMgr = this;
+        return aura;
+    }
+}

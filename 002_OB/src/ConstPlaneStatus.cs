@@ -1,4 +1,3 @@
-using RMProto;
 using System.Runtime.InteropServices;
 
 /// <summary>

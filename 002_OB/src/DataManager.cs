@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using SelvaVel.Config;
-using SelvaVel.DataStruct;
-using SelvaVel.RMNet;
 
 public class DataManager
 {

@@ -1,4 +1,3 @@
-using SelvaVel.DataStruct;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System.Net.Sockets;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using ClientCmd = ProtoMessage.ClientCmd;
-using CombatUnitType = ProtoMessage.CombatUnitType;
 
 public class GameManager : GameServiceObject
 {

@@ -1,4 +1,3 @@
-using GameLogic;
 
 /// <summary>
 /// Stun: the robot loses power for the whole buff and gets it back when the buff expires.

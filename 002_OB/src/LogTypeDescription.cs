@@ -1,4 +1,3 @@
-using SelfDefineProtocol;
 using System.Collections.Generic;
 
 public class LogTypeDescription

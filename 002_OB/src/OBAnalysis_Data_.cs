@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using RMNetwork;
-using RMProto;
 /// <summary>
 /// Holds no fields. OBAnalysisResult groups instances into red and blue lists.
 /// </summary>

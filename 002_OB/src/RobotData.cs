@@ -1,4 +1,3 @@
-using RobotStatus;
 using System.Collections.Generic;
 
 /// <summary>

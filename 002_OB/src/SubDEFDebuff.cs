@@ -1,4 +1,3 @@
-using GameLogic;
 /// <summary>
 /// Multiplies damage by m_subPercent, which is a multiplier rather than a reduction: 1.2 increases
 /// damage by 20%.

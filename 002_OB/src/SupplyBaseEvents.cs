@@ -71,3 +71,10 @@ public class SupplyExportEvent : SupplyBaseEvent
         val = _val;
     }
 }
+
+public class SupplyClearEvent : SupplyBaseEvent
+{
+    public SupplyClearEvent() : base(SupplyEventId.clear)
+    {
+    }
+}

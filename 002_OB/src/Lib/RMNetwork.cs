@@ -1,0 +1,27 @@
+namespace RMNetwork
+{
+    /// <summary>
+    /// Field devices and servers by the names NetworkingInitHandler gives them, each the UserID of
+    /// the device at the endpoint it is paired with.
+    /// </summary>
+    public enum UserID
+    {
+        ID_IR_REDHP = global::UserID.ENV_SUPPLY_RED1,
+        ID_IR_REDBU = global::UserID.ENV_SUPPLY_RED2,
+        ID_IR_BLUEHP = global::UserID.ENV_SUPPLY_BLUE1,
+        ID_IR_BLUEBU = global::UserID.ENV_SUPPLY_BLUE2,
+        ID_ATK_RUNE_EXT = global::UserID.ENV_MAINBUFF1,
+        ID_ATK_RUNE_DET = global::UserID.ENV_MAINBUFF2,
+        ID_AIRPORT = global::UserID.ENV_AIRPORT1,
+        ID_BODYLIGHT = global::UserID.ENV_AIRPORT2,
+        ID_ELEVATOR = global::UserID.ENV_ISLAND,
+        ID_LED_LIFT_RED_0 = global::UserID.ENV_REDLIFT1,
+        ID_LED_LIFT_RED_1 = global::UserID.ENV_REDLIFT2,
+        ID_LED_LIFT_BLUE_0 = global::UserID.ENV_BLUELIFT1,
+        ID_LED_LIFT_BLUE_1 = global::UserID.ENV_BLUELIFT2,
+        ID_LED_FLYDART_RED = global::UserID.ENV_REDFLYCAT,
+        ID_LED_FLYDART_BLUE = global::UserID.ENV_BLUEFLYCAT,
+        ID_LOG = global::UserID.ServerLog,
+        ID_MAP = global::UserID.ServerMap,
+    }
+}
