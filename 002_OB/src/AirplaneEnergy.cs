@@ -153,7 +153,7 @@ public class AirplaneEnergy : GameServiceObject
 
     public void OnPowerOn(RecvProtoEvent ev)
     {
-        WidgetCtrl.AirplaneCtrlReq proto = (WidgetCtrl.AirplaneCtrlReq)ev.proto;
+        AirplaneCtrlReq proto = (AirplaneCtrlReq)ev.proto;
         if (proto.robotid != robotID)
             return;
         if (!m_data.robots[robotID].m_robotStateMachine.JOINSTATE)
@@ -230,7 +230,7 @@ public class AirplaneEnergy : GameServiceObject
 
     private void SendAirplaneProto()
     {
-        WidgetCtrl.AirplaneStatusNotify notify = new WidgetCtrl.AirplaneStatusNotify();
+        AirplaneStatusNotify notify = new AirplaneStatusNotify();
         notify.curEnery = (int)m_curEnergy;
         notify.curStatus = (byte)curStatus;
         notify.curAttackBullets = curBulletNum;

@@ -52,6 +52,23 @@ public class HpChangeType
     public const int SERVER_RESET = 16;
     public const int RECOVER_GUARD_KILL = 17;
 
+    // The same codes by the names Robot uses.
+    public const int HpChangeType_Bullet = HIT_BULLET;
+    public const int HpChangeType_Golfhit = HIT_GOLF;
+    public const int HpChangeType_Crash = HIT_CRASH;
+    public const int HpChangeType_Guard = HIT_GUN;
+    public const int HpChangeType_Warning = WARNING;
+    public const int HpChangeType_Overpower = OVER_POWER;
+    public const int HpChangeType_Overfreq = OVER_FREQ;
+    public const int HpChangeType_Overspeed = OVER_SPEED;
+    public const int HpChangeType_Overheat = OVER_HEAT;
+    public const int HpChangeType_RobotOffline = MODULE_OFFLINE;
+    public const int HpChangeType_WIFIOffline = WIFI_OFFLINE;
+    public const int HpChangeType_Server = SERVER_KILL;
+    public const int HpChangeType_SapperSelfAdd = RECOVER_SAPPER;
+    public const int HpChangeType_Heal2 = RECOVER_RFID;
+    public const int HpChangeType_GuardKill = RECOVER_GUARD_KILL;
+
     /// <summary>
     /// Indexed by the HpChangeType code: index 0 is an entry for no type, and the array runs to 17,
     /// so a new code needs a matching string at the same position.
@@ -153,6 +170,15 @@ public class RobotType
     public const byte BASESTATION = 128;    //基地机器人
     public const byte ROBOT_BUT_BASE = 254; //除基地机器人之外的所有机器人
     public const byte ROBOT_TYPE_ALL = 255; //全部类型
+
+    // The same types by the names RobotManager and the base station use.
+    public const byte Infantry = INFANTRY;
+    public const byte Hero = HERO;
+    public const byte Engineer = SAPPER;
+    public const byte Guard = GUARD;
+    public const byte Drone = AIRPLANE;
+    public const byte GuardBase = BASESTATION;
+    public const byte baseDev = BASESTATION;
 }
 /// <summary>
 /// 设备类型
@@ -227,6 +253,7 @@ public class ClientStatus
 {
     public const int ONLINE = 1;
     public const int OFFLINE = 2;
+    public const int Online = ONLINE;
 }
 public class BuffID
 {

@@ -95,7 +95,7 @@ public class DeviceModule : GameServiceObject
         // Bases are logged but never lose HP for offline parts.
         if (m_rdata.id == (int)RobotIDs.RBTID_RedBase || m_rdata.id == (int)RobotIDs.RBTID_BlueBase)
         {
-            Shell.LogError_Game(TCPGameServer.Logger.LogType.Log_Robot, m_rdata.id, "基地模块离线，扣血为0");
+            Shell.LogError_Game(LogType.Log_Robot, m_rdata.id, "基地模块离线，扣血为0");
             return;
         }
         if(totalSubHp > 0)

@@ -62,6 +62,9 @@ public class EventDef
     /// </summary>
     public static int Robotdeath = 519;
     public static int EnergyRuneRFIDNotify = 520;
+    // The events the buffs post, by the names they post them under.
+    public static int LightEffect = LightEffectCtr;
+    public static int ResurgenceLocStateChange = ResurgenceLocEnv;
 
     public static int OBEventPostReq = 601;
     public static int GameSystermPostEventReq = 602;

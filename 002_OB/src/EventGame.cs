@@ -66,7 +66,7 @@ public class GameInfoDataReqEvent : BaseEvent
 {
     public GameInfoDataReqEvent(int _userid) : base(EventDef.GameInfoDataReq, _userid) { }
 
-    public GameInfoData gameInfoData = null;
+    public GameInfoData gameInfoData;
  
 }
 
@@ -74,7 +74,7 @@ public class RobotStatusReqEvent : BaseEvent
 {
     public RobotStatusReqEvent(int _userid) : base(EventDef.RobotStatusReq, _userid) { }
 
-    public RobotStatusData robotStatusData = null;
+    public RobotStatusData robotStatusData;
 
 }
 
@@ -82,13 +82,16 @@ public class AttackSrcDataReqEvent : BaseEvent
 {
     public AttackSrcDataReqEvent(int _userid) : base(EventDef.AttackSrcDataReq, _userid) { }
 
-    public AttackSrcData attackSrcData = null;
+    public AttackSrcData attackSrcData;
 
 }
 
 public class GameResultDataReqEvent : BaseEvent
 {
     public GameResultDataReqEvent(int _userid) : base(EventDef.GameResultDataToRecord, _userid) { }
+
+    // What to do with the result, carried as the event's userid.
+    public enum Type { Save = 1 }
 
     public GameResultData resultGameData = null;
 
@@ -98,7 +101,7 @@ public class RobotDeadReqEvent : BaseEvent
 {
     public RobotDeadReqEvent(int _userid) : base(EventDef.RobotDeadToRecord, _userid) { }
 
-    public RobotRobotDeadInfo robotDeadInfoData = null;
+    public RobotRobotDeadInfo robotDeadInfoData;
 
 }
 
@@ -106,7 +109,7 @@ public class RobotKillInfoEvent : BaseEvent
 {
     public RobotKillInfoEvent(int _userid) : base(EventDef.KillInfoToRecord, _userid) { }
 
-    public KillInfo robotKillInfo = null;
+    public KillInfo robotKillInfo;
 
 }
 
@@ -114,14 +117,14 @@ public class BuffToRecordEvent : BaseEvent
 {
     public BuffToRecordEvent(int _userid) : base(EventDef.BuffToRecord, _userid) { }
 
-    public RecordBuffInfo recordBuffInfo =null;
+    public RecordBuffInfo recordBuffInfo;
 }
 
 public class UpgradeInfoEvent : BaseEvent
 {
     public UpgradeInfoEvent(int _userid) : base(EventDef.UpgradeToRecord, _userid) { }
 
-    public UpgradeInfo upgradeInfo =null;
+    public UpgradeInfo upgradeInfo;
 }
 
 public class ClearRecordEvent : BaseEvent

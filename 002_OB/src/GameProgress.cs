@@ -2,6 +2,9 @@ using System;
 
 public class GameProgress : GameServiceObject
 {
+    // Stages by the names the ground lights use: the battle, and its end with a winner.
+    public const int Fight = GameProgressType.BATTLE;
+    public const int EndWinner = GameProgressType.BATTLE_VALIDATE;
     ProgressBaseState m_curState;                   // 当前状态
 
     private DataManager m_data = DataManager.Instance;

@@ -255,7 +255,7 @@ public class GateManager : GateServiceObject
         IByteBuffer data = null;
         if (ev.bUDPReliable && DataManager.Instance.GameStyle == EGameStyle.RMUT)
         {
-            data = ProtoV1Encoder.Encode(ev, out seq);
+            data = ProtoV1Encoder.Encode(ev, ref seq);
         }
         else
         {
@@ -290,7 +290,7 @@ public class GateManager : GateServiceObject
         IByteBuffer data = null;
         if (ev.bUDPReliable && DataManager.Instance.GameStyle == EGameStyle.RMUT)
         {
-            data = ProtoV1Encoder.Encode(ev, out seq);
+            data = ProtoV1Encoder.Encode(ev, ref seq);
         }
         else
         {

@@ -151,7 +151,7 @@ public class GroundLightEnvBaseDevice : GameServiceObject
     // 比赛流程切换
     void OnNotifyGameProgress(NotifyGameProgressEvent ev)
     {
-        GameProgress progress = (GameProgress)ev.progress;
+        int progress = ev.progress;
         if (progress == GameProgress.Fight)
         {
             baseDevice = GroundLightBaseDeviceBasic;

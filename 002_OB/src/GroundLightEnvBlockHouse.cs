@@ -35,7 +35,7 @@ public class GroundLightEnvBlockHouse : GameServiceObject
     // 比赛流程切换
     void OnNotifyGameProgress(NotifyGameProgressEvent ev)
     {
-        GameProgress progress = (GameProgress)ev.progress;
+        int progress = ev.progress;
         if (progress == GameProgress.Fight)
         {
             blockHouse = GroundLightRecoPointStatePlay;

@@ -81,3 +81,12 @@ public enum Warning
     Orange = WarningLevel.LEVEL_TWO,
     Red = WarningLevel.LEVEL_TWO + 1,
 }
+
+/// <summary>
+/// Which blood a death is in the OB death event: the first blood, or none for later deaths.
+/// </summary>
+public enum Solicit
+{
+    Normal = OB.RobotDeathNotify.Types.Blood.Invalid,
+    First = OB.RobotDeathNotify.Types.Blood.One,
+}

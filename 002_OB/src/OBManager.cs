@@ -307,7 +307,7 @@ public class OBManager : GameServiceObject
     /// </summary>
     public void SendOBEventLostIncincible(int teamID)
     {
-        if (m_data.progress != (int)OB.GameStatus.Battling)
+        if (m_data.progress != (int)OB.GameStatus.Battle)
             return;
         OB.Event evt = new OB.Event();
         evt.BaseLostIncincibleBuff = new OB.BaseLostIncincibleBuff();

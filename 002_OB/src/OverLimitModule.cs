@@ -150,7 +150,7 @@ public class OverLimitModule : GameServiceObject
         float overPercent = 0;
         int totalDamage = 0;
         float realDamageValue = 0;
-        if (weaponFireEvent.bullet_type == BulletType.B_GOLF)
+        if (weaponFireEvent.bullet_type == (byte)SimulatorClientProto.BulletType.Golf)
         {
             overSpeed = weaponFireEvent.speed - m_rdata.fixBigSpeed;
             if (overSpeed <= 0)
@@ -173,7 +173,7 @@ public class OverLimitModule : GameServiceObject
                 realDamageValue = m_rdata.fixHp * 0.5f;
             }
         }
-        else if (weaponFireEvent.bullet_type == BulletType.B_BULLET_17)
+        else if (weaponFireEvent.bullet_type == (byte)SimulatorClientProto.BulletType.Bullet)
         {
             overSpeed = weaponFireEvent.speed - m_rdata.fixSmallSpeed;
             if (overSpeed <= 0)
@@ -342,7 +342,7 @@ public class OverLimitModule : GameServiceObject
         float realDamageValue = 0;
         float overHeatEnergy = 0; //超热量值
         //小弹丸
-        if (weaponFireEvent.bullet_type == BulletType.B_BULLET_17)
+        if (weaponFireEvent.bullet_type == (byte)SimulatorClientProto.BulletType.Bullet)
         {
             if(m_rdata.fixSmallHeatEnergy < 0)
             {
@@ -368,7 +368,7 @@ public class OverLimitModule : GameServiceObject
             m_rdata.curSmallHeatEnergy = SecondStageHeatThreashold * m_rdata.fixSmallHeatEnergy;
             overHeatEnergy = m_rdata.curSmallHeatEnergy;
         }
-        else if (weaponFireEvent.bullet_type == BulletType.B_GOLF)
+        else if (weaponFireEvent.bullet_type == (byte)SimulatorClientProto.BulletType.Golf)
         {
             if(m_rdata.fixBigHeatEnergy < 0)
             {

@@ -322,7 +322,7 @@ public class RecordManager : GameServiceObject
         if (ev.mainType == 3)
         {
             int killerid = m_recordData.dmgSrcList.Count() - 1;
-            DetectKiller detectKiller = new DetectKiller(ev);
+            DetectKiller detectKiller = new DetectKiller((RecordDeathEvent)ev);
         }
     }
 

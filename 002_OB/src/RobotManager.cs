@@ -1469,7 +1469,7 @@ public class RobotManager:GameServiceObject
             ProtoV3Header header = (ProtoV3Header)ev.header;
             QueryRobotInfoResult ack = (QueryRobotInfoResult)ev.proto;
 
-            switch ((RobotType)header.robot.type)
+            switch (header.robot.type)
             {
                 case RobotType.Infantry:
                     Shell.LogWarning_Debug(LogType.Log_Robot, header.robot.id, "机器人ID:{0} 机器人类型:步兵", header.robot.id);

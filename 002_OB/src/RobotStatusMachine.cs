@@ -7,6 +7,12 @@
 /// </summary>
 public class RobotStatusMachine : GameServiceObject
 {
+    // Death sub-states by RobotDeathType: retracted by a server kill, or waiting to be reborn.
+    public enum DeathSubState
+    {
+        Retract = RobotDeathType.DeathByServerKill,
+        WaitingForReborn = RobotDeathType.Reliving,
+    }
     RobotData robotDrData;
     DataManager m_Data;
     //===============================

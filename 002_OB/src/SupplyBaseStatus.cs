@@ -33,6 +33,12 @@ public class SupplyBaseStatus : GameServiceObject
         }
     }
 
+    // Leaves the station: the status stops updating and its OnDestroy runs.
+    public void DestroySelf()
+    {
+        Destroy(this);
+    }
+
     protected void StartProtoAckTiming()
     {
         m_time = 0;

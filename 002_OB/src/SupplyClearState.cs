@@ -10,7 +10,7 @@ public class SupplyClearState : SupplyBaseStatus
 
     public override void Start()
     {
-        this.state = Msg.SupplyStatus.Clear;
+        this.state = SupplyStatus.Clear;
     }
 
     public SupplyClearState(SupplyClearEvent _evt) {
@@ -54,7 +54,7 @@ public class SupplyClearState : SupplyBaseStatus
 
     private void OpenExport()
     {
-        WidgetCtrl.SupplyExportReq proto = new WidgetCtrl.SupplyExportReq();
+        SupplyExportReq proto = new SupplyExportReq();
         proto.exportEnable = 1;
         this.PostProto(ProtoDef.SupplyExportReq, proto, parent.userid);
         NetObjectManager.TryNotifySimulatorDev(ProtoDef.SupplyExportReq, proto, parent.userid);
@@ -64,7 +64,7 @@ public class SupplyClearState : SupplyBaseStatus
 
     private void Freed45BoxBullets()
     {
-        WidgetCtrl.SupplyFreedReq proto = new WidgetCtrl.SupplyFreedReq();
+        SupplyFreedReq proto = new SupplyFreedReq();
         proto.boxFreedNum = 45;
         this.PostProto(ProtoDef.SupplyFreedReq, proto, parent.userid);
         this.StartProtoAckTiming();
@@ -75,7 +75,7 @@ public class SupplyClearState : SupplyBaseStatus
     private void CloseExport()
     {
         StopFreedTime();
-        WidgetCtrl.SupplyExportReq proto = new WidgetCtrl.SupplyExportReq();
+        SupplyExportReq proto = new SupplyExportReq();
         proto.exportEnable = 0;
         this.PostProto(ProtoDef.SupplyExportReq, proto, parent.userid);
         this.StartProtoAckTiming();
@@ -87,7 +87,7 @@ public class SupplyClearState : SupplyBaseStatus
     private void OnExportAck(RecvProtoEvent ev)
     {
         this.StopProtoAckTiming();
-        WidgetCtrl.SupplyExportAck proto = (WidgetCtrl.SupplyExportAck)ev.proto;
+        SupplyExportAck proto = (SupplyExportAck)ev.proto;
         if (proto.nowState == 0)
         {
             if (bFreedTiming == false) {

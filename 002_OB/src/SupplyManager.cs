@@ -107,7 +107,7 @@ public class SupplyManager : GameServiceObject
 
     private void OnUpdateSupplyState(RecvProtoEvent ev)
     {
-        WidgetCtrl.SupplyStateReport proto = (WidgetCtrl.SupplyStateReport)ev.proto;
+        SupplyStateReport proto = (SupplyStateReport)ev.proto;
 
         int supplyIndex = ev.userid - 32 + 1;
         if (supplyIndex < 0 || supplyIndex >= supplyArr.Length || supplyArr[supplyIndex] == null)
@@ -134,7 +134,7 @@ public class SupplyManager : GameServiceObject
 
     private void OnSupplyClearScaleAck(RecvProtoEvent ev)
     {
-        WidgetCtrl.SupplyClearScaleAck proto = (WidgetCtrl.SupplyClearScaleAck)ev.proto;
+        SupplyClearScaleAck proto = (SupplyClearScaleAck)ev.proto;
         Shell.LogInfo_Game(LogType.Log_GameProc, 0, "收到补给站清扫子弹称Ack");
     }
 
@@ -160,7 +160,7 @@ public class SupplyManager : GameServiceObject
 
     private void OnStuMakeBullets(RecvProtoEvent ev)
     {
-        ProtoMsg.CS.ProtoV3Header header = (ProtoMsg.CS.ProtoV3Header)ev.header;
+        ProtoV3Header header = (ProtoV3Header)ev.header;
 
         StuSupplyCtrl proto = (StuSupplyCtrl)ev.proto;
 
@@ -211,8 +211,8 @@ public class SupplyManager : GameServiceObject
     // 控制装填
     private void OnControl_ReloadBullets(RecvProtoEvent ev)
     {
-        ProtoMsg.CS.ProtoClientHeader header = (ProtoMsg.CS.ProtoClientHeader)ev.header;
-        WidgetCtrl.SupplyControl_ReloadBullets proto = (WidgetCtrl.SupplyControl_ReloadBullets)ev.proto;
+        ProtoClientHeader header = (ProtoClientHeader)ev.header;
+        SupplyControl_ReloadBullets proto = (SupplyControl_ReloadBullets)ev.proto;
 
         if (!CheckSupplyId(proto.supplyId))
             return;
@@ -242,8 +242,8 @@ public class SupplyManager : GameServiceObject
     // 控制清弹
     private void OnControl_ClearBullets(RecvProtoEvent ev)
     {
-        ProtoMsg.CS.ProtoClientHeader header = (ProtoMsg.CS.ProtoClientHeader)ev.header;
-        WidgetCtrl.SupplyControl_ClearBullets proto = (WidgetCtrl.SupplyControl_ClearBullets)ev.proto;
+        ProtoClientHeader header = (ProtoClientHeader)ev.header;
+        SupplyControl_ClearBullets proto = (SupplyControl_ClearBullets)ev.proto;
 
         if (!CheckSupplyId(proto.supplyId))
             return;
@@ -264,8 +264,8 @@ public class SupplyManager : GameServiceObject
     // 控制放弹
     private void OnControl_FreedBullets(RecvProtoEvent ev)
     {
-        ProtoMsg.CS.ProtoClientHeader header = (ProtoMsg.CS.ProtoClientHeader)ev.header;
-        WidgetCtrl.SupplyControl_FreedBullets proto = (WidgetCtrl.SupplyControl_FreedBullets)ev.proto;
+        ProtoClientHeader header = (ProtoClientHeader)ev.header;
+        SupplyControl_FreedBullets proto = (SupplyControl_FreedBullets)ev.proto;
 
         if (!CheckSupplyId(proto.supplyId))
             return;
@@ -300,8 +300,8 @@ public class SupplyManager : GameServiceObject
     // 控制挡板
     private void OnControl_Export(RecvProtoEvent ev)
     {
-        ProtoMsg.CS.ProtoClientHeader header = (ProtoMsg.CS.ProtoClientHeader)ev.header;
-        WidgetCtrl.SupplyControl_Export proto = (WidgetCtrl.SupplyControl_Export)ev.proto;
+        ProtoClientHeader header = (ProtoClientHeader)ev.header;
+        SupplyControl_Export proto = (SupplyControl_Export)ev.proto;
 
         if (!CheckSupplyId(proto.supplyId))
             return;
@@ -321,7 +321,7 @@ public class SupplyManager : GameServiceObject
     // 让对饮补给站清扫子弹称
     private void OnControl_ClearScale(RecvProtoEvent ev)
     {
-        WidgetCtrl.SupplyControl_ClearScale proto = (WidgetCtrl.SupplyControl_ClearScale)ev.proto;
+        SupplyControl_ClearScale proto = (SupplyControl_ClearScale)ev.proto;
         if (!CheckSupplyId((int)proto.supplyId))
             return;
         this.PostProto(ProtoDef.SupplyClearScaleReq, null, supplyArr[proto.supplyId].userid);

@@ -243,6 +243,7 @@ namespace DrateLio.Protocol
         Resetted,
         Recycled,
         Error,
+        None,
     }
 
     public enum LiftCommand
