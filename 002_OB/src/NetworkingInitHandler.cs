@@ -37,7 +37,7 @@ public class NetworkingInitHandler
 		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_BLUEHP, gate.EP_SUPPLY_BLUE1, null);
 		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_IR_BLUEHP);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_BLUEBU, gate.EP_SUPPLY_BLUE1, null);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_BLUEBU, gate.EP_SUPPLY_BLUE2, null);
 		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_IR_BLUEBU);
 
 		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_ATK_RUNE_EXT, gate.EP_ATTACKRUNE1, null);
