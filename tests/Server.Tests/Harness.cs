@@ -1,0 +1,212 @@
+// Test harness: the programs as they are started (out/<Name>/<Name>.exe in out/<Name>), and a UI client that logs in
+// to the server on TCP 15862 and sends GM commands with the server's own wire classes and codecs.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using DotNetty.Buffers;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A started program whose output lines are kept.
+/// </summary>
+public sealed class Proc : IDisposable
+{
+    public static readonly string OutRoot = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, ".."));
+
+    private readonly Process m_proc;
+    private readonly List<string> m_lines = new List<string>();
+
+    public Proc(string name, string args = "")
+    {
+        string dir = Path.Combine(OutRoot, name);
+        ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(dir, name + ".exe"), args);
+        psi.WorkingDirectory = dir;
+        psi.UseShellExecute = false;
+        psi.RedirectStandardOutput = true;
+        psi.RedirectStandardError = true;
+        m_proc = new Process { StartInfo = psi };
+        m_proc.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_lines) m_lines.Add(e.Data); };
+        m_proc.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_lines) m_lines.Add(e.Data); };
+        m_proc.Start();
+        m_proc.BeginOutputReadLine();
+        m_proc.BeginErrorReadLine();
+    }
+
+    public bool HasExited => m_proc.HasExited;
+
+    public string Output
+    {
+        get { lock (m_lines) return string.Join("\n", m_lines); }
+    }
+
+    /// <summary>
+    /// Waits for an output line holding text and gives it (null on timeout).
+    /// </summary>
+    public string WaitLine(string text, int ms = 5000)
+    {
+        Stopwatch sw = Stopwatch.StartNew();
+        while (sw.ElapsedMilliseconds < ms)
+        {
+            lock (m_lines)
+            {
+                string line = m_lines.FirstOrDefault(l => l.Contains(text));
+                if (line != null)
+                    return line;
+            }
+            Thread.Sleep(20);
+        }
+        return null;
+    }
+
+    public bool WaitExit(int ms) => m_proc.WaitForExit(ms);
+
+    public void Dispose()
+    {
+        if (!m_proc.HasExited)
+            m_proc.Kill();
+        m_proc.WaitForExit(5000);
+        m_proc.Dispose();
+    }
+
+    /// <summary>
+    /// The server, started as its users start it, once it listens.
+    /// </summary>
+    public static Proc StartServer()
+    {
+        Proc server = new Proc("Server");
+        Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
+        Thread.Sleep(300);
+        return server;
+    }
+}
+
+/// <summary>
+/// A UI client (ServerUI, id 60, unless another id is given) on TCP 15862.
+/// </summary>
+public sealed class UiClient : IDisposable
+{
+    private readonly TcpClient m_tcp;
+    private readonly byte m_id;
+    private readonly List<RecvProtoEvent> m_got = new List<RecvProtoEvent>();
+
+    public UiClient(byte id = 60)
+    {
+        m_id = id;
+        m_tcp = new TcpClient("127.0.0.1", GateManager.TCP_PORT_CLIENT);
+        new Thread(ReadLoop) { IsBackground = true }.Start();
+    }
+
+    public void Send(int protoid, object proto)
+    {
+        byte[] body = ProtoManager.StructToBytes(proto);
+        ProtoClientHeader header = new ProtoClientHeader();
+        header.prefix = 0xF1;
+        header.sender_id = m_id;
+        header.protoid = (ushort)protoid;
+        header.datalen = (ushort)body.Length;
+        byte[] bytes = Utility.MergeByteArray(ProtoManager.StructToBytes(header), body);
+        m_tcp.GetStream().Write(bytes, 0, bytes.Length);
+    }
+
+    /// <summary>
+    /// ClientLoginReq 101, the LoginAck 102 result.
+    /// </summary>
+    public uint Login()
+    {
+        ClientLoginReq req = new ClientLoginReq();
+        req.client_name = new byte[16];
+        req.user_id = m_id;
+        Send(ProtoDef.LoginClientReq, req);
+        return WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck).result;
+    }
+
+    /// <summary>
+    /// A referee's text command (GMCommand 103).
+    /// </summary>
+    public void Gm(string text)
+    {
+        GameMangerCommand cmd = new GameMangerCommand();
+        cmd.cmd = new byte[128];
+        Encoding.UTF8.GetBytes(text, 0, text.Length, cmd.cmd, 0);
+        Send(ProtoDef.GMCommand, cmd);
+    }
+
+    /// <summary>
+    /// Messages of this id received so far.
+    /// </summary>
+    public List<T> All<T>(int protoid)
+    {
+        lock (m_got) return m_got.Where(e => e.id == protoid).Select(e => (T)e.proto).ToList();
+    }
+
+    public void Clear()
+    {
+        lock (m_got) m_got.Clear();
+    }
+
+    /// <summary>
+    /// The first message of this id received since the last Clear that matches, or a failed assert.
+    /// </summary>
+    public T WaitFor<T>(int protoid, Func<T, bool> match = null, int ms = 5000)
+    {
+        Stopwatch sw = Stopwatch.StartNew();
+        while (sw.ElapsedMilliseconds < ms)
+        {
+            foreach (T t in All<T>(protoid))
+            {
+                if (match == null || match(t))
+                    return t;
+            }
+            Thread.Sleep(20);
+        }
+        Assert.Fail("no message " + protoid + " within " + ms + " ms");
+        return default(T);
+    }
+
+    public bool Connected
+    {
+        get
+        {
+            try { return !(m_tcp.Client.Poll(0, SelectMode.SelectRead) && m_tcp.Client.Available == 0); }
+            catch (Exception) { return false; }
+        }
+    }
+
+    private void ReadLoop()
+    {
+        byte[] pending = new byte[0];
+        byte[] chunk = new byte[65536];
+        try
+        {
+            while (true)
+            {
+                int n = m_tcp.GetStream().Read(chunk, 0, chunk.Length);
+                if (n <= 0)
+                    return;
+                pending = Utility.MergeByteArray(pending, chunk.Take(n).ToArray());
+                IByteBuffer buf = Unpooled.WrappedBuffer(pending);
+                RecvProtoEvent ev;
+                while ((ev = ProtoClientDecoder.Decode(buf)) != null)
+                {
+                    lock (m_got) m_got.Add(ev);
+                }
+                pending = pending.Skip(buf.ReaderIndex).ToArray();
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public void Dispose()
+    {
+        m_tcp.Close();
+    }
+}
