@@ -76,9 +76,11 @@ public static class Program
             return AnswerGameSystem(req, path, body);
         }
 
-        // The OB receivers: the latest body of each path is kept.
+        // The OB receivers (ob1..ob4 name a path prefix each): the latest body each receiver got on each path is
+        // kept.
         IMessage msg;
-        switch (path)
+        string name = path.Substring(path.LastIndexOf('/'));
+        switch (name)
         {
             case "/game_hp.json": msg = m_parser.Parse<OB.GameHp>(body); break;
             case "/game_schedule.json": msg = m_parser.Parse<OB.GameSchedule>(body); break;
