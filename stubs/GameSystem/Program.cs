@@ -76,8 +76,8 @@ public static class Program
             return AnswerGameSystem(req, path, body);
         }
 
-        // The OB receivers (ob1..ob4 name a path prefix each): the latest body each receiver got on each path is
-        // kept.
+        // The OB receivers (ob1..ob4 name a path prefix each): the latest body each receiver got on each path but
+        // game_hp (ten a second) is kept.
         IMessage msg;
         string name = path.Substring(path.LastIndexOf('/'));
         switch (name)
@@ -91,7 +91,10 @@ public static class Program
                 status = 404;
                 return "{}";
         }
-        Keep("ob", path, msg);
+        if (name != "/game_hp.json")
+        {
+            Keep("ob", path, msg);
+        }
         return "{}";
     }
 
