@@ -11,7 +11,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-public static class Program
+public static class DeviceProgram
 {
     private static UdpClient m_udp;
     private static bool m_v1;

@@ -9,7 +9,7 @@ using System.Text;
 using Google.Protobuf;
 using Newtonsoft.Json.Linq;
 
-public static class Program
+public static class GameSystemProgram
 {
     private static string m_dataPath;
     private static JObject m_data;

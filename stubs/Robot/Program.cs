@@ -13,7 +13,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 
-public static class Program
+public static class RobotProgram
 {
     private static UdpClient m_udp;
     private static int m_robotId;

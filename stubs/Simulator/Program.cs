@@ -13,7 +13,7 @@ using DotNetty.Buffers;
 using Google.Protobuf;
 using SimulatorClientProto;
 
-public static class Program
+public static class SimulatorProgram
 {
     private static NetworkStream m_stream;
     private static int m_userId;
