@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using DrateLio.Protocol;
+using selvavel.network;
 
 public static class DeviceProgram
 {

@@ -12,6 +12,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using DrateLio.Protocol;
 
 public static class RobotProgram
 {
@@ -155,7 +156,7 @@ public static class RobotProgram
             if (ev == null)
                 continue;
 
-            if (ev.id == ProtoDef.RobotLoginAck && ((RobotLoginAck)ev.proto).result == 0)
+            if (ev.id == ProtoDef.RobotLoginAck && ev.proto != null && ((RobotLoginAck)ev.proto).result == 0)
             {
                 m_loggedIn.Set();
             }

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using DotNetty.Buffers;
+using DrateLio.Protocol;
 
 public static class StubWire
 {
