@@ -10,8 +10,10 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using DrateLio.Protocol;
+using selvavel.network;
 
-public static class Program
+public static class DeviceProgram
 {
     private static UdpClient m_udp;
     private static bool m_v1;

@@ -9,7 +9,7 @@ using System.Text;
 using Google.Protobuf;
 using Newtonsoft.Json.Linq;
 
-public static class Program
+public static class GameSystemProgram
 {
     private static string m_dataPath;
     private static JObject m_data;
@@ -76,9 +76,11 @@ public static class Program
             return AnswerGameSystem(req, path, body);
         }
 
-        // The OB receivers: the latest body of each path is kept.
+        // The OB receivers (ob1..ob4 name a path prefix each): the latest body each receiver got on each path but
+        // game_hp (ten a second) is kept.
         IMessage msg;
-        switch (path)
+        string name = path.Substring(path.LastIndexOf('/'));
+        switch (name)
         {
             case "/game_hp.json": msg = m_parser.Parse<OB.GameHp>(body); break;
             case "/game_schedule.json": msg = m_parser.Parse<OB.GameSchedule>(body); break;
@@ -89,7 +91,10 @@ public static class Program
                 status = 404;
                 return "{}";
         }
-        Keep("ob", path, msg);
+        if (name != "/game_hp.json")
+        {
+            Keep("ob", path, msg);
+        }
         return "{}";
     }
 

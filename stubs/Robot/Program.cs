@@ -12,8 +12,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using DrateLio.Protocol;
 
-public static class Program
+public static class RobotProgram
 {
     private static UdpClient m_udp;
     private static int m_robotId;
@@ -155,7 +156,7 @@ public static class Program
             if (ev == null)
                 continue;
 
-            if (ev.id == ProtoDef.RobotLoginAck && ((RobotLoginAck)ev.proto).result == 0)
+            if (ev.id == ProtoDef.RobotLoginAck && ev.proto != null && ((RobotLoginAck)ev.proto).result == 0)
             {
                 m_loggedIn.Set();
             }
