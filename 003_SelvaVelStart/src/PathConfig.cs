@@ -18,7 +18,7 @@ namespace SelvaVelStart
 		public ProcessConfig(string name)
 		{
 			// The path is relative to the launcher's folder, not to the current directory.
-			this.path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings[name + "Path"])) + Path.DirectorySeparatorChar;
+			this.path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings[name + "Path"]));
 			this.mutexName = ConfigurationManager.AppSettings[name + "MutexName"];
 			this.version = ConfigurationManager.AppSettings[name + "Version"];
 		}
