@@ -39,6 +39,11 @@ public sealed class Proc : IDisposable
         m_proc.BeginErrorReadLine();
     }
 
+    /// <summary>
+    /// The server last started; its output goes with a failed wait.
+    /// </summary>
+    public static Proc Last;
+
     public bool HasExited => m_proc.HasExited;
 
     public string Output
@@ -80,7 +85,7 @@ public sealed class Proc : IDisposable
     /// </summary>
     public static Proc StartServer()
     {
-        Proc server = new Proc("Server");
+        Proc server = Last = new Proc("Server");
         Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
         Thread.Sleep(300);
         return server;
@@ -166,7 +171,7 @@ public sealed class UiClient : IDisposable
             }
             Thread.Sleep(20);
         }
-        Assert.Fail("no message " + protoid + " within " + ms + " ms");
+        Assert.Fail("no message " + protoid + " within " + ms + " ms; server output:\n" + Proc.Last?.Output);
         return default(T);
     }
 

@@ -1,0 +1,36 @@
+using System.Diagnostics;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// The UI client's jobs: login, the syncs that follow, the GM console's answers.
+/// </summary>
+public class ClientTests
+{
+    [Fact]
+    public void LoginGetsSyncsAndADuplicateIsRefused()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck);
+            ui.WaitFor<ServerBaseSync>(ProtoDef.ServerBaseSyncAck);
+
+            // ServerSync every 0.1 s, team names every 3 s.
+            ui.Clear();
+            Thread.Sleep(1000);
+            int syncs = ui.All<ServerSync>(ProtoDef.ServerSyncAck).Count;
+            Assert.InRange(syncs, 7, 13);
+            ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, null, 3500);
+
+            using (UiClient again = new UiClient())
+            {
+                Assert.Equal(1u, again.Login());
+                Thread.Sleep(800);
+                Assert.False(again.Connected);
+            }
+            Assert.True(ui.Connected);
+        }
+    }
+}
