@@ -41,7 +41,10 @@ public static class GameSystemProgram
                 status = 400;
                 answer = e.Message;
             }
-            Console.WriteLine("  -> {0} {1}", status, answer);
+            if (ctx.Request.Url.AbsolutePath.StartsWith("/api/") || status != 200)
+            {
+                Console.WriteLine("  -> {0} {1}", status, answer);
+            }
             byte[] bytes = Encoding.UTF8.GetBytes(answer);
             ctx.Response.StatusCode = status;
             ctx.Response.ContentType = "application/json";
@@ -56,7 +59,7 @@ public static class GameSystemProgram
         string body = new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd();
         string path = req.Url.AbsolutePath;
         Console.WriteLine("{0} {1} {2} {3}", DateTime.Now.ToString("HH:mm:ss.fff"), req.HttpMethod, req.Url.PathAndQuery,
-            body.Length > 300 ? body.Substring(0, 300) + "..." : body);
+            body.Length > 160 ? body.Substring(0, 160) + "..." : body);
 
         if (req.HttpMethod == "HEAD")
         {
