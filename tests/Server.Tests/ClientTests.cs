@@ -24,9 +24,11 @@ public class ClientTests
             Assert.InRange(syncs, 7, 13);
             ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, null, 3500);
 
+            // The refusal (result 1) is sent to the session of that id; the second connection is closed.
             using (UiClient again = new UiClient())
             {
-                Assert.Equal(1u, again.Login());
+                again.Login(false);
+                ui.WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck, a => a.result == 1);
                 Thread.Sleep(800);
                 Assert.False(again.Connected);
             }

@@ -123,13 +123,13 @@ public sealed class UiClient : IDisposable
     /// <summary>
     /// ClientLoginReq 101, the LoginAck 102 result.
     /// </summary>
-    public uint Login()
+    public uint Login(bool wait = true)
     {
         ClientLoginReq req = new ClientLoginReq();
         req.client_name = new byte[16];
         req.user_id = m_id;
         Send(ProtoDef.LoginClientReq, req);
-        return WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck).result;
+        return wait ? WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck).result : 0;
     }
 
     /// <summary>
