@@ -2,6 +2,7 @@
 // to the server on TCP 15862 and sends GM commands with the server's own wire classes and codecs.
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -78,6 +79,29 @@ public sealed class Proc : IDisposable
             m_proc.Kill();
         m_proc.WaitForExit(5000);
         m_proc.Dispose();
+    }
+
+    /// <summary>
+    /// The rows of a query on the server's record, ServerDataBase.db, each as its column values.
+    /// </summary>
+    public static List<object[]> Sql(string query)
+    {
+        List<object[]> rows = new List<object[]>();
+        using (SQLiteConnection db = new SQLiteConnection("data source = " + Path.Combine(OutRoot, "Server", "ServerDataBase.db")))
+        {
+            db.Open();
+            using (SQLiteCommand cmd = new SQLiteCommand(query, db))
+            using (SQLiteDataReader r = cmd.ExecuteReader())
+            {
+                while (r.Read())
+                {
+                    object[] row = new object[r.FieldCount];
+                    r.GetValues(row);
+                    rows.Add(row);
+                }
+            }
+        }
+        return rows;
     }
 
     /// <summary>
