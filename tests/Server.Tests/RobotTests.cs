@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// Robots on the field, through the robot stand-in (out/Robot) over UDP 62101, with the field devices' stand-in
+/// (out/Device) listening where the settings put the devices.
+/// </summary>
+public class RobotTests
+{
+    /// <summary>
+    /// A column of a level's row of the mode's RobotDataConfig.csv.
+    /// </summary>
+    public static int RobotData(string type, int column)
+    {
+        string[] row = File.ReadAllLines(Path.Combine(Proc.OutRoot, "Server", "Config", "Standard", "RobotDataConfig.csv"), Encoding.Latin1)
+            .Select(l => l.Split(',')).First(r => r[0] == "1" && r[1] == type);
+        return int.Parse(row[column]);
+    }
+
+    public static RobotSyncData Robot(UiClient ui, int id, Func<RobotSyncData, bool> match)
+    {
+        ServerSync sync = ui.WaitFor<ServerSync>(ProtoDef.ServerSyncAck, s => s.robotsSyncData.Any(r => r.userid == id && match(r)));
+        return sync.robotsSyncData.First(r => r.userid == id);
+    }
+
+    [Fact]
+    public void RobotLogsInAndHitsTakeHpByHitType()
+    {
+        using (Proc devices = new Proc("Device"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            int hp = RobotData("Hero", 2);
+
+            // Red hero 1 logs in with its level's HP, then takes a small bullet (hit type 1) and a big one (2).
+            using (Proc robot = new Proc("Robot", "1 seconds=4 status"))
+            {
+                Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+                Robot(ui, 1, r => r.curhp == hp);
+            }
+            using (Proc robot = new Proc("Robot", "1 seconds=3 status hit:0,1 hit:1,2"))
+            {
+                Robot(ui, 1, r => r.curhp == hp - RobotData("Hero", 6) - RobotData("Hero", 7));
+            }
+        }
+    }
+}
