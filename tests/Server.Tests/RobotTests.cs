@@ -47,6 +47,14 @@ public class RobotTests
             {
                 Robot(ui, 1, r => r.curhp == hp - RobotData("Hero", 6) - RobotData("Hero", 7));
             }
+
+            // Seven more big hits kill it; the referee revives it (-resurgence) with a fifth of its HP.
+            using (Proc robot = new Proc("Robot", "1 seconds=5 status " + string.Join(" ", Enumerable.Repeat("hit:0,2", 7))))
+            {
+                Robot(ui, 1, r => r.curhp == 0);
+                ui.Gm("-resurgence 1");
+                Robot(ui, 1, r => r.curhp == hp / 5);
+            }
         }
     }
 }
