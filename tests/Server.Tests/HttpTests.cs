@@ -1,0 +1,33 @@
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// The server's HTTP parties through their stand-in (out/GameSystem on 127.0.0.1:8090, where the settings point):
+/// the OB receivers and the tournament system.
+/// </summary>
+public class HttpTests
+{
+    [Fact]
+    public void MatchIsPostedToObAndItsResultUploadedAfterLogin()
+    {
+        using (Proc http = new Proc("GameSystem"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            ui.Gm("-gslogin");
+            Assert.NotNull(http.WaitLine("POST /api/users/login.json"));
+
+            // Logged in, the server asks for the schedule every 5 s.
+            Assert.NotNull(http.WaitLine("GET /api/games/schedule.json", 7000));
+
+            MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+            Assert.NotNull(http.WaitLine("POST /ob1/game_hp.json { \"gameStatus\": \"BATTLE\""));
+            MatchTests.Gm(ui, "-win 2", GameProgressType.BATTLE_VALIDATE);
+            // The schedule's game 101 gets its result and its data, blue (web id 12) the winner.
+            Assert.Contains("\"winnerTeamId\": 12", http.WaitLine("POST /ob1/game_result.json"));
+            Assert.NotNull(http.WaitLine("POST /api/games/101/result.json"));
+            Assert.NotNull(http.WaitLine("POST /api/games/101/result_data.json"));
+        }
+    }
+}
