@@ -77,14 +77,22 @@ public class BaseService
     }
 
     /// <summary>
-    /// id为服务ID时投递给该服务，否则（事件ID）投递给本服务
+    /// id为服务ID（与事件自身ID不同）时投递给该服务；否则id为事件ID，
+    /// 按事件ID投递给注册了该事件的服务（Gate的事件->服务表），无人注册时投递给fallback
     /// </summary>
+    public static void Route(int id, BaseEvent ev, BaseService fallback)
+    {
+        BaseService svc = id != ev.id ? Find(id) : null;
+        if (svc == null)
+            svc = Find(GateManager.Instance.GetEventServiceID(ev.id));
+        if (svc == null)
+            svc = fallback;
+        svc.m_evloop.PostEvent(ev);
+    }
+
     public void PostEvent(int id, BaseEvent ev)
     {
-        BaseService svc = Find(id);
-        if (svc == null)
-            svc = this;
-        svc.m_evloop.PostEvent(ev);
+        Route(id, ev, this);
     }
 
     /// <summary>

@@ -168,7 +168,7 @@ public class Retransmis : GateServiceObject
             float deltaTime = (float)(DateTime.Now - unit.curStamp).TotalSeconds;
             if (deltaTime >= m_overtimeLimit)
             {
-                GateManager.Instance.SendRobotUdp(unit.targetUserId, unit.sendPack);
+                GateManager.Instance.SendRobotUdp(unit.targetUserId, unit.sendPack.Copy());
                 unit.retryCount++;
                 unit.curStamp = DateTime.Now;
             }

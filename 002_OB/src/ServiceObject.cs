@@ -72,18 +72,10 @@ public class ServiceObject
         m_service.RemoveEvent(id, handler);
     }
 
-    /// <summary>
-    /// id为服务ID（与事件自身ID不同）时投递给该服务；
-    /// 否则按事件ID投递给注册了该事件的服务（Gate的事件->服务表），无人注册时投递给本服务
-    /// </summary>
+    //id为服务ID或事件ID，见BaseService.Route
     public void PostEvent(int id, BaseEvent ev)
     {
-        BaseService svc = id != ev.id ? BaseService.Find(id) : null;
-        if (svc == null)
-            svc = BaseService.Find(GateManager.Instance.GetEventServiceID(ev.id));
-        if (svc == null)
-            svc = m_service;
-        svc.m_evloop.PostEvent(ev);
+        BaseService.Route(id, ev, m_service);
     }
 
     //同步执行本服务中的处理函数

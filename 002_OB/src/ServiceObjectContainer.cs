@@ -2,12 +2,14 @@ using System.Collections.Generic;
 
 /// <summary>
 /// UpdateLoop的对象表。对象可在任意线程创建或销毁，GetIterator返回快照，
-/// 所以Update中新建或销毁对象不影响本次遍历（新对象下一帧开始Start）
+/// 所以Update中新建或销毁对象不影响本次遍历（新对象下一帧开始Start）。
+/// 遍历时后创建的对象在前：GameManager先建EnvManager后建RobotManager，
+/// 而EnvManager.Start用到RobotManager.Start建好的机器人
 /// </summary>
 public class ServiceObjectContainer
 {
     private object m_lock = new object();
-    private SortedDictionary<int, ServiceObject> m_objs = new SortedDictionary<int, ServiceObject>(); //按创建顺序
+    private SortedDictionary<int, ServiceObject> m_objs = new SortedDictionary<int, ServiceObject>(Comparer<int>.Create((a, b) => b.CompareTo(a)));
     private int m_nextId = 0;
     private ServiceObject[] m_snapshot = null;
 
