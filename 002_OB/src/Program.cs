@@ -4,7 +4,7 @@ using System.Text;
 /// <summary>
 /// 服务器入口：在存放配置的目录（程序所在目录）中启动各服务线程
 /// </summary>
-public static class Program
+internal static class Program
 {
     public static void Main(string[] args)
     {
