@@ -42,6 +42,12 @@ public static class StubWire
         IByteBuffer buf;
         if (v1)
         {
+            // The V1 encoder numbers its packets through the server's Retransmis, a gate-service object: a gate
+            // service that never runs is registered for it.
+            if (BaseService.Find(Const.GateService) == null)
+            {
+                ServiceManager.Instance.AddService(Const.GateService, new GateService());
+            }
             ushort seq = 0;
             sev.bUDPReliable = true;
             buf = ProtoV1Encoder.Encode(sev, ref seq);
