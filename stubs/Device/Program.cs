@@ -2,7 +2,7 @@
 // the safety lifts and the flycats. The server's settings put them all at 127.0.0.1:6000, so one listener serves
 // them all and tells them apart by the device id in each packet's header. For each command it sends the server
 // (UDP 62101) the report that command leads to, its fields taken from the command, and then keeps pushing each
-// device's last report every second as the devices do. Both are printed.
+// device's last report every second as the devices do (unprinted). Commands and reports are printed.
 //
 //   Device.exe [v1] [port=N] [device id...]   (the ids given are announced at start with an empty report)
 using System;
@@ -69,7 +69,7 @@ public static class DeviceProgram
             {
                 foreach (KeyValuePair<int, KeyValuePair<int, object>> r in m_reports)
                 {
-                    StubWire.Send(m_udp, r.Key, r.Value.Key, r.Value.Value, m_v1);
+                    StubWire.Send(m_udp, r.Key, r.Value.Key, r.Value.Value, V1(r.Value.Key), false);
                 }
             }
         }
@@ -83,7 +83,15 @@ public static class DeviceProgram
         {
             m_reports[userid] = report;
         }
-        StubWire.Send(m_udp, userid, report.Key, report.Value, m_v1);
+        StubWire.Send(m_udp, userid, report.Key, report.Value, V1(report.Key));
+    }
+
+    /// <summary>
+    /// The server reads lift and flycat reports with a V1 header; the other reports go V3 unless v1 was asked.
+    /// </summary>
+    private static bool V1(int protoid)
+    {
+        return m_v1 || protoid == ProtoDef.Safety_LiftReport || protoid == ProtoDef.Safety_FlycatReport;
     }
 
     private static void Reply(int userid, int protoid, object proto)

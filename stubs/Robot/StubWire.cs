@@ -33,9 +33,10 @@ public static class StubWire
     }
 
     /// <summary>
-    /// Encodes proto as sent by userid (V3, or V1 asking for an ack) and sends it to the server.
+    /// Encodes proto as sent by userid (V3, or V1 asking for an ack) and sends it to the server. An unprinted send
+    /// (a device's periodic push) asks for no ack.
     /// </summary>
-    public static void Send(UdpClient udp, int userid, int protoid, object proto, bool v1)
+    public static void Send(UdpClient udp, int userid, int protoid, object proto, bool v1, bool print = true)
     {
         SendProtoEvent sev = new SendProtoEvent(protoid, userid);
         sev.proto = proto;
@@ -49,7 +50,7 @@ public static class StubWire
                 ServiceManager.Instance.AddService(Const.GateService, new GateService());
             }
             ushort seq = 0;
-            sev.bUDPReliable = true;
+            sev.bUDPReliable = print;
             buf = ProtoV1Encoder.Encode(sev, ref seq);
         }
         else
@@ -57,7 +58,10 @@ public static class StubWire
             buf = ProtoV3Encoder.Encode(sev);
         }
         SendBuffer(udp, buf);
-        Console.WriteLine("-> [{0}] {1} {2} {3}", userid, protoid, ProtoName(protoid), Dump(proto));
+        if (print)
+        {
+            Console.WriteLine("-> [{0}] {1} {2} {3}", userid, protoid, ProtoName(protoid), Dump(proto));
+        }
     }
 
     public static void SendBuffer(UdpClient udp, IByteBuffer buf)
@@ -88,7 +92,9 @@ public static class StubWire
         }
         if (ev == null)
         {
-            Console.WriteLine("<- {0} bytes not decoded ({1})", data.Length, type);
+            ProtoV3Header header = data.Length > 12 ? (ProtoV3Header)ProtoManager.BytesToStruct(data, 0, typeof(ProtoV3Header)) : null;
+            Console.WriteLine("<- {0} bytes not decoded ({1}, robot protocol id 0x{2:X})", data.Length, type,
+                header != null ? header.protoid : 0);
             return null;
         }
 
