@@ -5,7 +5,7 @@
 //
 //   Robot.exe <robot id> [v1] [port=N] [seconds=N] action...
 //   actions: status[:x,y,compass]  (then repeated every second)   hit:armor[,hitType]   shot:bulletType[,speed]
-//            rfid:type[,card]   timesync   config   custom:a,b,c
+//            rfid:type[,card]   timesync   config   custom:a,b,c   wait:ms
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -133,6 +133,9 @@ public static class RobotProgram
                 break;
             case "config":
                 Send(ProtoDef.ConfigTabReq, null);
+                break;
+            case "wait":
+                Thread.Sleep(int.Parse(a[0]));
                 break;
             default:
                 Console.WriteLine("unknown action {0}", action);
