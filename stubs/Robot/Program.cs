@@ -4,7 +4,7 @@
 // server sends back. It answers the server's latency tests and acks V1 packets that ask for it.
 //
 //   Robot.exe <robot id> [v1] [port=N] [seconds=N] action...
-//   actions: status[:x,y,compass]  (then repeated every second)   hit:armor[,hitType]   shot:bulletType[,speed]
+//   actions: status[:x,y,compass]  (then repeated every half second)   hit:armor[,hitType]   shot:bulletType[,speed]
 //            rfid:type[,card]   timesync   config   custom:a,b,c   wait:ms
 using System;
 using System.Collections.Generic;
@@ -55,28 +55,41 @@ public static class RobotProgram
         }
         while (!m_loggedIn.WaitOne(1000) && DateTime.Now < end);
 
-        string status = null;
+        // A status report, once asked for, is repeated (unprinted) every half second: the server drops a robot
+        // that reports nothing for two seconds.
+        string status = actions.Find(a => a.StartsWith("status"));
+        if (status != null)
+        {
+            Act(status);
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    Thread.Sleep(500);
+                    Act(status, false);
+                }
+            }) { IsBackground = true }.Start();
+        }
         foreach (string action in actions)
         {
-            if (action.StartsWith("status"))
-                status = action;
-            Act(action);
-            Thread.Sleep(200);
+            if (action != status)
+            {
+                Act(action);
+                Thread.Sleep(200);
+            }
         }
         while (DateTime.Now < end)
         {
-            Thread.Sleep(1000);
-            if (status != null)
-                Act(status);
+            Thread.Sleep(100);
         }
     }
 
-    private static void Send(int protoid, object proto)
+    private static void Send(int protoid, object proto, bool print = true)
     {
-        StubWire.Send(m_udp, m_robotId, protoid, proto, m_v1);
+        StubWire.Send(m_udp, m_robotId, protoid, proto, m_v1, print);
     }
 
-    private static void Act(string action)
+    private static void Act(string action, bool print = true)
     {
         string[] parts = action.Split(':');
         string[] a = parts.Length > 1 ? parts[1].Split(',') : new string[0];
@@ -89,7 +102,7 @@ public static class RobotProgram
                     msg.status.gps.x = a.Length > 0 ? float.Parse(a[0]) : 0;
                     msg.status.gps.y = a.Length > 1 ? float.Parse(a[1]) : 0;
                     msg.status.gps.compass = a.Length > 2 ? float.Parse(a[2]) : 0;
-                    Send(ProtoDef.RobotStatusReq, msg);
+                    Send(ProtoDef.RobotStatusReq, msg, print);
                     break;
                 }
             case "hit":
