@@ -92,9 +92,11 @@ public static class StubWire
         }
         if (ev == null)
         {
-            ProtoV3Header header = data.Length > 12 ? (ProtoV3Header)ProtoManager.BytesToStruct(data, 0, typeof(ProtoV3Header)) : null;
-            Console.WriteLine("<- {0} bytes not decoded ({1}, robot protocol id 0x{2:X})", data.Length, type,
-                header != null ? header.protoid : 0);
+            int headerLen = ProtoManager.GetV3HeaderLen();
+            ProtoV3Header header = data.Length >= headerLen + 2 ? (ProtoV3Header)ProtoManager.BytesToStruct(data, 0, typeof(ProtoV3Header)) : null;
+            Console.WriteLine("<- {0} bytes not decoded ({1}, robot protocol id 0x{2:X}, body {3})", data.Length, type,
+                header != null ? header.protoid : 0,
+                header != null ? BitConverter.ToString(data, headerLen, data.Length - headerLen - 2) : "");
             return null;
         }
 
