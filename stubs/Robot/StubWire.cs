@@ -33,17 +33,24 @@ public static class StubWire
     }
 
     /// <summary>
-    /// Encodes proto as sent by userid (V3, or V1 asking for an ack) and sends it to the server.
+    /// Encodes proto as sent by userid (V3, or V1 asking for an ack) and sends it to the server. An unprinted send
+    /// (a device's periodic push) asks for no ack.
     /// </summary>
-    public static void Send(UdpClient udp, int userid, int protoid, object proto, bool v1)
+    public static void Send(UdpClient udp, int userid, int protoid, object proto, bool v1, bool print = true)
     {
         SendProtoEvent sev = new SendProtoEvent(protoid, userid);
         sev.proto = proto;
         IByteBuffer buf;
         if (v1)
         {
+            // The V1 encoder numbers its packets through the server's Retransmis, a gate-service object: a gate
+            // service that never runs is registered for it.
+            if (BaseService.Find(Const.GateService) == null)
+            {
+                ServiceManager.Instance.AddService(Const.GateService, new GateService());
+            }
             ushort seq = 0;
-            sev.bUDPReliable = true;
+            sev.bUDPReliable = print;
             buf = ProtoV1Encoder.Encode(sev, ref seq);
         }
         else
@@ -51,7 +58,10 @@ public static class StubWire
             buf = ProtoV3Encoder.Encode(sev);
         }
         SendBuffer(udp, buf);
-        Console.WriteLine("-> [{0}] {1} {2} {3}", userid, protoid, ProtoName(protoid), Dump(proto));
+        if (print)
+        {
+            Console.WriteLine("-> [{0}] {1} {2} {3}", userid, protoid, ProtoName(protoid), Dump(proto));
+        }
     }
 
     public static void SendBuffer(UdpClient udp, IByteBuffer buf)
@@ -82,7 +92,11 @@ public static class StubWire
         }
         if (ev == null)
         {
-            Console.WriteLine("<- {0} bytes not decoded ({1})", data.Length, type);
+            int headerLen = ProtoManager.GetV3HeaderLen();
+            ProtoV3Header header = data.Length >= headerLen + 2 ? (ProtoV3Header)ProtoManager.BytesToStruct(data, 0, typeof(ProtoV3Header)) : null;
+            Console.WriteLine("<- {0} bytes not decoded ({1}, robot protocol id 0x{2:X}, body {3})", data.Length, type,
+                header != null ? header.protoid : 0,
+                header != null ? BitConverter.ToString(data, headerLen, data.Length - headerLen - 2) : "");
             return null;
         }
 
