@@ -6,8 +6,7 @@ using System.Threading;
 using Xunit;
 
 /// <summary>
-/// Robots on the field, through the robot stand-in (out/Robot) over UDP 62101, with the field devices' stand-in
-/// (out/Device) listening where the settings put the devices.
+/// Robots on the field, through the robot stand-in (out/Robot) over UDP 62101.
 /// </summary>
 public class RobotTests
 {
@@ -30,7 +29,6 @@ public class RobotTests
     [Fact]
     public void RobotLogsInAndHitsTakeHpByHitType()
     {
-        using (Proc devices = new Proc("Device"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         {
