@@ -55,4 +55,48 @@ public class RobotTests
             }
         }
     }
+
+    /// <summary>
+    /// The rows of the latency-test CSV named by its start (down- or up-) once the robot's row is in.
+    /// </summary>
+    private static string[] DelayCsv(string start)
+    {
+        for (int i = 0; i < 100; i++)
+        {
+            foreach (string f in Directory.GetFiles(Path.Combine(Proc.OutRoot, "Server"), start + "*.csv"))
+            {
+                string[] lines = File.ReadAllLines(f, Encoding.Latin1);
+                if (lines.Length > 1)
+                {
+                    File.Delete(f);
+                    return lines;
+                }
+            }
+            Thread.Sleep(100);
+        }
+        return new string[0];
+    }
+
+    [Fact]
+    public void LatencyTestsWriteTheRobotsRows()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+
+            // 10 packets 0.05 s apart down to every robot, then up from every robot.
+            ui.Gm("-down 10 0.05");
+            string[] down = DelayCsv("down-(10c 0.05i)");
+            Assert.Equal(2, down.Length);
+            Assert.StartsWith("1,", down[1]);
+
+            ui.Gm("-up 10 0.05");
+            string[] up = DelayCsv("up-(10c 0.05i)");
+            Assert.Equal(2, up.Length);
+            Assert.StartsWith("1,", up[1]);
+        }
+    }
 }
