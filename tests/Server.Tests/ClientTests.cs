@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using Xunit;
 
@@ -33,6 +34,38 @@ public class ClientTests
                 Assert.False(again.Connected);
             }
             Assert.True(ui.Connected);
+        }
+    }
+
+    [Fact]
+    public void ModeSwitchWritesTheModeAndEndsTheServerWhichThenStartsInIt()
+    {
+        string modeFile = Path.Combine(Proc.OutRoot, "Server", "Config", "GameModeConfigPath.xml");
+        string shipped = File.ReadAllText(modeFile);
+        try
+        {
+            using (Proc server = Proc.StartServer())
+            using (UiClient ui = new UiClient())
+            {
+                Assert.Equal(0u, ui.Login());
+                Assert.Equal(GameModeType.STANDARD_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
+                ui.Gm("-mode " + GameModeType.ICRA_MODE);
+                Assert.True(server.WaitExit(5000));
+                Assert.Contains("path=\"ICRA\"", File.ReadAllText(modeFile));
+            }
+            using (Proc server = Proc.StartServer())
+            using (UiClient ui = new UiClient())
+            {
+                Assert.Equal(0u, ui.Login());
+                Assert.Equal(GameModeType.ICRA_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
+                ui.Gm("-mode " + GameModeType.STANDARD_MODE);
+                Assert.True(server.WaitExit(5000));
+                Assert.Contains("path=\"Standard\"", File.ReadAllText(modeFile));
+            }
+        }
+        finally
+        {
+            File.WriteAllText(modeFile, shipped);
         }
     }
 }
