@@ -1,0 +1,32 @@
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// The feeds to the log and map programs, through their stand-ins (out/ServerLog on UDP 62103, out/ServerMap on 62104).
+/// </summary>
+public class FeedTests
+{
+    [Fact]
+    public void MapGetsSyncsAndLogGetsTheMatchEnd()
+    {
+        using (Proc log = new Proc("ServerLog"))
+        using (Proc map = new Proc("ServerMap"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+
+            // ServerMapSync every 0.1 s.
+            string sync = string.Format("protoid 0x{0:X4}", ProtoDef.ServerMapSync);
+            Assert.NotNull(map.WaitLine(sync));
+            int before = map.Output.Split('\n').Count(l => l.Contains(sync));
+            Thread.Sleep(1000);
+            Assert.InRange(map.Output.Split('\n').Count(l => l.Contains(sync)) - before, 7, 13);
+
+            MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+            MatchTests.Gm(ui, "-win 1", GameProgressType.BATTLE_VALIDATE);
+            Assert.NotNull(log.WaitLine(string.Format("sender 0 receiver 0 protoid 0x{0:X4}", ProtoDef.GameFinish)));
+        }
+    }
+}
