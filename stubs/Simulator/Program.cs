@@ -18,6 +18,7 @@ public static class SimulatorProgram
     private static NetworkStream m_stream;
     private static int m_userId;
     private static BlockingCollection<RecvProtoEvent> m_received = new BlockingCollection<RecvProtoEvent>();
+    private static JsonFormatter m_formatter = new JsonFormatter(new JsonFormatter.Settings(true));
 
     public static void Main(string[] args)
     {
@@ -83,7 +84,7 @@ public static class SimulatorProgram
         byte[] bytes = new byte[buf.ReadableBytes];
         buf.ReadBytes(bytes);
         m_stream.Write(bytes, 0, bytes.Length);
-        Console.WriteLine("-> {0} {1} {2}", protoid, msg.Descriptor.Name, msg);
+        Console.WriteLine("-> {0} {1} {2}", protoid, msg.Descriptor.Name, m_formatter.Format(msg));
     }
 
     /// <summary>
@@ -124,7 +125,7 @@ public static class SimulatorProgram
             while ((ev = ProtoSimulatorDecoder.Decode(buffer)) != null)
             {
                 IMessage msg = ev.proto as IMessage;
-                Console.WriteLine("<- {0} {1} {2}", ev.id, msg != null ? msg.Descriptor.Name : "?", ev.proto);
+                Console.WriteLine("<- {0} {1} {2}", ev.id, msg != null ? msg.Descriptor.Name : "?", msg != null ? m_formatter.Format(msg) : "");
                 m_received.Add(ev);
             }
             buffer.DiscardReadBytes();
