@@ -1,6 +1,8 @@
 // A stand-in for the tournament system and the OB receivers that the server's HttpHandler talks to.
 // One HTTP listener on 127.0.0.1 answers the tournament paths (login, divisions, schedule, result uploads) from
 // data.json beside it, keeps what it is sent in that file, and takes the OB posts. It prints each request.
+//
+//   GameSystem.exe [port, 8090]
 using System;
 using System.IO;
 using System.Linq;
