@@ -88,7 +88,7 @@ public class HttpHandler : OBServiceObject
                      new HttpRequestMessage
                      {
                          Method = new HttpMethod("HEAD"),
-                         RequestUri = new Uri("http://games-dev.example/")
+                         RequestUri = new Uri(GameSystemManagerConfig.GSUrl)
                      }).Result;
             response4.EnsureSuccessStatusCode();
 
@@ -96,7 +96,7 @@ public class HttpHandler : OBServiceObject
                      new HttpRequestMessage
                      {
                          Method = new HttpMethod("HEAD"),
-                         RequestUri = new Uri("http://games-dev.example/")
+                         RequestUri = new Uri(GameSystemManagerConfig.GSUrl)
                      }).Result;
             response1.EnsureSuccessStatusCode();
 
@@ -104,7 +104,7 @@ public class HttpHandler : OBServiceObject
                      new HttpRequestMessage
                      {
                          Method = new HttpMethod("HEAD"),
-                         RequestUri = new Uri("http://games-dev.example/")
+                         RequestUri = new Uri(GameSystemManagerConfig.GSUrl)
                      }).Result;
             response2.EnsureSuccessStatusCode();
 
@@ -112,7 +112,7 @@ public class HttpHandler : OBServiceObject
                      new HttpRequestMessage
                      {
                          Method = new HttpMethod("HEAD"),
-                         RequestUri = new Uri("http://games-dev.example/")
+                         RequestUri = new Uri(GameSystemManagerConfig.GSUrl)
                      }).Result;
 
             response3.EnsureSuccessStatusCode();
