@@ -138,6 +138,7 @@ namespace UnityEngine
                 return (T)(object)AddComponent(typeof(T));
             return default(T);
         }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -279,7 +280,11 @@ namespace UnityEngine
             for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-                if (m != null) { m.Invoke(this, null); return; }
+                if (m == null) continue;
+                // As in the engine, an exception in a message is logged and the frame goes on.
+                try { m.Invoke(this, null); }
+                catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+                return;
             }
         }
     }

@@ -1,0 +1,177 @@
+// Host of the referee UI scripts, standing in for the Unity player: it builds the scene root the scripts find, calls
+// Awake/Start/Update/OnDestroy in the engine's order at 30 frames a second, steps coroutines and tweens, and stands in
+// for mouse and screen on standard input:
+//   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp
+//   show <object path>    prints the texts of the object and its children, as a tree of names
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class SelvaVelUIHost
+{
+    public const float FrameTime = 1f / 30;
+
+    // No prefab file ships: this is the behaviour each loaded prefab holds at its root. Prefabs whose behaviour the
+    // scripts ask for with GetComponent get it then.
+    static readonly string[,] Prefabs =
+    {
+        { "Prefabs/GameProgress/GameProgressWidget", "GameProgressWidget" },
+        { "Prefabs/TeamInfoWidget/RedTeamInfoWidget", "TeamInfoWidget" },
+        { "Prefabs/TeamInfoWidget/BlueTeamInfoWidget", "TeamInfoWidget" },
+        { "Prefabs/RobotExceptionWidget/ExceptionWidget", "ExceptionWidget" },
+        { "Prefabs/RobotItem", "Robot_Item" },
+        { "Prefabs/GameControlWidget/GameControlWidget", "GameControlWidget" },
+        { "Prefabs/EnvWidget/EnvDevWidget", "EnvWidget" },
+        { "Prefabs/GameMode/GameModeBtn", "GameModeBtn" },
+        { "Prefabs/GameSet/GameSetBtn", "GameSetBtn" },
+        { "Prefabs/SelfcheckExWidget/SelfcheckExceptionWidget", "SelfcheckExWidget" },
+        { "Prefabs/PannelWidget/MaskPannel", "MaskPannelWidget" },
+        { "Prefabs/PannelWidget/GameMenuWidget", "GameMenuWidget" },
+        { "Prefabs/EnvWidget/SupplyInfoWidget", "SupplyPanel" },
+        { "Prefabs/EnvWidget/RunePanel", "RunePanel" },
+        { "Prefabs/EnvWidget/ElevatorPanel", "ElevatorPanel" },
+        { "Prefabs/GameMode/GameModePanel", "GameModeWidget" },
+        { "Prefabs/LogWidget/HighLogWidget", "LogWidget" },
+        { "Prefabs/ResultPanel/ResultPanelWidget", "GameResultWidget" },
+        { "Prefabs/RobotExceptionWidget/ExceptionPanel", "RobotExceptionWidget" },
+        { "Prefabs/GameProgress/ComboboxWidget", "ComboBoxWidget" },
+        { "Prefabs/TimingWidget", "TimingWidget" },
+        { "Prefabs/WarningPanelWidget", "WarningWidget" },
+        { "Prefabs/GMWidget/GMWidget", "GMWidget" },
+    };
+
+    static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
+
+    // The scene: SpritesManager first (others read it when they wake), GameManager before MainUI (its Start registers
+    // the network handlers MainUI's Start relies on), MainUI with its two robot frames, and the main camera.
+    public static void BuildScene()
+    {
+        Assembly scripts = typeof(MainUI).Assembly;
+        for (int i = 0; i < Prefabs.GetLength(0); i++)
+        {
+            Type behaviour = scripts.GetType(Prefabs[i, 1]);
+            if (behaviour != null) ((GameObject)Resources.Load(Prefabs[i, 0])).AddComponent(behaviour);
+        }
+        ((GameObject)Resources.Load("Prefabs/TeamInfoWidget/RedTeamInfoWidget")).GetComponent<TeamInfoWidget>().teamid = 1;
+        ((GameObject)Resources.Load("Prefabs/TeamInfoWidget/BlueTeamInfoWidget")).GetComponent<TeamInfoWidget>().teamid = 2;
+
+        new GameObject("SpritesManager").AddComponent<SpritesManager>();
+        new GameObject("GameManager").AddComponent<GameManager>();
+        var main = new GameObject("MainUI");
+        foreach (string frame in new[] { "RobotsLeftFrame", "RobotsRightFrame" })
+        {
+            var go = new GameObject(frame);
+            go.transform.SetParent(main.transform, false);
+            go.AddComponent<SpriteGrid>();
+        }
+        main.AddComponent<MainUI>();
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+    }
+
+    // One frame: Start for behaviours new to the scene, then Update, coroutines and tweens.
+    public static void Frame(float deltaTime)
+    {
+        Time.deltaTime = deltaTime;
+        List<MonoBehaviour> fresh;
+        while ((fresh = Behaviours().Where(b => !s_started.Contains(b)).ToList()).Count > 0)
+            foreach (var b in fresh)
+                if (s_started.Add(b) && b != null) Call(b, "Start");
+        foreach (var b in Behaviours())
+            if (s_started.Contains(b)) Call(b, "Update");
+        MonoBehaviour.StepCoroutines();
+        DOTween.ManualUpdate(deltaTime, deltaTime);
+    }
+
+    // Destroys the scene, so each behaviour gets OnDestroy.
+    public static void Shutdown()
+    {
+        foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects()) UnityEngine.Object.Destroy(root);
+    }
+
+    public static bool Click(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) return false;
+        go.SendMessage("OnMouseDown");
+        go.SendMessage("OnMouseUpAsButton");
+        go.SendMessage("OnMouseUp");
+        return true;
+    }
+
+    public static string Show(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) return "no object " + path + "\n";
+        var sb = new StringBuilder();
+        Print(go.transform, 0, sb);
+        return sb.ToString();
+    }
+
+    static void Print(Transform t, int depth, StringBuilder sb)
+    {
+        sb.Append(' ', depth * 2).Append(t.name);
+        if (!t.gameObject.activeSelf) sb.Append(" [inactive]");
+        foreach (var text in t.gameObject.GetComponents<TMP_Text>()) sb.Append(text.enabled ? ": " : " [off]: ").Append(text.text);
+        foreach (var text in t.gameObject.GetComponents<UnityEngine.UI.Text>()) sb.Append(": ").Append(text.text);
+        foreach (var input in t.gameObject.GetComponents<TMP_InputField>()) sb.Append(" [input]: ").Append(input.text);
+        sb.Append('\n');
+        foreach (Transform child in t) Print(child, depth + 1, sb);
+    }
+
+    static List<MonoBehaviour> Behaviours()
+    {
+        return SceneManager.GetActiveScene().GetRootGameObjects()
+            .SelectMany(root => root.GetComponentsInChildren<MonoBehaviour>())
+            .Where(b => b != null && b.enabled).ToList();
+    }
+
+    static void Call(MonoBehaviour b, string message)
+    {
+        for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            MethodInfo m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+            if (m == null) continue;
+            try { m.Invoke(b, null); }
+            catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+            return;
+        }
+    }
+
+    static void Run(string line)
+    {
+        string[] parts = line.Trim().Split(' ', 2);
+        string path = parts.Length > 1 ? parts[1].Trim() : "";
+        if (parts[0] == "click") Console.WriteLine(Click(path) ? "clicked " + path : "no object " + path);
+        else if (parts[0] == "show") Console.Write(Show(path));
+        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>");
+    }
+
+    public static void Main()
+    {
+        bool quit = false;
+        Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit = true; };
+        var commands = new ConcurrentQueue<string>();
+        new Thread(() => { string line; while ((line = Console.ReadLine()) != null) commands.Enqueue(line); }) { IsBackground = true }.Start();
+
+        BuildScene();
+        var clock = Stopwatch.StartNew();
+        for (long frame = 1; !quit; frame++)
+        {
+            while (commands.TryDequeue(out string line)) Run(line);
+            Frame(FrameTime);
+            long wait = (long)(frame * FrameTime * 1000) - clock.ElapsedMilliseconds;
+            if (wait > 0) Thread.Sleep((int)wait);
+        }
+        Shutdown();
+    }
+}
