@@ -204,6 +204,7 @@ public class GameWinType
 public class WinMode
 {
     //胜利模式
+    public const int wm_unknow = 0;
     public const int BASEBLOOD = 1;             //全局血条
     public const int ALLROBOTBLOOD = 2;         //全体机器人血条超时胜利
     public const int ROBOTALIVENUMBER = 3;      //存活机器人个数超时胜利

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using ProtoV3;
 using UnityEngine;
 
 public class BaseEvent
@@ -120,6 +119,11 @@ public class EventLoop
         }
 
         return true;
+    }
+
+    public bool SendMessage<T>(T ev) where T : BaseEvent
+    {
+        return SendMessage((BaseEvent)ev);
     }
 
     /// <summary>

@@ -48,6 +48,8 @@ public class GameManager : MonoBehaviour
             }
         }
 
+        KeyInput.PostKeyEvents();
+
         // Drains events posted by other threads so handlers run on Unity's main thread.
         DoMessageLoop();        
     }

@@ -69,7 +69,7 @@ public class NetManager
         {
             Debug.Log("正在登陆...");
             ClientLoginReq stClientLoginReq = new ClientLoginReq();
-            stClientLoginReq.client_name = Encoding.UTF8.GetBytes("ServerUI");//服务器ui
+            stClientLoginReq.client_name = Encoding.UTF8.GetBytes("ServerUI".PadRight(16, '\0'));//服务器ui
             stClientLoginReq.client_version = 1;
             // MCFlag 1 maps to ClientID.MIN_VALUE, 2 to MIN_VALUE + 1, and so on; 0 or -1 uses
             // SERVER_UI.
@@ -131,7 +131,7 @@ public class NetManager
 
         public void SendProtoV3(int cmdid, byte[] data)
         {
-            ProtoV3.ProtoV3Header header = new ProtoV3.ProtoV3Header();
+            ProtoV3Header header = new ProtoV3Header();
             int len = ProtoManager.GetV3HeaderLen();
             header.cmd_id = (ushort)cmdid;
             header.flag = 0x5A;

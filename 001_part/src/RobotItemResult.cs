@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using BigEggFramework.Helper;
-using BigEggFramework.Events;
 
 /// <summary>
 /// One robot or base card on the result screen; RobotID must be set before InitRobotHP is called.

@@ -21,6 +21,8 @@ public class ProtoClientHeader
 	public byte sender_id;
 	public UInt16 protoid;
 	public UInt16 datalen;
+	public UInt16 cmd_type { get { return protoid; } set { protoid = value; } }	// the UI's names; properties leave the layout as is
+	public UInt16 data_length { get { return datalen; } set { datalen = value; } }
 }
 
 ///robots->ore_game server
@@ -37,6 +39,9 @@ public class ProtoV3Header
 
     public UInt16 protoid;//协议ID
     public byte crc8;   //8
+    public UInt16 cmd_id { get { return protoid; } set { protoid = value; } }  // the UI's names
+    public UInt16 seq_num { get { return seqnum; } set { seqnum = value; } }
+    public UInt16 data_length { get { return datalen; } set { datalen = value; } }
 }
 
 ///2.ORE-GAME 限定协议头
