@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.Collections.Generic;
-using ServiceStack.Redis;
 using SimulatorClientProto;
 /// <summary>
 /// 模拟器网络对象生命周期管理器
@@ -296,7 +295,7 @@ public class NetObjectManager:GameServiceObject
         // Only route type 2 is handled; other route types are dropped.
         switch (syncProto.RouteType)
         {
-            case 2: //客户端发送
+            case SyncProto.Types.RouteType.ClientToClient: //客户端发送
                 // Unknown net ids are still forwarded; only the local copy update is skipped.
                 if (m_dic.ContainsKey(syncProto.NetWorkId))
                 {
