@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI, UnityEngine.Events and TMPro: only the members the UI scripts call. Texts hold their values.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -47,6 +48,9 @@ namespace TMPro
         public Color color = Color.white;
         public float fontSize = 36f;
         public float alpha { get { return color.a; } set { color.a = value; } }
+        // Nothing is laid out: a line is a tenth of the font size high in world units and a character half as wide.
+        public float preferredWidth { get { return text.Split('\n').Max(l => l.Length) * fontSize * 0.05f; } }
+        public float preferredHeight { get { return text.Split('\n').Length * fontSize * 0.1f; } }
     }
 
     public class TextMeshPro : TMP_Text { }
