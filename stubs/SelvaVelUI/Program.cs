@@ -3,6 +3,7 @@
 // for mouse and screen on standard input:
 //   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp
 //   show <object path>    prints the texts of the object and its children, as a tree of names
+//   key <KeyCode> [down|up]   presses a key (BackQuote, Alpha0..Alpha9): down, up, or both over two frames
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -50,6 +51,9 @@ public static class SelvaVelUIHost
     };
 
     static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
+    static readonly List<KeyCode> s_keysDown = new List<KeyCode>();
+    static readonly List<KeyCode> s_keysUp = new List<KeyCode>();
+    static readonly List<KeyCode> s_keysUpNext = new List<KeyCode>();
 
     // The scene: SpritesManager first (others read it when they wake), GameManager before MainUI (its Start registers
     // the network handlers MainUI's Start relies on), MainUI with its two robot frames, and the main camera.
@@ -82,6 +86,11 @@ public static class SelvaVelUIHost
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
+        Input.SetKeys(s_keysDown.ToArray(), s_keysUp.ToArray());
+        s_keysDown.Clear();
+        s_keysUp.Clear();
+        s_keysUp.AddRange(s_keysUpNext);
+        s_keysUpNext.Clear();
         List<MonoBehaviour> fresh;
         while ((fresh = Behaviours().Where(b => !s_started.Contains(b)).ToList()).Count > 0)
             foreach (var b in fresh)
@@ -153,7 +162,13 @@ public static class SelvaVelUIHost
         string path = parts.Length > 1 ? parts[1].Trim() : "";
         if (parts[0] == "click") Console.WriteLine(Click(path) ? "clicked " + path : "no object " + path);
         else if (parts[0] == "show") Console.Write(Show(path));
-        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>");
+        else if (parts[0] == "key" && Enum.TryParse(path.Split(' ')[0], out KeyCode key))
+        {
+            if (!path.EndsWith(" up")) s_keysDown.Add(key);
+            if (path.EndsWith(" up")) s_keysUp.Add(key);
+            else if (!path.EndsWith(" down")) s_keysUpNext.Add(key);
+        }
+        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>, key <KeyCode> [down|up]");
     }
 
     public static void Main()

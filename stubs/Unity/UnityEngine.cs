@@ -516,10 +516,24 @@ namespace UnityEngine
         public static void UnloadUnusedAssets() { }
     }
 
+    public enum KeyCode
+    {
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        BackQuote = 96,
+    }
+
     public static class Input
     {
+        private static KeyCode[] s_down = new KeyCode[0];
+        private static KeyCode[] s_up = new KeyCode[0];
+
         public static Vector3 mousePosition { get; set; }
         public static float GetAxis(string axisName) { return 0f; }
+        public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
+
+        // Host hook: the keys that went down and up in the frame about to run.
+        public static void SetKeys(KeyCode[] down, KeyCode[] up) { s_down = down; s_up = up; }
     }
 
     public class AssetBundle : Object
