@@ -233,10 +233,10 @@ public class DataManager
 public class TeamInfoData
 {
     public int team_id;                 //编号
-    public string team_name;            //战队名
+    public string team_name = "";          //战队名
     public string team_draw;            //旗帜
     public string emblem;               //队徽
-    public string college_name;         //高校名
+    public string college_name = "";        //高校名
     public string college_logo;         //高校logo
     public int score;                   //赛制得分
     public int totalHP;                 //总血量

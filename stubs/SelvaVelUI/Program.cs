@@ -1,6 +1,7 @@
 // Host of the referee UI scripts, standing in for the Unity player: it builds the scene root the scripts find, calls
 // Awake/Start/Update/OnDestroy in the engine's order at 30 frames a second, steps coroutines and tweens, and stands in
 // for mouse and screen on standard input:
+// An object path is names from a root separated by '/'; "name[n]" is the n-th (from 0) of the children so named.
 //   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp
 //   show <object path>    prints the texts of the object and its children, as a tree of names
 //   key <KeyCode> [down|up]   presses a key (BackQuote, Alpha0..Alpha9): down, up, or both over two frames
@@ -10,6 +11,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using DG.Tweening;
@@ -107,9 +109,26 @@ public static class SelvaVelUIHost
         foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects()) UnityEngine.Object.Destroy(root);
     }
 
+    public static GameObject Find(string path)
+    {
+        Transform found = null;
+        IEnumerable<Transform> level = SceneManager.GetActiveScene().GetRootGameObjects().Select(go => go.transform);
+        foreach (string part in path.Split('/'))
+        {
+            int index = 0, open = part.LastIndexOf('[');
+            string name = part;
+            if (part.EndsWith("]") && open > 0 && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out index))
+                name = part.Substring(0, open);
+            found = level.Where(t => t.name == name).Skip(index).FirstOrDefault();
+            if (found == null) return null;
+            level = found.Cast<Transform>();
+        }
+        return found == null ? null : found.gameObject;
+    }
+
     public static bool Click(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         if (go == null) return false;
         go.SendMessage("OnMouseDown");
         go.SendMessage("OnMouseUpAsButton");
@@ -119,7 +138,7 @@ public static class SelvaVelUIHost
 
     public static string Show(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         if (go == null) return "no object " + path + "\n";
         var sb = new StringBuilder();
         Print(go.transform, 0, sb);
@@ -175,6 +194,7 @@ public static class SelvaVelUIHost
     {
         bool quit = false;
         Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit = true; };
+        using var term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; quit = true; });
         var commands = new ConcurrentQueue<string>();
         new Thread(() => { string line; while ((line = Console.ReadLine()) != null) commands.Enqueue(line); }) { IsBackground = true }.Start();
 
