@@ -1,5 +1,3 @@
-using DrateLio.Protocol;
-
 /// <summary>
 /// Supply station state of SupplyStatusSync.state, as the server's SupplyStatus.
 /// </summary>
