@@ -3,6 +3,7 @@
 // for mouse and screen on standard input:
 //   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp
 //   show <object path>    prints the texts of the object and its children, as a tree of names
+//   press <key>, release <key>   a keyboard key (Unity KeyCode name: BackQuote, Alpha0..Alpha9)
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -88,6 +89,7 @@ public static class SelvaVelUIHost
                 if (s_started.Add(b) && b != null) Call(b, "Start");
         foreach (var b in Behaviours())
             if (s_started.Contains(b)) Call(b, "Update");
+        Input.EndFrame();
         MonoBehaviour.StepCoroutines();
         DOTween.ManualUpdate(deltaTime, deltaTime);
     }
@@ -153,7 +155,8 @@ public static class SelvaVelUIHost
         string path = parts.Length > 1 ? parts[1].Trim() : "";
         if (parts[0] == "click") Console.WriteLine(Click(path) ? "clicked " + path : "no object " + path);
         else if (parts[0] == "show") Console.Write(Show(path));
-        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>");
+        else if ((parts[0] == "press" || parts[0] == "release") && Enum.TryParse(path, out KeyCode key)) Input.SetKey(key, parts[0] == "press");
+        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>, press <key>, release <key>");
     }
 
     public static void Main()

@@ -520,6 +520,19 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition { get; set; }
         public static float GetAxis(string axisName) { return 0f; }
+
+        // Keys the host presses and releases; each change is seen during the next frame only.
+        private static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+        public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
+        public static void SetKey(KeyCode key, bool pressed) { (pressed ? s_down : s_up).Add(key); }
+        public static void EndFrame() { s_down.Clear(); s_up.Clear(); }
+    }
+
+    public enum KeyCode
+    {
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        BackQuote = 96,
     }
 
     public class AssetBundle : Object
