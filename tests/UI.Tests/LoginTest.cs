@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+// The UI logs in to the server through its own NetManager: the server and the host SelvaVelUI run as their own
+// programs, each from its out/ folder. Each starts in a session of its own (setsid): the host tests run the UI in this
+// process, which then holds the UI's single-instance mutex "SelvaVelUI", named per session.
+public class LoginTest
+{
+    static Process Start(string name, BlockingCollection<string> lines)
+    {
+        string dir = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", name));
+        var info = new ProcessStartInfo("setsid", Path.Combine(dir, name + ".exe"))
+        {
+            WorkingDirectory = dir,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        Process p = Process.Start(info);
+        p.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+        p.ErrorDataReceived += (s, e) => { };
+        p.BeginOutputReadLine();
+        p.BeginErrorReadLine();
+        return p;
+    }
+
+    static bool WaitFor(BlockingCollection<string> lines, string text, int seconds)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        string line;
+        while (lines.TryTake(out line, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            if (line.Contains(text)) return true;
+        return false;
+    }
+
+    [Fact]
+    public void UiLogsInAndStaysLoggedInOnTheServerSync()
+    {
+        var serverOut = new BlockingCollection<string>();
+        var uiOut = new BlockingCollection<string>();
+        Process server = Start("Server", serverOut);
+        Process ui = Start("SelvaVelUI", uiOut);
+        try
+        {
+            // Login ack 0.
+            Assert.True(WaitFor(uiOut, "登录服务器成功.", 30));
+            // FirstSync put the match stage on the match bar.
+            ui.StandardInput.WriteLine("show MainUI/GameProgressWidget(Clone)");
+            Assert.True(WaitFor(uiOut, "statusText: Ready", 5));
+            // The UI drops a link that sends no ServerSync for 3 s; it stays up.
+            Assert.False(WaitFor(uiOut, "Disconnect Server", 5));
+        }
+        finally
+        {
+            ui.Kill(true);
+            server.Kill(true);
+        }
+    }
+}
