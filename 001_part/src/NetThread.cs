@@ -97,7 +97,7 @@ public class NetThread : WorkerThread
 
     private void OnDestroy()
     {
-        if (m_tcpclient != null)
+        if (m_tcpclient != null && m_tcpclient.Connected)
         {
             m_tcpclient.Client.Disconnect(false);
             m_tcpstream.Close();
