@@ -51,6 +51,9 @@ public class RobotTests
             {
                 Robot(ui, 1, r => r.curhp == 0);
                 ui.Gm("-resurgence 1");
+            Thread.Sleep(300);
+            ui.Clear();
+            Robot(ui, 1, r => r.curhp == 0);
                 Robot(ui, 1, r => r.curhp == hp / 5);
             }
         }
@@ -97,6 +100,54 @@ public class RobotTests
             string[] up = DelayCsv("up-(10c 0.05i)");
             Assert.Equal(2, up.Length);
             Assert.StartsWith("1,", up[1]);
+        }
+    }
+
+    [Fact]
+    public void RefereeCommandsActOnARobot()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (UiClient player = new UiClient(41))
+        using (Proc robot = new Proc("Robot", "1 seconds=15 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            Assert.Equal(0u, player.Login());
+            int hp = RobotData("Hero", 2);
+            int bullet = RobotData("Hero", 6);
+            Robot(ui, 1, r => r.curhp == hp);
+
+            // Two simulated small hits; then, with the blockhouse buff (10: damage halved), one more.
+            ui.Gm("-hitsmall 1 2");
+            Robot(ui, 1, r => r.curhp == hp - 2 * bullet);
+            ui.Gm("-addbuff 1 10");
+            Robot(ui, 1, r => r.buffSlot.buffArray.Any(b => b.buffId == 10));
+            ui.Gm("-hitsmall 1 1");
+            Robot(ui, 1, r => r.curhp == hp - 2 * bullet - bullet / 2);
+            ui.Clear();
+            ui.Gm("-rmbuff 1 10");
+            Robot(ui, 1, r => !r.buffSlot.buffArray.Any(b => b.buffId == 10));
+
+            // A yellow card for red, a credit point off robot 1.
+            int credit = Robot(ui, 1, r => true).warningCredit;
+            ui.Gm("-warning red 1 0");
+            ui.Gm("-credit 1 1");
+            ui.WaitFor<ServerSync>(ProtoDef.ServerSyncAck, s => s.teaminfo[0].Warning1Count == 1);
+            Robot(ui, 1, r => r.warningCredit == credit - 1);
+
+            // A server kill cannot be revived.
+            ui.Gm("-kill 1");
+            Robot(ui, 1, r => r.curhp == 0);
+            ui.Gm("-resurgence 1");
+            Thread.Sleep(300);
+            ui.Clear();
+            Robot(ui, 1, r => r.curhp == 0);
+            Assert.NotNull(server.WaitLine("服务器杀死，不予复活!"));
+
+            // A judge's message to all players.
+            ui.Gm("-sendmsgtoall hello");
+            JudgeMessage msg = player.WaitFor<JudgeMessage>(ProtoDef.JudgeMessage);
+            Assert.Equal("hello", Encoding.UTF8.GetString(msg.message).TrimEnd('\0'));
         }
     }
 }
