@@ -150,4 +150,23 @@ public class RobotTests
             Assert.Equal("hello", Encoding.UTF8.GetString(msg.message).TrimEnd('\0'));
         }
     }
+
+    [Fact]
+    public void ReliableRobotIsAckedAndAnOverspeedShotCostsHp()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 v1 seconds=8 status wait:2000 shot:2,18"))
+        {
+            Assert.Equal(0u, ui.Login());
+            int hp = RobotData("Hero", 2);
+            Robot(ui, 1, r => r.curhp == hp);
+            // V1 packets that ask for an ack get one.
+            Assert.NotNull(server.WaitLine("Server回复Robot[1]重传标记包"));
+            Assert.NotNull(robot.WaitLine("<- [1] ack of seq"));
+
+            // Then a big bullet at 18 m/s over the hero's 16.5 (under 10% over) costs a tenth of its HP.
+            Robot(ui, 1, r => r.curhp == hp - hp / 10);
+        }
+    }
 }
