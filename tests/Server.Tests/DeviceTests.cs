@@ -36,4 +36,29 @@ public class DeviceTests
             ui.WaitFor<ElevatorSync>(ProtoDef.ElevatorSync, s => s.connect == 1 && s.report.state != 0);
         }
     }
+
+    [Fact]
+    public void RefereeSetsTheRuneAndTheBase()
+    {
+        using (Proc devices = new Proc("Device"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc redBase = new Proc("Robot", "8 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            Assert.NotNull(redBase.WaitLine("RobotLoginAck {result=0}"));
+
+            // Red rune (22) available (1): it turns at its configured speed; then achieved (3). The UI sees each state.
+            ui.Gm("-rune 1 1");
+            Assert.NotNull(devices.WaitLine("<- [22] 85 Energy2019SetArmRotate {ctrl_mode=1 rotate_speed=10"));
+            ui.WaitFor<RuneSync>(ProtoDef.RuneSync, r => r.runeId == 22 && r.connect == 1 && r.state == 1, 3000);
+            ui.Gm("-rune 1 3");
+            ui.WaitFor<RuneSync>(ProtoDef.RuneSync, r => r.runeId == 22 && r.connect == 1 && r.state == 3, 3000);
+
+            // Red base (8) unfolded (1): the base is told so.
+            ui.Gm("-basedev 1 1");
+            Assert.NotNull(server.WaitLine("红方基地展开"));
+            Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+        }
+    }
 }
