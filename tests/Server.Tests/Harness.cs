@@ -132,9 +132,9 @@ public sealed class UiClient : IDisposable
         new Thread(ReadLoop) { IsBackground = true }.Start();
     }
 
-    public void Send(int protoid, object proto)
+    public void Send(int protoid, object proto, byte[] data = null)
     {
-        byte[] body = ProtoManager.StructToBytes(proto);
+        byte[] body = Utility.MergeByteArray(ProtoManager.StructToBytes(proto), data);
         ProtoClientHeader header = new ProtoClientHeader();
         header.prefix = 0xF1;
         header.sender_id = m_id;

@@ -169,4 +169,28 @@ public class RobotTests
             Robot(ui, 1, r => r.curhp == hp - hp / 10);
         }
     }
+
+    [Fact]
+    public void ClientMessageIsRelayedToItsTeamsRobot()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient player = new UiClient(41))
+        using (Proc robot = new Proc("Robot", "1 seconds=6 status"))
+        {
+            Assert.Equal(0u, player.Login());
+            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+
+            // Red client 1 (257) to red robot 1, then to blue robot 1 (11): the second crosses teams and is refused.
+            RobotCommunicationReq req = new RobotCommunicationReq();
+            req.dataid = 0x200;
+            req.senderid = 257;
+            req.receiverid = 1;
+            player.Send(ProtoDef.Communicaton_ClientToServer, req, new byte[] { 1, 2, 3 });
+            Assert.NotNull(robot.WaitLine("Communication_ServerToRobot {cmdid=0 dataid=512 senderid=257 receiverid=1}"));
+            Assert.NotNull(server.WaitLine("收到车间通信 - 红方1号客户端 发给 红方1号机器人"));
+            req.receiverid = 11;
+            player.Send(ProtoDef.Communicaton_ClientToServer, req, new byte[] { 1, 2, 3 });
+            Assert.NotNull(server.WaitLine("Error - 车间通信"));
+        }
+    }
 }
