@@ -68,4 +68,44 @@ public class ClientTests
             File.WriteAllText(modeFile, shipped);
         }
     }
+
+    [Fact]
+    public void ConsoleSetsTheMapOffsetQueriesClientsAndKicksOne()
+    {
+        string offsetFile = Path.Combine(Proc.OutRoot, "Server", "Config", "MapOffsetConfig.xml");
+        string shipped = File.ReadAllText(offsetFile);
+        try
+        {
+            using (Proc server = Proc.StartServer())
+            using (UiClient ui = new UiClient())
+            using (UiClient player = new UiClient(41))
+            {
+                Assert.Equal(0u, ui.Login());
+                Assert.Equal(0u, player.Login());
+
+                // The map offset goes to the clients and into the settings, and a new login gets it.
+                ui.Gm("-mapoffset 12.5");
+                Assert.Equal(12.5f, ui.WaitFor<MapAngleOffset>(ProtoDef.MapOffsetAck).yawOffset);
+                Assert.Contains("12.5", File.ReadAllText(offsetFile));
+                using (UiClient other = new UiClient(42))
+                {
+                    Assert.Equal(0u, other.Login());
+                    Assert.Equal(12.5f, other.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).courtYawOffset);
+                }
+
+                ui.Gm("-queryclient");
+                player.WaitFor<ClientVersion>(ProtoDef.ClientVersionQuery);
+
+                // Red client 1 (41) is kicked: its connection is closed.
+                ui.Gm("-kickclient 1");
+                Thread.Sleep(500);
+                Assert.False(player.Connected);
+                Assert.True(ui.Connected);
+            }
+        }
+        finally
+        {
+            File.WriteAllText(offsetFile, shipped);
+        }
+    }
 }
