@@ -193,4 +193,32 @@ public class RobotTests
             Assert.NotNull(server.WaitLine("Error - 车间通信"));
         }
     }
+
+    [Fact]
+    public void RefereeQueriesFindsShocksUpgradesAndKicksARobot()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+
+            ui.Gm("-query 1");
+            Assert.NotNull(robot.WaitLine("<- [1] 14 QueryInfoResult"));
+            ui.Gm("-amorlife 1");
+            Assert.NotNull(robot.WaitLine("<- [1] 30 AmorLifeReq"));
+            ui.Gm("-find 1");
+            Assert.NotNull(robot.WaitLine("RobotControlAck {opt_code=1 data=1}"));
+            ui.Gm("-shock 1 1");
+            Assert.NotNull(robot.WaitLine("RobotControlAck {opt_code=2 "));
+
+            // The hero's level-up experience takes it to level 2.
+            ui.Gm("-upgrade 1 " + RobotData("Hero", 16));
+            Assert.NotNull(robot.WaitLine("level=2"));
+
+            ui.Gm("-kickrobot 1");
+            Assert.NotNull(server.WaitLine("红1英雄离线"));
+        }
+    }
 }
