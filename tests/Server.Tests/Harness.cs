@@ -24,7 +24,7 @@ public sealed class Proc : IDisposable
     private readonly Process m_proc;
     private readonly List<string> m_lines = new List<string>();
 
-    public Proc(string name, string args = "")
+    public Proc(string name, string args = "", string home = null)
     {
         string dir = Path.Combine(OutRoot, name);
         ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(dir, name + ".exe"), args);
@@ -32,6 +32,8 @@ public sealed class Proc : IDisposable
         psi.UseShellExecute = false;
         psi.RedirectStandardOutput = true;
         psi.RedirectStandardError = true;
+        if (home != null)
+            psi.Environment["HOME"] = home;
         m_proc = new Process { StartInfo = psi };
         m_proc.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_lines) m_lines.Add(e.Data); };
         m_proc.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_lines) m_lines.Add(e.Data); };
@@ -107,9 +109,9 @@ public sealed class Proc : IDisposable
     /// <summary>
     /// The server, started as its users start it, once it listens.
     /// </summary>
-    public static Proc StartServer()
+    public static Proc StartServer(string home = null)
     {
-        Proc server = Last = new Proc("Server");
+        Proc server = Last = new Proc("Server", "", home);
         Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
         Thread.Sleep(300);
         return server;

@@ -221,4 +221,38 @@ public class RobotTests
             Assert.NotNull(server.WaitLine("红1英雄离线"));
         }
     }
+
+    [Fact]
+    public void OverheatKillsAShooterAndTheKillerOfARobotIsFoundAndSaved()
+    {
+        // The death CSVs go to the desktop of the server's user.
+        string home = Path.Combine(Path.GetTempPath(), "server-tests-home");
+        if (Directory.Exists(home))
+            Directory.Delete(home, true);
+        Directory.CreateDirectory(Path.Combine(home, "Desktop"));
+        using (Proc server = Proc.StartServer(home))
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            // Red hero 1 fires eight big bullets (within the speed limit) while blue hero 11 takes eight big hits.
+            string shots = string.Join(" ", Enumerable.Repeat("shot:2,15", 8));
+            string hits = string.Join(" ", Enumerable.Repeat("hit:0,2", 8));
+            using (Proc red = new Proc("Robot", "1 seconds=8 status:1,1,0 wait:2000 " + shots))
+            using (Proc blue = new Proc("Robot", "11 seconds=8 status:3,1,180 wait:2000 " + hits))
+            {
+                Assert.NotNull(red.WaitLine("RobotLoginAck {result=0}"));
+                Assert.NotNull(blue.WaitLine("RobotLoginAck {result=0}"));
+                MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+
+                // The shooter's heat passes its limit and the penalty kills it; the blue hero dies and red 1 is its killer.
+                Assert.NotNull(server.WaitLine("Robot[1]死亡,原因：超热量", 8000));
+                Assert.NotNull(server.WaitLine("红1机器人杀死了蓝1机器人", 8000));
+                Robot(ui, 11, r => r.curhp == 0 && r.murderId == 1);
+                string csv = null;
+                for (int i = 0; i < 50 && csv == null; i++, Thread.Sleep(100))
+                    csv = Directory.GetFiles(home, "11号机器人死亡信息*.csv", SearchOption.AllDirectories).FirstOrDefault();
+                Assert.Contains(File.ReadAllLines(csv), l => l.StartsWith("击杀者,1,"));
+            }
+        }
+    }
 }
