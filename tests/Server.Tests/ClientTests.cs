@@ -34,6 +34,9 @@ public class ClientTests
                 Assert.False(again.Connected);
             }
             Assert.True(ui.Connected);
+
+            // With no field device listening, the reliable packets to the red rune are dropped after three resends.
+            Assert.NotNull(server.WaitLine("3次重传失败! 重传标记包[22_"));
         }
     }
 

@@ -21,6 +21,8 @@ public class DeviceTests
         {
             Assert.Equal(0u, ui.Login());
             ui.WaitFor<SupplyStatusSync>(ProtoDef.UpdateSupplyDataSync, s => s.supplyId == 32 && s.connect == 1);
+            // The reliable (V1) packets to the red rune at start are acked by the device.
+            Assert.NotNull(server.WaitLine("传输成功! 重传标记包[22_"));
 
             // Prepare: the stations' scales are cleared and they reload their boxes.
             MatchTests.Gm(ui, "-pre", GameProgressType.PREPARE);
@@ -59,6 +61,28 @@ public class DeviceTests
             ui.Gm("-basedev 1 1");
             Assert.NotNull(server.WaitLine("红方基地展开"));
             Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+        }
+    }
+
+    [Fact]
+    public void ParkedAirplaneGainsEnergyInBattle()
+    {
+        using (Proc devices = new Proc("Device"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc airplane = new Proc("Robot", "6 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            Assert.NotNull(airplane.WaitLine("RobotLoginAck {result=0}"));
+            MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+
+            // The referee parks red's airplane (airport 24, state 2): the airport is told, reports it, and energy grows.
+            AirportControl_ChangeState park = new AirportControl_ChangeState();
+            park.planeId = 24;
+            park.state = 2;
+            ui.Send(ProtoDef.AirportControl_ChangeState, park);
+            Assert.NotNull(devices.WaitLine("<- [24] 80 AirPlaneParkingCtrlReq {ctrl=1 state=2}"));
+            ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a != null && a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
         }
     }
 }
