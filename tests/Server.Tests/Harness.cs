@@ -114,6 +114,7 @@ public sealed class Proc : IDisposable
         Proc server = Last = new Proc("Server", "", home);
         Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
         Thread.Sleep(300);
+        Assert.True(!server.Output.Contains("Address already in use"), "another program holds the server's ports:\n" + server.Output);
         return server;
     }
 }
