@@ -112,9 +112,14 @@ public sealed class Proc : IDisposable
     public static Proc StartServer(string home = null)
     {
         Proc server = Last = new Proc("Server", "", home);
-        Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
+        bool started = server.WaitLine("Networking Start", 15000) != null;
         Thread.Sleep(300);
-        Assert.True(!server.Output.Contains("Address already in use"), "another program holds the server's ports:\n" + server.Output);
+        string output = server.Output;
+        if (!started || output.Contains("Address already in use"))
+        {
+            server.Dispose();
+            Assert.Fail((started ? "another program holds the server's ports:\n" : "the server did not start:\n") + output);
+        }
         return server;
     }
 }
