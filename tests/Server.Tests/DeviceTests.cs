@@ -15,7 +15,7 @@ public class DeviceTests
         int startBullets = int.Parse(((XmlElement)supplyConfig.GetElementsByTagName("StartBulletNumber")[0]).GetAttribute("number"));
 
         // Red supply station 1 (32) announces itself.
-        using (Proc devices = new Proc("Device", "32"))
+        using (Proc devices = new Proc("Device", "32", ready: "Device stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         {
@@ -42,13 +42,13 @@ public class DeviceTests
     [Fact]
     public void RefereeSetsTheRuneAndTheBase()
     {
-        using (Proc devices = new Proc("Device"))
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         using (Proc redBase = new Proc("Robot", "8 seconds=10 status"))
         {
             Assert.Equal(0u, ui.Login());
-            Assert.NotNull(redBase.WaitLine("RobotLoginAck {result=0}"));
+            RobotTests.LoggedIn(redBase);
 
             // Red rune (22) available (1): it turns at its configured speed; then achieved (3). The UI sees each state.
             ui.Gm("-rune 1 1");
@@ -67,13 +67,13 @@ public class DeviceTests
     [Fact]
     public void ParkedAirplaneGainsEnergyInBattle()
     {
-        using (Proc devices = new Proc("Device"))
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         using (Proc airplane = new Proc("Robot", "6 seconds=10 status"))
         {
             Assert.Equal(0u, ui.Login());
-            Assert.NotNull(airplane.WaitLine("RobotLoginAck {result=0}"));
+            RobotTests.LoggedIn(airplane);
             MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
 
             // The referee parks red's airplane (airport 24, state 2): the airport is told, reports it, and energy grows.

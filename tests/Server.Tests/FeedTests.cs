@@ -10,8 +10,8 @@ public class FeedTests
     [Fact]
     public void MapGetsSyncsAndLogGetsTheMatchEnd()
     {
-        using (Proc log = new Proc("ServerLog"))
-        using (Proc map = new Proc("ServerMap"))
+        using (Proc log = new Proc("ServerLog", ready: "listening on"))
+        using (Proc map = new Proc("ServerMap", ready: "listening on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         {

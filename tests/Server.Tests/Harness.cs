@@ -24,7 +24,10 @@ public sealed class Proc : IDisposable
     private readonly Process m_proc;
     private readonly List<string> m_lines = new List<string>();
 
-    public Proc(string name, string args = "", string home = null)
+    /// <summary>
+    /// Starts out/name/name.exe in out/name; with ready given, waits for that output line (a stand-in's banner).
+    /// </summary>
+    public Proc(string name, string args = "", string home = null, string ready = null)
     {
         string dir = Path.Combine(OutRoot, name);
         ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(dir, name + ".exe"), args);
@@ -40,6 +43,11 @@ public sealed class Proc : IDisposable
         m_proc.Start();
         m_proc.BeginOutputReadLine();
         m_proc.BeginErrorReadLine();
+        if (ready != null && WaitLine(ready, 10000) == null)
+        {
+            Dispose();
+            Assert.Fail(name + " did not start: " + Output);
+        }
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Threading;
 using Xunit;
 
@@ -10,7 +11,9 @@ public class HttpTests
     [Fact]
     public void MatchIsPostedToObAndItsResultUploadedAfterLogin()
     {
-        using (Proc http = new Proc("GameSystem"))
+        // The stand-in starts from its shipped data (it rewrites data.json as it is sent results).
+        File.Copy(Path.Combine(Proc.OutRoot, "..", "stubs", "GameSystem", "data.json"), Path.Combine(Proc.OutRoot, "GameSystem", "data.json"), true);
+        using (Proc http = new Proc("GameSystem", ready: "GameSystem stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         {

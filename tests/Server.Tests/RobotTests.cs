@@ -26,6 +26,14 @@ public class RobotTests
         return sync.robotsSyncData.First(r => r.userid == id);
     }
 
+    /// <summary>
+    /// The robot stand-in has its login ack (or a failed assert with what it and the server printed).
+    /// </summary>
+    public static void LoggedIn(Proc robot)
+    {
+        Assert.True(robot.WaitLine("RobotLoginAck {result=0}", 6000) != null, robot.Output + "\n---\n" + Proc.Last?.Output);
+    }
+
     [Fact]
     public void RobotLogsInAndHitsTakeHpByHitType()
     {
@@ -38,7 +46,7 @@ public class RobotTests
             // Red hero 1 logs in with its level's HP, then takes a small bullet (hit type 1) and a big one (2).
             using (Proc robot = new Proc("Robot", "1 seconds=4 status"))
             {
-                Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+                RobotTests.LoggedIn(robot);
                 Robot(ui, 1, r => r.curhp == hp);
             }
             using (Proc robot = new Proc("Robot", "1 seconds=3 status hit:0,1 hit:1,2"))
@@ -88,7 +96,7 @@ public class RobotTests
         using (Proc robot = new Proc("Robot", "1 seconds=10 status"))
         {
             Assert.Equal(0u, ui.Login());
-            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+            RobotTests.LoggedIn(robot);
 
             // 10 packets 0.05 s apart down to every robot, then up from every robot.
             ui.Gm("-down 10 0.05");
@@ -178,7 +186,7 @@ public class RobotTests
         using (Proc robot = new Proc("Robot", "1 seconds=6 status"))
         {
             Assert.Equal(0u, player.Login());
-            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+            RobotTests.LoggedIn(robot);
 
             // Red client 1 (257) to red robot 1, then to blue robot 1 (11): the second crosses teams and is refused.
             RobotCommunicationReq req = new RobotCommunicationReq();
@@ -202,7 +210,7 @@ public class RobotTests
         using (Proc robot = new Proc("Robot", "1 seconds=10 status"))
         {
             Assert.Equal(0u, ui.Login());
-            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+            RobotTests.LoggedIn(robot);
 
             ui.Gm("-query 1");
             Assert.NotNull(robot.WaitLine("<- [1] 14 QueryInfoResult"));
@@ -240,8 +248,8 @@ public class RobotTests
             using (Proc red = new Proc("Robot", "1 seconds=8 status:1,1,0 wait:2000 " + shots))
             using (Proc blue = new Proc("Robot", "11 seconds=8 status:3,1,180 wait:2000 " + hits))
             {
-                Assert.NotNull(red.WaitLine("RobotLoginAck {result=0}"));
-                Assert.NotNull(blue.WaitLine("RobotLoginAck {result=0}"));
+                RobotTests.LoggedIn(red);
+                RobotTests.LoggedIn(blue);
                 MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
 
                 // The shooter's heat passes its limit and the penalty kills it; the blue hero dies and red 1 is its killer.
