@@ -263,4 +263,22 @@ public class RobotTests
             }
         }
     }
+
+    [Fact]
+    public void RobotTelemetryIsTakenInAndAnswered()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=6 status:4,2.5,90 timesync config custom:1.5,2.5,3.5 rfid:2,1"))
+        {
+            Assert.Equal(0u, ui.Login());
+            LoggedIn(robot);
+            Assert.NotNull(robot.WaitLine("<- [1] 35 CMD_SYCN_TIME_INFO"));
+            Assert.NotNull(robot.WaitLine("<- [1] 12 ConfigTabAck"));
+            // Its position and custom data reach the UI.
+            Robot(ui, 1, r => r.x == 4f && r.y == 2.5f && r.coustomData1 == 1.5f && r.coustomData2 == 2.5f && r.coustomData3 == 3.5f);
+            // An RFID card not marked official is ignored.
+            Assert.NotNull(server.WaitLine("非官方RFID卡,不做处理"));
+        }
+    }
 }
