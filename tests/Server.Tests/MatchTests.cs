@@ -74,7 +74,17 @@ public class MatchTests
             Assert.Equal(1L, Convert.ToInt64(game[1]));
             Assert.Equal("主裁判手动判定胜负", game[2]);
             Assert.Equal(2, Proc.Sql("select * from teamresultData where game_id = " + game[0]).Count);
+            // Red's point shows in the team names until the round is reset.
+            ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, t => t.teamsInfo[0].score == 1, 3500);
+            ui.Gm("-resetround");
+            ui.Clear();
+            ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, t => t.teamsInfo[0].score == 0 && t.currentRound == 1, 3500);
             Gm(ui, "-free", GameProgressType.FREE);
+
+            // -validate ends a battle as a referee's draw, which is not sent to the tournament system.
+            Gm(ui, "-battle", GameProgressType.BATTLE);
+            Gm(ui, "-validate", GameProgressType.BATTLE_VALIDATE);
+            Assert.NotNull(server.WaitLine("裁判判定胜负，不发往赛事系统"));
         }
     }
 }
