@@ -85,6 +85,8 @@ public class ClientTests
             {
                 Assert.Equal(0u, ui.Login());
                 Assert.Equal(0u, player.Login());
+                // The referee's UI hears of a player client coming online (1) ...
+                ui.WaitFor<ClientStatusSync>(ProtoDef.ClientStatus, c => c.clientID == 41 && c.status == 1);
 
                 // The map offset goes to the clients and into the settings, and a new login gets it.
                 ui.Gm("-mapoffset 12.5");
@@ -104,6 +106,8 @@ public class ClientTests
                 Thread.Sleep(500);
                 Assert.False(player.Connected);
                 Assert.True(ui.Connected);
+                // ... and of its going offline (2).
+                ui.WaitFor<ClientStatusSync>(ProtoDef.ClientStatus, c => c.clientID == 41 && c.status == 2);
             }
         }
         finally
