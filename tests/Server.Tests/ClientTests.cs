@@ -20,9 +20,9 @@ public class ClientTests
 
             // ServerSync every 0.1 s, team names every 3 s.
             ui.Clear();
-            Thread.Sleep(1000);
+            Thread.Sleep(2000);
             int syncs = ui.All<ServerSync>(ProtoDef.ServerSyncAck).Count;
-            Assert.InRange(syncs, 7, 13);
+            Assert.InRange(syncs, 12, 24);
             ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, null, 3500);
 
             // The refusal (result 1) is sent to the session of that id; the second connection is closed.

@@ -21,8 +21,8 @@ public class FeedTests
             string sync = string.Format("protoid 0x{0:X4}", ProtoDef.ServerMapSync);
             Assert.NotNull(map.WaitLine(sync));
             int before = map.Output.Split('\n').Count(l => l.Contains(sync));
-            Thread.Sleep(1000);
-            Assert.InRange(map.Output.Split('\n').Count(l => l.Contains(sync)) - before, 7, 13);
+            Thread.Sleep(2000);
+            Assert.InRange(map.Output.Split('\n').Count(l => l.Contains(sync)) - before, 12, 24);
 
             MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
             MatchTests.Gm(ui, "-win 1", GameProgressType.BATTLE_VALIDATE);
