@@ -22,12 +22,12 @@ public class SingleProcess
 	{
 		bool flag = false;
 		// The out flag is true only if this call created the mutex; if another process already
-		// holds "SelvaVelUI", a message box is shown and the process exits with code 0.
+		// holds "SelvaVelUI", the warning is logged and the process exits with code 0.
 		m_mutex = new Mutex (true,"SelvaVelUI",out flag);
 		if (!flag)
 		{
-			MessageBoxW (0, "SelvaVelUI Already Exist", "Warning", 0);
-			ExitProcess (0);
+			Debug.LogError ("SelvaVelUI Already Exist");
+			System.Environment.Exit (0);
 		}
 	}
 
