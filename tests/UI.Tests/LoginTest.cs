@@ -38,12 +38,14 @@ public class LoginTest
     }
 
     [Fact]
-    public void UiLogsInAndStaysLoggedInOnTheServerSync()
+    public void UiLogsInFollowsTheServerAndASecondIsRefused()
     {
         var serverOut = new BlockingCollection<string>();
         var uiOut = new BlockingCollection<string>();
+        var secondOut = new BlockingCollection<string>();
         Process server = Start("Server", serverOut);
         Process ui = Start("SelvaVelUI", uiOut);
+        Process second = null;
         try
         {
             // Login ack 0.
@@ -51,11 +53,15 @@ public class LoginTest
             // FirstSync put the match stage on the match bar.
             ui.StandardInput.WriteLine("show MainUI/GameProgressWidget(Clone)");
             Assert.True(WaitFor(uiOut, "statusText: Ready", 5));
-            // The UI drops a link that sends no ServerSync for 3 s; it stays up.
-            Assert.False(WaitFor(uiOut, "Disconnect Server", 5));
+            // A second UI (in a session of its own, past the mutex) logs in as ServerUI too: ack 1.
+            second = Start("SelvaVelUI", secondOut);
+            Assert.True(WaitFor(secondOut, "服务器已经存在该用户.", 10));
+            // The UI drops a link that sends no ServerSync for 3 s: the first stays up.
+            Assert.False(WaitFor(uiOut, "Disconnect Server", 4));
         }
         finally
         {
+            second?.Kill(true);
             ui.Kill(true);
             server.Kill(true);
         }
