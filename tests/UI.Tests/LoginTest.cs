@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 // The UI logs in to the server through its own NetManager: the server and the host SelvaVelUI run as their own
@@ -21,7 +20,7 @@ public class LoginTest
             RedirectStandardError = true,
         };
         Process p = Process.Start(info);
-        p.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+        p.OutputDataReceived += (s, e) => { if (e.Data != null) lines?.Add(e.Data); };
         p.ErrorDataReceived += (s, e) => { };
         p.BeginOutputReadLine();
         p.BeginErrorReadLine();
@@ -40,10 +39,9 @@ public class LoginTest
     [Fact]
     public void UiLogsInFollowsTheServerAndASecondIsRefused()
     {
-        var serverOut = new BlockingCollection<string>();
         var uiOut = new BlockingCollection<string>();
         var secondOut = new BlockingCollection<string>();
-        Process server = Start("Server", serverOut);
+        Process server = Start("Server", null);
         Process ui = Start("SelvaVelUI", uiOut);
         Process second = null;
         try
