@@ -1,4 +1,4 @@
-internal class Vector2
+public class Vector2
 {
     public int x;
     public int y;
@@ -16,7 +16,7 @@ internal class Vector2
     }
 }
 
-internal class Vector3
+public class Vector3
 {
     public int x;
     public int y;
