@@ -582,7 +582,7 @@ public static class ProtoDef
     /// <summary>
     /// 测试时延下行完成通知
     /// </summary>
-    public static int TestTimeDelayDownComplete = DefType(21, typeof(TestTimeDelayDownData));
+    public static int TestTimeDelayDownComplete = DefType(21, typeof(TestTimeDelayDownComplete));
 
     /// <summary>
     /// 测时下发确认
