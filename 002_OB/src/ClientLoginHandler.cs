@@ -38,8 +38,7 @@ public class ClientLoginHandler : GateServiceObject
             ack.result = (uint)tagLoginResult.enResult_Duplicate;
         sendEv.proto = ack;
 
-        // Answered on the requesting channel: a duplicate's user id names the session already logged in.
-        ev.channel.WriteAndFlushAsync(ProtoClientEncoder.Encode(sendEv));
+        m_gate.SendClientTcp_Force(ev.userid, ProtoClientEncoder.Encode(sendEv));
 
         if(loginSus)
         {

@@ -51,9 +51,11 @@ public class LoginTest
             // FirstSync put the match stage on the match bar.
             ui.StandardInput.WriteLine("show MainUI/GameProgressWidget(Clone)");
             Assert.True(WaitFor(uiOut, "statusText: Ready", 5));
-            // A second UI (in a session of its own, past the mutex) logs in as ServerUI too: ack 1.
+            // A second UI (in a session of its own, past the mutex) logs in as ServerUI too: the server answers ack 1 on
+            // the session of that id and closes the second link, which never logs in.
             second = Start("SelvaVelUI", secondOut);
-            Assert.True(WaitFor(secondOut, "服务器已经存在该用户.", 10));
+            Assert.True(WaitFor(uiOut, "服务器已经存在该用户.", 10));
+            Assert.False(WaitFor(secondOut, "登录服务器成功.", 4));
             // The UI drops a link that sends no ServerSync for 3 s: the first stays up.
             Assert.False(WaitFor(uiOut, "Disconnect Server", 4));
         }
