@@ -152,10 +152,12 @@ public class RobotTests
             Robot(ui, 1, r => r.curhp == 0);
             Assert.NotNull(server.WaitLine("服务器杀死，不予复活!"));
 
-            // A judge's message to all players.
+            // A judge's message to all players, to red's players (team 1), to red's client 1 (41).
             ui.Gm("-sendmsgtoall hello");
-            JudgeMessage msg = player.WaitFor<JudgeMessage>(ProtoDef.JudgeMessage);
-            Assert.Equal("hello", Encoding.UTF8.GetString(msg.message).TrimEnd('\0'));
+            ui.Gm("-sendmsgtoteam 1 team");
+            ui.Gm("-sendmsgtoclient 1 one");
+            foreach (string text in new[] { "hello", "team", "one" })
+                player.WaitFor<JudgeMessage>(ProtoDef.JudgeMessage, m => Encoding.UTF8.GetString(m.message).TrimEnd('\0') == text);
         }
     }
 
