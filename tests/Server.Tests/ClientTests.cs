@@ -52,15 +52,19 @@ public class ClientTests
             {
                 Assert.Equal(0u, ui.Login());
                 Assert.Equal(GameModeType.STANDARD_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
-                ui.Gm("-mode " + GameModeType.ICRA_MODE);
+                ui.Gm("-mode " + GameModeType.TECH_CHANLLENGE_MODE);
                 Assert.True(server.WaitExit(5000));
-                Assert.Contains("path=\"ICRA\"", File.ReadAllText(modeFile));
+                Assert.Contains("path=\"Tech\"", File.ReadAllText(modeFile));
             }
             using (Proc server = Proc.StartServer())
             using (UiClient ui = new UiClient())
+            using (UiClient challenge = new UiClient(61))
             {
                 Assert.Equal(0u, ui.Login());
-                Assert.Equal(GameModeType.ICRA_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
+                Assert.Equal(GameModeType.TECH_CHANLLENGE_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
+                // In the technical challenge the challenge clients get the students' data.
+                Assert.Equal(0u, challenge.Login());
+                challenge.WaitFor<TechStudentDataSyncToClient>(ProtoDef.TechStudentDataSync, null, 2000);
                 ui.Gm("-mode " + GameModeType.STANDARD_MODE);
                 Assert.True(server.WaitExit(5000));
                 Assert.Contains("path=\"Standard\"", File.ReadAllText(modeFile));
