@@ -52,6 +52,11 @@ public class ClientTests
             {
                 Assert.Equal(0u, ui.Login());
                 Assert.Equal(GameModeType.STANDARD_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
+                // Not while a match runs.
+                MatchTests.Gm(ui, "-pre", GameProgressType.PREPARE);
+                ui.Gm("-mode " + GameModeType.TECH_CHANLLENGE_MODE);
+                Assert.False(server.WaitExit(1000));
+                MatchTests.Gm(ui, "-free", GameProgressType.FREE);
                 ui.Gm("-mode " + GameModeType.TECH_CHANLLENGE_MODE);
                 Assert.True(server.WaitExit(5000));
                 Assert.Contains("path=\"Tech\"", File.ReadAllText(modeFile));
