@@ -192,6 +192,8 @@ public static class GameSystemProgram
 
     private static void Save()
     {
-        File.WriteAllText(m_dataPath, m_data.ToString());
+        // Written beside it and then moved over it, so that a stop mid-write leaves the old file whole.
+        File.WriteAllText(m_dataPath + ".tmp", m_data.ToString());
+        File.Move(m_dataPath + ".tmp", m_dataPath, true);
     }
 }
