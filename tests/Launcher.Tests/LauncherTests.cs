@@ -62,6 +62,8 @@ public class LauncherTests : IDisposable
 		this.form.Close();
 		this.Stop("ServerLog");
 		this.Stop("ServerMap");
+		this.Stop("Server");
+		this.Stop("SelvaVelUI");
 	}
 
 	[Fact]
@@ -107,5 +109,7 @@ public class LauncherTests : IDisposable
 		this.Field<Button>("btnAll").PerformClick();
 		Assert.Equal(1, this.Count("ServerLog"));
 		Assert.Equal(1, this.Count("ServerMap"));
+		Assert.Equal(1, this.Count("Server"));
+		Assert.Equal(1, this.Count("SelvaVelUI"));
 	}
 }
