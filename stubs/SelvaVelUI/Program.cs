@@ -2,9 +2,10 @@
 // Awake/Start/Update/OnDestroy in the engine's order at 30 frames a second, steps coroutines and tweens, and stands in
 // for mouse and screen on standard input:
 // An object path is names from a root separated by '/'; "name[n]" is the n-th (from 0) of the children so named.
-//   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp
+//   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp (a UI Button: its onClick)
 //   show <object path>    prints the texts of the object and its children, as a tree of names
 //   key <KeyCode> [down|up]   presses a key (BackQuote, Alpha0..Alpha9): down, up, or both over two frames
+//   type <object path> <text>   types the text into the object's input field and ends the edit (Enter)
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -80,6 +81,10 @@ public static class SelvaVelUIHost
             go.AddComponent<SpriteGrid>();
         }
         main.AddComponent<MainUI>();
+        // The log view is part of the scene: no script creates it.
+        var log = new GameObject("LogWidget");
+        log.transform.SetParent(main.transform, false);
+        log.AddComponent<LogWidget>();
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
     }
@@ -133,6 +138,19 @@ public static class SelvaVelUIHost
         go.SendMessage("OnMouseDown");
         go.SendMessage("OnMouseUpAsButton");
         go.SendMessage("OnMouseUp");
+        // A UI button is clicked through the pointer events, not the OnMouse messages.
+        foreach (var button in go.GetComponents<UnityEngine.UI.Button>()) button.onClick.Invoke();
+        return true;
+    }
+
+    public static bool TypeText(string pathAndText)
+    {
+        string[] parts = pathAndText.Split(' ', 2);
+        GameObject go = Find(parts[0]);
+        TMP_InputField input = go == null ? null : go.GetComponent<TMP_InputField>();
+        if (input == null) return false;
+        input.text = parts.Length > 1 ? parts[1] : "";
+        input.onEndEdit.Invoke(input.text);
         return true;
     }
 
@@ -181,13 +199,14 @@ public static class SelvaVelUIHost
         string path = parts.Length > 1 ? parts[1].Trim() : "";
         if (parts[0] == "click") Console.WriteLine(Click(path) ? "clicked " + path : "no object " + path);
         else if (parts[0] == "show") Console.Write(Show(path));
+        else if (parts[0] == "type") Console.WriteLine(TypeText(path) ? "typed " + path : "no input field " + path);
         else if (parts[0] == "key" && Enum.TryParse(path.Split(' ')[0], out KeyCode key))
         {
             if (!path.EndsWith(" up")) s_keysDown.Add(key);
             if (path.EndsWith(" up")) s_keysUp.Add(key);
             else if (!path.EndsWith(" down")) s_keysUpNext.Add(key);
         }
-        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>, key <KeyCode> [down|up]");
+        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>, type <object path> <text>, key <KeyCode> [down|up]");
     }
 
     public static void Main()
