@@ -1,7 +1,7 @@
 // A stand-in for a robot on the field. It logs in to the server over UDP 62101 as the robot id given on its
 // command line, in the simulated-robot form (identifier 0x31415926, version 0x3141 << 16 | port) so the server
 // answers on its own port on 127.0.0.1, then sends what its command line asks and prints every message the
-// server sends back. It answers the server's latency tests and acks V1 packets that ask for it.
+// server sends back. It answers the server's latency tests and armour life queries, and acks V1 packets that ask for it.
 //
 //   Robot.exe <robot id> [v1] [port=N] [seconds=N] action...
 //   actions: status[:x,y,compass]  (then repeated every half second)   hit:armor[,hitType]   shot:bulletType[,speed]
@@ -23,6 +23,7 @@ public static class RobotProgram
     private static Dictionary<uint, long> m_upSent = new Dictionary<uint, long>();
     private static long m_upDelay;
     private static int m_upAcks;
+    private static int[,] m_armorHits = new int[8, 2];
 
     public static void Main(string[] args)
     {
@@ -111,6 +112,7 @@ public static class RobotProgram
                     msg.armorNumber = byte.Parse(a[0]);
                     msg.onHitType = a.Length > 1 ? byte.Parse(a[1]) : (byte)0;
                     msg.timeStamp = (uint)Environment.TickCount;
+                    m_armorHits[msg.armorNumber % 8, msg.onHitType == 2 ? 1 : 0]++;
                     Send(ProtoDef.OnHitReq, msg);
                     break;
                 }
@@ -175,6 +177,21 @@ public static class RobotProgram
             if (ev.id == ProtoDef.RobotLoginAck && ev.proto != null && ((RobotLoginAck)ev.proto).result == 0)
             {
                 m_loggedIn.Set();
+            }
+            else if (ev.id == ProtoDef.AmorLifeReq)
+            {
+                // The armour life query: one report per armour, counting the hits this robot reported on it
+                // (type 2, a collision; any other, a projectile).
+                for (byte armor = 0; armor < 4; armor++)
+                {
+                    AmorLife life = new AmorLife();
+                    life.amorId = armor;
+                    life.amor_life = 1.0f;
+                    life.bullet_count = (uint)m_armorHits[armor, 0];
+                    life.collision_count = (uint)m_armorHits[armor, 1];
+                    life.sum_check = life.bullet_count + life.collision_count;
+                    Send(ProtoDef.AmorLifeReq, life);
+                }
             }
             else if (ev.id == ProtoDef.TestTimeDelayDownData)
             {
