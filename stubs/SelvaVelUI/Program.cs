@@ -70,6 +70,10 @@ public static class SelvaVelUIHost
         }
         ((GameObject)Resources.Load("Prefabs/TeamInfoWidget/RedTeamInfoWidget")).GetComponent<TeamInfoWidget>().teamid = 1;
         ((GameObject)Resources.Load("Prefabs/TeamInfoWidget/BlueTeamInfoWidget")).GetComponent<TeamInfoWidget>().teamid = 2;
+        // The game menu's stage list: one item per stage command, each sending it.
+        ComboBoxWidget stages = ((GameObject)Resources.Load("Prefabs/PannelWidget/GameMenuWidget")).GetComponent<GameMenuWidget>().combobox;
+        stages.isCallback = true;
+        stages.items = Enum.GetValues<Delegates>().Select(d => new ComboboxItem { itemText = d.ToString(), itemDelegate = d }).ToArray();
 
         new GameObject("SpritesManager").AddComponent<SpritesManager>();
         new GameObject("GameManager").AddComponent<GameManager>();
