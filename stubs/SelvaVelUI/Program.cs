@@ -74,6 +74,21 @@ public static class SelvaVelUIHost
         ComboBoxWidget stages = ((GameObject)Resources.Load("Prefabs/PannelWidget/GameMenuWidget")).GetComponent<GameMenuWidget>().combobox;
         stages.isCallback = true;
         stages.items = Enum.GetValues<Delegates>().Select(d => new ComboboxItem { itemText = d.ToString(), itemDelegate = d }).ToArray();
+        // The env panels' rows and the device each shows: supply stations 1-4 (red 1, red 2, blue 1, blue 2), runes
+        // 1-2, airports 1-2, the safety devices of teams 1-2.
+        SupplyPanel supply = ((GameObject)Resources.Load("Prefabs/EnvWidget/SupplyInfoWidget")).GetComponent<SupplyPanel>();
+        byte station = 1;
+        foreach (SupplyPanelItem item in new[] { supply.red1, supply.red2, supply.blue1, supply.blue2 })
+        {
+            item.userid = station++;
+            item.parent = supply;
+        }
+        for (byte id = 1; id <= 2; id++)
+        {
+            PrefabPart<RunePanelItem>("Prefabs/EnvWidget/RunePanel", "rune" + id).userid = id;
+            PrefabPart<AirportPanelItem>("Prefabs/EnvWidget/AirportPanel", "airport" + id).userid = id;
+            PrefabPart<SafetyPanelItem>("Prefabs/EnvWidget/SafetyPanel", id == 1 ? "red" : "blue").teamId = id;
+        }
 
         new GameObject("SpritesManager").AddComponent<SpritesManager>();
         new GameObject("GameManager").AddComponent<GameManager>();
@@ -91,6 +106,14 @@ public static class SelvaVelUIHost
         log.AddComponent<LogWidget>();
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
+    }
+
+    // A part of a prefab: a child of that name holding the behaviour T.
+    static T PrefabPart<T>(string prefab, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(((GameObject)Resources.Load(prefab)).transform, false);
+        return go.AddComponent<T>();
     }
 
     // One frame: Start for behaviours new to the scene, then Update, coroutines and tweens.
