@@ -1,0 +1,49 @@
+using Xunit;
+
+// Game control and game menu drive the match on the server; the match bar and the control panel follow it.
+[Collection("ui session")]
+public class GameControlTest
+{
+    const string Bar = "MainUI/GameProgressWidget(Clone)";
+    const string Control = "MainUI/GameControlWidget(Clone)";
+    readonly UiSession ui;
+
+    public GameControlTest(UiSession session) { ui = session; }
+
+    [Fact]
+    public void ControlAndMenuRunTheMatchAndTheBarFollows()
+    {
+        ui.Gm("-free");
+        ui.WaitShow(Control + "/text_MiddlePro", "START");
+        // A result asked outside the battle gets the menu's refusal.
+        ui.Click(Bar + "/btn_OpenMenu");
+        ui.Click("GameMenuWidget(Clone)/btn_wintoRed");
+        Assert.Contains("text_msg: Not started", ui.Show("MessageBox(Clone)"));
+
+        ui.Click(Control + "/btn_Middle");
+        ui.WaitShow(Bar, "statusText: Setup");
+        ui.Click(Bar + "/btn_OpenMenu");
+        ui.ClickConfirm("GameMenuWidget(Clone)/btn_skipStart", "Confirm Skip Quick Start");
+        ui.WaitShow(Bar, "statusText: In play");
+        ui.WaitShow(Control + "/text_MiddlePro", "双方一级");
+
+        // The middle button warns both teams at level 1; level 2 and 3 go through the warning panel.
+        ui.Click(Control + "/btn_Middle");
+        ui.WaitShow(Control + "/text_blueWarningLevel1", "(1)");
+        ui.Click(Control + "/btn_redlevel2");
+        ui.Click("MainUI/WarningPanelWidget(Clone)/btn_robot3");
+        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[2]/warning_credit", "warning_credit: 7");
+        ui.Click(Control + "/btn_redLevel3");
+        ui.Click("MainUI/WarningPanelWidget(Clone)/btn_robot1");
+        ui.WaitShow(Control + "/text_redWarningLevel3", "(1)");
+
+        ui.Click(Bar + "/btn_OpenMenu");
+        ui.ClickConfirm("GameMenuWidget(Clone)/btn_wintoRed", "Confirm Red Team Victory");
+        ui.WaitShow(Bar, "statusText: Match Complete");
+        ui.WaitShow(Bar, "meshpro_redScore: 1");
+        ui.WaitShow(Control + "/text_MiddlePro", "DISABLE");
+
+        ui.ClickConfirm(Control + "/btn_resetGame", "Confirm Match Reset");
+        ui.WaitShow(Bar, "statusText: Ready");
+    }
+}
