@@ -51,6 +51,7 @@ public static class SelvaVelUIHost
         { "Prefabs/TimingWidget", "TimingWidget" },
         { "Prefabs/WarningPanelWidget", "WarningWidget" },
         { "Prefabs/GMWidget/GMWidget", "GMWidget" },
+        { "Prefabs/SubPannelGSResult", "ErrorNotify" },
     };
 
     static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
@@ -83,6 +84,8 @@ public static class SelvaVelUIHost
             item.userid = station++;
             item.parent = supply;
         }
+        // A robot's row holds its HP-loss breakdown by cause.
+        PrefabPart<RobotChangeHPData>("Prefabs/RobotItem", "hpLoss");
         for (byte id = 1; id <= 2; id++)
         {
             PrefabPart<RunePanelItem>("Prefabs/EnvWidget/RunePanel", "rune" + id).userid = id;
