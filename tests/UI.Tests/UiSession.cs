@@ -23,15 +23,23 @@ public sealed class UiSession : IDisposable
 
     internal UiSession(bool devices)
     {
-        Start("Server", "", m_server);
-        Assert.True(Wait(m_server, "Networking Start", 20), "server did not start");
-        if (devices)
+        try
         {
-            Start("Device", "", null);
-            Start("Robot", "1 seconds=600 status:1,2,0", null);
+            Start("Server", "", m_server);
+            Assert.True(Wait(m_server, "Networking Start", 20), "server did not start");
+            if (devices)
+            {
+                Start("Device", "26 27 36", null); // the red lifts and flycat report from the start
+                Start("Robot", "1 seconds=600 status:1,2,0", null);
+            }
+            m_host = Start("SelvaVelUI", "", m_ui);
+            Assert.True(Wait(m_ui, "登录服务器成功.", 20), "UI did not log in");
         }
-        m_host = Start("SelvaVelUI", "", m_ui);
-        Assert.True(Wait(m_ui, "登录服务器成功.", 20), "UI did not log in");
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     Process Start(string name, string args, List<string> lines)
