@@ -10,7 +10,11 @@ public class JudgeAndLogTest
     const string Log = "MainUI/LogWidget";
     readonly UiSession ui;
 
-    public JudgeAndLogTest(UiSession session) { ui = session; }
+    public JudgeAndLogTest(UiSession session)
+    {
+        ui = session;
+        ui.CloseGm();
+    }
 
     void SendToRed(int comment)
     {

@@ -110,9 +110,23 @@ public sealed class UiSession : IDisposable
     // Types a command in the GM console (opened with the back quote when closed).
     public void Gm(string command)
     {
-        if (!m_gmOpen) Run("key BackQuote");
+        if (!m_gmOpen)
+        {
+            Run("key BackQuote");
+            // The console listens from its first frame on.
+            WaitShow("MainUI/GMWidget(Clone)", "inputField");
+            Thread.Sleep(200);
+        }
         m_gmOpen = true;
         Assert.Contains("typed", Run("type MainUI/GMWidget(Clone)/inputField " + command));
+    }
+
+    // Closes the GM console (while it is open, the number keys are left to it).
+    public void CloseGm()
+    {
+        if (m_gmOpen) Run("key BackQuote");
+        m_gmOpen = false;
+        WaitShow("MainUI/GMWidget(Clone)", "no object");
     }
 
     // Waits until what the path shows holds the text, and gives it.

@@ -1,0 +1,29 @@
+using Xunit;
+
+// The back quote opens the GM console; a typed server command goes out as the referee typed it (the UI logs it)
+// and the server's answer shows where its sync lands.
+[Collection("ui session")]
+public class GmConsoleTest
+{
+    readonly UiSession ui;
+
+    public GmConsoleTest(UiSession session) { ui = session; }
+
+    [Fact]
+    public void TypedCommandsReachTheServer()
+    {
+        ui.Gm("-free");
+        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]", "robot_hp: 1500/1500", 15);
+        ui.Gm("-kill 1");
+        Assert.Contains("GM: -kill 1", ui.UiOutput);
+        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]", "robot_survival_state: NonREV");
+        ui.Gm("-reset 1");
+        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]", "robot_hp: 1500/1500");
+        ui.Gm("-pre");
+        ui.WaitShow("MainUI/GameProgressWidget(Clone)", "statusText: Setup");
+        // Nothing typed, nothing sent.
+        Assert.DoesNotContain("GM:", ui.Run("type MainUI/GMWidget(Clone)/inputField  "));
+        ui.Gm("-free");
+        ui.CloseGm();
+    }
+}
