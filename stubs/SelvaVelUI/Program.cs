@@ -46,7 +46,6 @@ public static class SelvaVelUIHost
         { "Prefabs/GameMode/GameModePanel", "GameModeWidget" },
         { "Prefabs/LogWidget/HighLogWidget", "LogWidget" },
         { "Prefabs/ResultPanel/ResultPanelWidget", "GameResultWidget" },
-        { "Prefabs/RobotExceptionWidget/ExceptionPanel", "RobotExceptionWidget" },
         { "Prefabs/GameProgress/ComboboxWidget", "ComboBoxWidget" },
         { "Prefabs/TimingWidget", "TimingWidget" },
         { "Prefabs/WarningPanelWidget", "WarningWidget" },
@@ -86,6 +85,13 @@ public static class SelvaVelUIHost
         }
         // A robot's row holds its HP-loss breakdown by cause.
         PrefabPart<RobotChangeHPData>("Prefabs/RobotItem", "hpLoss");
+        // The exception panel: a line for each robot, red 1-8 and blue 11-18.
+        foreach (int id in Enumerable.Range(1, 8).Concat(Enumerable.Range(11, 8)))
+        {
+            var line = PrefabPart<RobotExceptionWidget>("Prefabs/RobotExceptionWidget/ExceptionPanel", (id < 10 ? "red" : "blue") + id % 10);
+            line.RobotID = id;
+            line.isRedTeam = id < 10;
+        }
         for (byte id = 1; id <= 2; id++)
         {
             PrefabPart<RunePanelItem>("Prefabs/EnvWidget/RunePanel", "rune" + id).userid = id;
