@@ -1,11 +1,11 @@
 /// <summary>
-/// User ids on the server link, taken from the server's UserID: the robot slots 0..18 that size the
+/// User ids on the server link, taken from the server's UserID: the robot slots 0..19 that size the
 /// robot arrays, the UI's own id, and the first of the MC tool ids 71..76 (MIN_VALUE + MCFlag - 1).
 /// </summary>
 public enum ClientID
 {
     CLIENT_ROBOT_MIN = UserID.ROBOT0,
-    CLIENT_ROBOT_MAX = UserID.ROBOT_BLUEBASE,
+    CLIENT_ROBOT_MAX = UserID.ROBOT19,
     SERVER_UI = UserID.ServerUI,
     MIN_VALUE = UserID.MC1,
 }

@@ -3,7 +3,7 @@
 // for mouse and screen on standard input:
 // An object path is names from a root separated by '/'; "name[n]" is the n-th (from 0) of the children so named.
 //   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp (a UI Button: its onClick)
-//   show <object path>    prints the texts of the object and its children, as a tree of names
+//   show <object path>    prints the texts (and named sprites) of the object and its children, as a tree of names
 //   key <KeyCode> [down|up]   presses a key (BackQuote, Alpha0..Alpha9): down, up, or both over two frames
 //   type <object path> <text>   types the text into the object's input field and ends the edit (Enter)
 using System;
@@ -109,12 +109,31 @@ public static class SelvaVelUIHost
             go.AddComponent<SpriteGrid>();
         }
         main.AddComponent<MainUI>();
-        // The log view is part of the scene: no script creates it.
-        var log = new GameObject("LogWidget");
-        log.transform.SetParent(main.transform, false);
-        log.AddComponent<LogWidget>();
+        // The log view and the field map are part of the scene: no script creates them. The map holds the
+        // magazines, base devices, fire points and runes of red (1) and blue (2), the ground lights and the robots' pawns.
+        SceneItem(main, "LogWidget", "LogWidget");
+        var map = new GameObject("Map");
+        map.transform.SetParent(main.transform, false);
+        for (int id = 1; id <= 2; id++)
+        {
+            SceneItem(map, "magazine" + id, "Magazine", "magazienID", id);
+            SceneItem(map, "baseDev" + id, "BaseRobotDev", "baseRobotDevID", id);
+            SceneItem(map, "firePoint" + id, "FirePointWidget", "firePointID", id);
+            SceneItem(map, "rune" + id, "RuneWidget", "runeID", id);
+        }
+        SceneItem(map, "groundLights", "GroundLight");
+        SceneItem(map, "pawns", "MapPawnManager");
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
+    }
+
+    // An object of the scene under parent, holding the behaviour of that name (some are not public), with its id set.
+    static void SceneItem(GameObject parent, string name, string behaviour, string idField = null, int id = 0)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        Component c = go.AddComponent(typeof(MainUI).Assembly.GetType(behaviour));
+        if (idField != null) c.GetType().GetField(idField).SetValue(c, id);
     }
 
     // A part of a prefab: a child of that name holding the behaviour T.
@@ -206,6 +225,7 @@ public static class SelvaVelUIHost
         foreach (var text in t.gameObject.GetComponents<TMP_Text>()) sb.Append(text.enabled ? ": " : " [off]: ").Append(text.text);
         foreach (var text in t.gameObject.GetComponents<UnityEngine.UI.Text>()) sb.Append(": ").Append(text.text);
         foreach (var input in t.gameObject.GetComponents<TMP_InputField>()) sb.Append(" [input]: ").Append(input.text);
+        foreach (var sprite in t.gameObject.GetComponents<SpriteRenderer>()) if (sprite.sprite != null) sb.Append(" <").Append(sprite.sprite.name).Append('>');
         sb.Append('\n');
         foreach (Transform child in t) Print(child, depth + 1, sb);
     }
