@@ -83,6 +83,16 @@ public static class SelvaVelUIHost
             item.userid = station++;
             item.parent = supply;
         }
+        // The elevator panel's nine lifts: a number, an up and a down button each.
+        ElevatorPanel lifts = ((GameObject)Resources.Load("Prefabs/EnvWidget/ElevatorPanel")).GetComponent<ElevatorPanel>();
+        for (int i = 0; i < 9; i++)
+        {
+            Transform lift = lifts.btnArr[i].transform;
+            lift.GetChild(0).name = "number";
+            lift.GetChild(0).GetComponent<TextMeshPro>().text = (i + 1).ToString();
+            lift.GetChild(1).name = "up";
+            lift.GetChild(2).name = "down";
+        }
         // A robot's row holds its HP-loss breakdown by cause.
         PrefabPart<RobotChangeHPData>("Prefabs/RobotItem", "hpLoss");
         // The exception panel: a line for each robot, red 1-8 and blue 11-18.
@@ -121,6 +131,7 @@ public static class SelvaVelUIHost
             SceneItem(map, "firePoint" + id, "FirePointWidget", "firePointID", id);
             SceneItem(map, "rune" + id, "RuneWidget", "runeID", id);
         }
+        SceneItem(map, "elevator", "ElevatorItem");
         SceneItem(map, "groundLights", "GroundLight");
         SceneItem(map, "pawns", "MapPawnManager");
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
