@@ -30,6 +30,13 @@ public class EnvPanelsTest
         Act("openSafety", "SafetyPanel(Clone)", "red/upliftBtn", null, "red/lift1State", "lift1State: 最高点");
         Act("openSafety", "SafetyPanel(Clone)", "red/downliftBtn", null, "red/lift1State", "lift1State: 最低点");
 
+        // The elevator row on the map opens the panel of the nine lifts: one lift, then all.
+        ui.Click("MainUI/Map/elevator/openElevatorPanel");
+        ui.Click("ElevatorPanel(Clone)/btnArr (0)/down");
+        ui.WaitShow("MainUI/Map/elevator", "stateArr (0): 降");
+        ui.Click("ElevatorPanel(Clone)/allUp");
+        ui.WaitShow("MainUI/Map/elevator", "stateArr (0): 升\n  stateArr (1): 升");
+
         // Reloading is refused outside the ready stage.
         ui.Gm("-pre");
         ui.WaitShow("MainUI/GameProgressWidget(Clone)", "statusText: Setup");

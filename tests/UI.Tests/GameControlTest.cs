@@ -22,6 +22,18 @@ public class GameControlTest
 
         ui.Click(Control + "/btn_Middle");
         ui.WaitShow(Bar, "statusText: Setup");
+        ui.WaitShow(Control + "/text_MiddlePro", "RESET");
+        // The stage list's self-check; the middle button pauses it (the pause timer opens) and resumes it.
+        ui.Click(Bar + "/btn_OpenMenu");
+        ui.Click("GameMenuWidget(Clone)/btn_combobox");
+        ui.Click("GameMenuWidget(Clone)/combobox/comboboxItemPrefab(Clone)[3]");
+        ui.WaitShow(Bar, "statusText: Initializing");
+        ui.WaitShow(Control + "/text_MiddlePro", "PAUSE");
+        ui.Click(Control + "/btn_Middle");
+        ui.WaitShow(Control + "/text_MiddlePro", "RESUME");
+        Assert.Contains("TimingWidget(Clone)", ui.Show("MainUI"));
+        ui.Click(Control + "/btn_Middle");
+        ui.WaitShow(Control + "/text_MiddlePro", "PAUSE");
         ui.Click(Bar + "/btn_OpenMenu");
         ui.ClickConfirm("GameMenuWidget(Clone)/btn_skipStart", "Confirm Skip Quick Start");
         ui.WaitShow(Bar, "statusText: In play");
