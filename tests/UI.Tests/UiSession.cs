@@ -61,12 +61,12 @@ public sealed class UiSession : IDisposable
         return p;
     }
 
-    static bool Wait(List<string> lines, string text, int seconds)
+    static bool Wait(List<string> lines, string text, int seconds, int from = 0)
     {
         var sw = Stopwatch.StartNew();
         while (sw.Elapsed.TotalSeconds < seconds)
         {
-            lock (lines) if (lines.Any(l => l.Contains(text))) return true;
+            lock (lines) if (lines.Skip(from).Any(l => l.Contains(text))) return true;
             Thread.Sleep(50);
         }
         return false;
@@ -144,7 +144,10 @@ public sealed class UiSession : IDisposable
         return shown;
     }
 
-    public bool WaitServer(string text, int seconds) { return Wait(m_server, text, seconds); }
+    // The count of server lines so far, to wait for a line after it.
+    public int ServerMark { get { lock (m_server) return m_server.Count; } }
+
+    public bool WaitServer(string text, int seconds, int from = 0) { return Wait(m_server, text, seconds, from); }
 
     public void Dispose()
     {

@@ -1,0 +1,31 @@
+using Xunit;
+
+// The exception panel lists what each robot lacks, the map places a pawn for each robot on the field, and the
+// map's rune and base device tiles send their -rune and -basedev commands.
+[Collection("ui session")]
+public class StatusPanelsTest
+{
+    readonly UiSession ui;
+
+    public StatusPanelsTest(UiSession session) { ui = session; }
+
+    [Fact]
+    public void ExceptionsMapAndDeviceTiles()
+    {
+        ui.Gm("-free");
+        ui.WaitShow("MainUI/Map/pawns", "R1\n    map_court\n    text_name: R1", 15);
+        ui.Click("MainUI/ExceptionWidget(Clone)/openExceptionPanelBtn");
+        string panel = ui.WaitShow("ExceptionPanel(Clone)", "red1\n    textException: Client \n    textName: 【Red1】");
+        Assert.Contains("red2\n    textException: Client WiFi \n    textName: 【Red2】", panel);
+        Assert.Contains("textName: 【BlueBase】", panel);
+
+        int mark = ui.ServerMark;
+        ui.Click("MainUI/Map/baseDev1/OpenBaseDev");
+        Assert.True(ui.WaitServer("红方基地展开", 5, mark));
+        mark = ui.ServerMark;
+        ui.Click("MainUI/Map/rune2/btnControl");
+        ui.Click("SubPannelRune(Clone)/BtnDisable");
+        Assert.Contains("GM: -rune 2 0 0 BigAttackRuneDisableState", ui.UiOutput);
+        Assert.True(ui.WaitServer("能量机关[23]状态切换至:EnergyRuneDisable", 5, mark));
+    }
+}
