@@ -2,6 +2,7 @@
 // to the server on TCP 15862 and sends GM commands with the server's own wire classes and codecs.
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -38,6 +39,11 @@ public sealed class Proc : IDisposable
         m_proc.BeginOutputReadLine();
         m_proc.BeginErrorReadLine();
     }
+
+    /// <summary>
+    /// The server last started; its output goes with a failed wait.
+    /// </summary>
+    public static Proc Last;
 
     public bool HasExited => m_proc.HasExited;
 
@@ -76,11 +82,34 @@ public sealed class Proc : IDisposable
     }
 
     /// <summary>
+    /// The rows of a query on the server's record, ServerDataBase.db, each as its column values.
+    /// </summary>
+    public static List<object[]> Sql(string query)
+    {
+        List<object[]> rows = new List<object[]>();
+        using (SQLiteConnection db = new SQLiteConnection("data source = " + Path.Combine(OutRoot, "Server", "ServerDataBase.db")))
+        {
+            db.Open();
+            using (SQLiteCommand cmd = new SQLiteCommand(query, db))
+            using (SQLiteDataReader r = cmd.ExecuteReader())
+            {
+                while (r.Read())
+                {
+                    object[] row = new object[r.FieldCount];
+                    r.GetValues(row);
+                    rows.Add(row);
+                }
+            }
+        }
+        return rows;
+    }
+
+    /// <summary>
     /// The server, started as its users start it, once it listens.
     /// </summary>
     public static Proc StartServer()
     {
-        Proc server = new Proc("Server");
+        Proc server = Last = new Proc("Server");
         Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
         Thread.Sleep(300);
         return server;
@@ -118,13 +147,13 @@ public sealed class UiClient : IDisposable
     /// <summary>
     /// ClientLoginReq 101, the LoginAck 102 result.
     /// </summary>
-    public uint Login()
+    public uint Login(bool wait = true)
     {
         ClientLoginReq req = new ClientLoginReq();
         req.client_name = new byte[16];
         req.user_id = m_id;
         Send(ProtoDef.LoginClientReq, req);
-        return WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck).result;
+        return wait ? WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck).result : 0;
     }
 
     /// <summary>
@@ -166,7 +195,7 @@ public sealed class UiClient : IDisposable
             }
             Thread.Sleep(20);
         }
-        Assert.Fail("no message " + protoid + " within " + ms + " ms");
+        Assert.Fail("no message " + protoid + " within " + ms + " ms; server output:\n" + Proc.Last?.Output);
         return default(T);
     }
 

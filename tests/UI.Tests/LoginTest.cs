@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 // The UI logs in to the server through its own NetManager: the server and the host SelvaVelUI run as their own
@@ -21,7 +20,7 @@ public class LoginTest
             RedirectStandardError = true,
         };
         Process p = Process.Start(info);
-        p.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+        p.OutputDataReceived += (s, e) => { if (e.Data != null) lines?.Add(e.Data); };
         p.ErrorDataReceived += (s, e) => { };
         p.BeginOutputReadLine();
         p.BeginErrorReadLine();
@@ -38,12 +37,13 @@ public class LoginTest
     }
 
     [Fact]
-    public void UiLogsInAndStaysLoggedInOnTheServerSync()
+    public void UiLogsInFollowsTheServerAndASecondIsRefused()
     {
-        var serverOut = new BlockingCollection<string>();
         var uiOut = new BlockingCollection<string>();
-        Process server = Start("Server", serverOut);
+        var secondOut = new BlockingCollection<string>();
+        Process server = Start("Server", null);
         Process ui = Start("SelvaVelUI", uiOut);
+        Process second = null;
         try
         {
             // Login ack 0.
@@ -51,11 +51,17 @@ public class LoginTest
             // FirstSync put the match stage on the match bar.
             ui.StandardInput.WriteLine("show MainUI/GameProgressWidget(Clone)");
             Assert.True(WaitFor(uiOut, "statusText: Ready", 5));
-            // The UI drops a link that sends no ServerSync for 3 s; it stays up.
-            Assert.False(WaitFor(uiOut, "Disconnect Server", 5));
+            // A second UI (in a session of its own, past the mutex) logs in as ServerUI too: the server answers ack 1 on
+            // the session of that id and closes the second link, which never logs in.
+            second = Start("SelvaVelUI", secondOut);
+            Assert.True(WaitFor(uiOut, "服务器已经存在该用户.", 10));
+            Assert.False(WaitFor(secondOut, "登录服务器成功.", 4));
+            // The UI drops a link that sends no ServerSync for 3 s: the first stays up.
+            Assert.False(WaitFor(uiOut, "Disconnect Server", 4));
         }
         finally
         {
+            second?.Kill(true);
             ui.Kill(true);
             server.Kill(true);
         }
