@@ -57,5 +57,8 @@ public class GameControlTest
 
         ui.ClickConfirm(Control + "/btn_resetGame", "Confirm Match Reset");
         ui.WaitShow(Bar, "statusText: Ready");
+        int mark = ui.ServerMark;
+        ui.Click(Control + "/btn_resetBaseAmor");
+        Assert.True(ui.WaitServer("重置基地装甲", 5, mark));
     }
 }

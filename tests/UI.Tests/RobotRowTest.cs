@@ -25,6 +25,11 @@ public class RobotRowTest
         ui.Click("MainUI/RobotsLeftFrame/RobotItem(Clone)[1]/btn_kill");
         Assert.Contains("text_msg: 该机器人未连接服务器", ui.Show("MessageBox(Clone)"));
 
+        ui.ClickConfirm("MainUI/GameControlWidget(Clone)/btn_reviveAllRobot", "Confirm All Robots Reviveal");
+        ui.WaitShow(R1, "robot_hp: 1500/1500");
+        ui.ClickConfirm("MainUI/GameControlWidget(Clone)/btn_killAllRobot", "Confirm Kill All Robots");
+        ui.WaitShow(R1, "robot_hp: 0/1500");
+
         ui.Click(R1 + "/btn_header");
         Assert.Contains("textID: R1", ui.Show(Power));
         ui.Click(Power + "/btnReset");
