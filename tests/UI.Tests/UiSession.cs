@@ -16,15 +16,18 @@ public sealed class UiSession : IDisposable
     readonly List<Process> m_procs = new List<Process>();
     readonly List<string> m_ui = new List<string>();
     readonly List<string> m_server = new List<string>();
+    readonly List<string> m_gs = new List<string>();
     Process m_host;
+    Process m_gameSystem;
     bool m_gmOpen;
 
     public UiSession() : this(true) { }
 
-    internal UiSession(bool devices)
+    internal UiSession(bool devices, bool gameSystem = false)
     {
         try
         {
+            if (gameSystem) m_gameSystem = Start("GameSystem", "", m_gs);
             Start("Server", "", m_server);
             Assert.True(Wait(m_server, "Networking Start", 20), "server did not start");
             if (devices)
@@ -70,6 +73,14 @@ public sealed class UiSession : IDisposable
             Thread.Sleep(50);
         }
         return false;
+    }
+
+    // The tournament system goes away once the server has asked it for the schedule (the match id).
+    public void StopGameSystem()
+    {
+        Assert.True(Wait(m_gs, "schedule", 10), "no schedule asked");
+        m_gameSystem.Kill(true);
+        m_gameSystem.WaitForExit(5000);
     }
 
     public string ServerOutput { get { lock (m_server) return string.Join("\n", m_server); } }
