@@ -32,6 +32,10 @@ public class RobotRowTest
 
         ui.Click(R1 + "/btn_header");
         Assert.Contains("textID: R1", ui.Show(Power));
+        // The power graph runs against the threshold the referee types.
+        ui.Run("type " + Power + "/inputTx 80");
+        string graph = ui.WaitShow(Power + "/PowerGraph", "last 80]");
+        Assert.Matches(@"Series1 \[\d+ points, last 0\]", graph);
         ui.Click(Power + "/btnReset");
         ui.WaitShow(R1, "robot_hp: 1500/1500");
         ui.Run("type " + Power + "/inputExp 100");
