@@ -53,6 +53,8 @@ public class GameControlTest
         ui.ClickConfirm("GameMenuWidget(Clone)/btn_wintoRed", "Confirm Red Team Victory");
         ui.WaitShow(Bar, "statusText: Match Complete");
         ui.WaitShow(Bar, "meshpro_redScore: 1");
+        // The rows show the buff the match end gives every robot.
+        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]/buffWidget", "prefabBuffShow(Clone)");
         ui.WaitShow(Control + "/text_MiddlePro", "DISABLE");
 
         ui.ClickConfirm(Control + "/btn_resetGame", "Confirm Match Reset");
