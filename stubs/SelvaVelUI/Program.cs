@@ -3,7 +3,7 @@
 // for mouse and screen on standard input:
 // An object path is names from a root separated by '/'; "name[n]" is the n-th (from 0) of the children so named.
 //   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp (a UI Button: its onClick)
-//   show <object path>    prints the texts (named sprites, graph series) of the object and its children, as a tree of names
+//   show <object path>    prints the texts (named sprites, graph series, map pawns' places) of the object and its children, as a tree of names
 //   key <KeyCode> [down|up]   presses a key (BackQuote, Alpha0..Alpha9): down, up, or both over two frames
 //   type <object path> <text>   types the text into the object's input field and ends the edit (Enter)
 using System;
@@ -237,6 +237,7 @@ public static class SelvaVelUIHost
         foreach (var text in t.gameObject.GetComponents<UnityEngine.UI.Text>()) sb.Append(": ").Append(text.text);
         foreach (var input in t.gameObject.GetComponents<TMP_InputField>()) sb.Append(" [input]: ").Append(input.text);
         foreach (var sprite in t.gameObject.GetComponents<SpriteRenderer>()) if (sprite.sprite != null) sb.Append(" <").Append(sprite.sprite.name).Append('>');
+        if (t.gameObject.GetComponents<MapPawn>().Length > 0) sb.Append(" at ").Append(t.localPosition.x.ToString("0.00")).Append(',').Append(t.localPosition.y.ToString("0.00"));
         foreach (var series in t.gameObject.GetComponents<WMG_Series>())
             if (series.pointValues.Count > 0) sb.Append(" [").Append(series.pointValues.Count).Append(" points, last ").Append(series.pointValues[^1].y).Append(']');
         sb.Append('\n');

@@ -13,7 +13,8 @@ public class StatusPanelsTest
     public void ExceptionsMapAndDeviceTiles()
     {
         ui.Gm("-free");
-        ui.WaitShow("MainUI/Map/pawns", "R1\n    map_court\n    text_name: R1", 15);
+        // The robot stand-in reports itself at (1, 2) on the 28 x 15 field.
+        ui.WaitShow("MainUI/Map/pawns", "R1 at -3.17,-1.87\n    map_court\n    text_name: R1", 15);
         ui.Click("MainUI/ExceptionWidget(Clone)/openExceptionPanelBtn");
         string panel = ui.WaitShow("ExceptionPanel(Clone)", "red1\n    textException: Client \n    textName: 【Red1】");
         Assert.Contains("red2\n    textException: Client WiFi \n    textName: 【Red2】", panel);
