@@ -213,7 +213,7 @@ public static class SelvaVelUIHost
     {
         string[] parts = pathAndText.Split(' ', 2);
         GameObject go = Find(parts[0]);
-        TMP_InputField input = go == null ? null : go.GetComponent<TMP_InputField>();
+        TMP_InputField input = go == null ? null : go.GetComponents<TMP_InputField>().FirstOrDefault();
         if (input == null) return false;
         input.text = parts.Length > 1 ? parts[1] : "";
         input.onEndEdit.Invoke(input.text);
