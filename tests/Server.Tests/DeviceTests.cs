@@ -15,12 +15,14 @@ public class DeviceTests
         int startBullets = int.Parse(((XmlElement)supplyConfig.GetElementsByTagName("StartBulletNumber")[0]).GetAttribute("number"));
 
         // Red supply station 1 (32) announces itself.
-        using (Proc devices = new Proc("Device", "32"))
+        using (Proc devices = new Proc("Device", "32", ready: "Device stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
         {
             Assert.Equal(0u, ui.Login());
             ui.WaitFor<SupplyStatusSync>(ProtoDef.UpdateSupplyDataSync, s => s.supplyId == 32 && s.connect == 1);
+            // The reliable (V1) packets to the red rune at start are acked by the device.
+            Assert.NotNull(server.WaitLine("传输成功! 重传标记包[22_"));
 
             // Prepare: the stations' scales are cleared and they reload their boxes.
             MatchTests.Gm(ui, "-pre", GameProgressType.PREPARE);
@@ -34,6 +36,53 @@ public class DeviceTests
             ui.WaitFor<SafetySync>(ProtoDef.SafetySync, s => s.id == 1 && s.lift1Connect == 1 && s.flycatConnect == 1 && s.lift1State == 2 && s.lift2State == 2 && s.flycatState == 1);
             Assert.NotNull(devices.WaitLine("<- [21] 90 ElevatorControl_All"));
             ui.WaitFor<ElevatorSync>(ProtoDef.ElevatorSync, s => s.connect == 1 && s.report.state != 0);
+        }
+    }
+
+    [Fact]
+    public void RefereeSetsTheRuneAndTheBase()
+    {
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc redBase = new Proc("Robot", "8 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            RobotTests.LoggedIn(redBase);
+
+            // Red rune (22) available (1): it turns at its configured speed; then achieved (3). The UI sees each state.
+            ui.Gm("-rune 1 1");
+            Assert.NotNull(devices.WaitLine("<- [22] 85 Energy2019SetArmRotate {ctrl_mode=1 rotate_speed=10"));
+            ui.WaitFor<RuneSync>(ProtoDef.RuneSync, r => r.runeId == 22 && r.connect == 1 && r.state == 1, 3000);
+            ui.Gm("-rune 1 3");
+            ui.WaitFor<RuneSync>(ProtoDef.RuneSync, r => r.runeId == 22 && r.connect == 1 && r.state == 3, 3000);
+
+            // Red base (8) unfolded (1): the base is told so.
+            ui.Gm("-basedev 1 1");
+            Assert.NotNull(server.WaitLine("红方基地展开"));
+            Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+        }
+    }
+
+    [Fact]
+    public void ParkedAirplaneGainsEnergyInBattle()
+    {
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc airplane = new Proc("Robot", "6 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            RobotTests.LoggedIn(airplane);
+            MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+
+            // The referee parks red's airplane (airport 24, state 2): the airport is told, reports it, and energy grows.
+            AirportControl_ChangeState park = new AirportControl_ChangeState();
+            park.planeId = 24;
+            park.state = 2;
+            ui.Send(ProtoDef.AirportControl_ChangeState, park);
+            Assert.NotNull(devices.WaitLine("<- [24] 80 AirPlaneParkingCtrlReq {ctrl=1 state=2}"));
+            ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a != null && a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
         }
     }
 }

@@ -24,7 +24,10 @@ public sealed class Proc : IDisposable
     private readonly Process m_proc;
     private readonly List<string> m_lines = new List<string>();
 
-    public Proc(string name, string args = "")
+    /// <summary>
+    /// Starts out/name/name.exe in out/name; with ready given, waits for that output line (a stand-in's banner).
+    /// </summary>
+    public Proc(string name, string args = "", string home = null, string ready = null)
     {
         string dir = Path.Combine(OutRoot, name);
         ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(dir, name + ".exe"), args);
@@ -32,12 +35,19 @@ public sealed class Proc : IDisposable
         psi.UseShellExecute = false;
         psi.RedirectStandardOutput = true;
         psi.RedirectStandardError = true;
+        if (home != null)
+            psi.Environment["HOME"] = home;
         m_proc = new Process { StartInfo = psi };
         m_proc.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_lines) m_lines.Add(e.Data); };
         m_proc.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_lines) m_lines.Add(e.Data); };
         m_proc.Start();
         m_proc.BeginOutputReadLine();
         m_proc.BeginErrorReadLine();
+        if (ready != null && WaitLine(ready, 10000) == null)
+        {
+            Dispose();
+            Assert.Fail(name + " did not start: " + Output);
+        }
     }
 
     /// <summary>
@@ -107,11 +117,17 @@ public sealed class Proc : IDisposable
     /// <summary>
     /// The server, started as its users start it, once it listens.
     /// </summary>
-    public static Proc StartServer()
+    public static Proc StartServer(string home = null)
     {
-        Proc server = Last = new Proc("Server");
-        Assert.True(server.WaitLine("Networking Start", 15000) != null, server.Output);
+        Proc server = Last = new Proc("Server", "", home);
+        bool started = server.WaitLine("Networking Start", 15000) != null;
         Thread.Sleep(300);
+        string output = server.Output;
+        if (!started || output.Contains("Address already in use"))
+        {
+            server.Dispose();
+            Assert.Fail((started ? "another program holds the server's ports:\n" : "the server did not start:\n") + output);
+        }
         return server;
     }
 }
@@ -132,9 +148,9 @@ public sealed class UiClient : IDisposable
         new Thread(ReadLoop) { IsBackground = true }.Start();
     }
 
-    public void Send(int protoid, object proto)
+    public void Send(int protoid, object proto, byte[] data = null)
     {
-        byte[] body = ProtoManager.StructToBytes(proto);
+        byte[] body = Utility.MergeByteArray(ProtoManager.StructToBytes(proto), data);
         ProtoClientHeader header = new ProtoClientHeader();
         header.prefix = 0xF1;
         header.sender_id = m_id;

@@ -26,6 +26,14 @@ public class RobotTests
         return sync.robotsSyncData.First(r => r.userid == id);
     }
 
+    /// <summary>
+    /// The robot stand-in has its login ack (or a failed assert with what it and the server printed).
+    /// </summary>
+    public static void LoggedIn(Proc robot)
+    {
+        Assert.True(robot.WaitLine("RobotLoginAck {result=0}", 6000) != null, robot.Output + "\n---\n" + Proc.Last?.Output);
+    }
+
     [Fact]
     public void RobotLogsInAndHitsTakeHpByHitType()
     {
@@ -38,7 +46,7 @@ public class RobotTests
             // Red hero 1 logs in with its level's HP, then takes a small bullet (hit type 1) and a big one (2).
             using (Proc robot = new Proc("Robot", "1 seconds=4 status"))
             {
-                Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+                RobotTests.LoggedIn(robot);
                 Robot(ui, 1, r => r.curhp == hp);
             }
             using (Proc robot = new Proc("Robot", "1 seconds=3 status hit:0,1 hit:1,2"))
@@ -88,7 +96,7 @@ public class RobotTests
         using (Proc robot = new Proc("Robot", "1 seconds=10 status"))
         {
             Assert.Equal(0u, ui.Login());
-            Assert.NotNull(robot.WaitLine("RobotLoginAck {result=0}"));
+            RobotTests.LoggedIn(robot);
 
             // 10 packets 0.05 s apart down to every robot, then up from every robot.
             ui.Gm("-down 10 0.05");
@@ -144,10 +152,12 @@ public class RobotTests
             Robot(ui, 1, r => r.curhp == 0);
             Assert.NotNull(server.WaitLine("服务器杀死，不予复活!"));
 
-            // A judge's message to all players.
+            // A judge's message to all players, to red's players (team 1), to red's client 1 (41).
             ui.Gm("-sendmsgtoall hello");
-            JudgeMessage msg = player.WaitFor<JudgeMessage>(ProtoDef.JudgeMessage);
-            Assert.Equal("hello", Encoding.UTF8.GetString(msg.message).TrimEnd('\0'));
+            ui.Gm("-sendmsgtoteam 1 team");
+            ui.Gm("-sendmsgtoclient 1 one");
+            foreach (string text in new[] { "hello", "team", "one" })
+                player.WaitFor<JudgeMessage>(ProtoDef.JudgeMessage, m => Encoding.UTF8.GetString(m.message).TrimEnd('\0') == text);
         }
     }
 
@@ -167,6 +177,110 @@ public class RobotTests
 
             // Then a big bullet at 18 m/s over the hero's 16.5 (under 10% over) costs a tenth of its HP.
             Robot(ui, 1, r => r.curhp == hp - hp / 10);
+        }
+    }
+
+    [Fact]
+    public void ClientMessageIsRelayedToItsTeamsRobot()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient player = new UiClient(41))
+        using (Proc robot = new Proc("Robot", "1 seconds=6 status"))
+        {
+            Assert.Equal(0u, player.Login());
+            RobotTests.LoggedIn(robot);
+
+            // Red client 1 (257) to red robot 1, then to blue robot 1 (11): the second crosses teams and is refused.
+            RobotCommunicationReq req = new RobotCommunicationReq();
+            req.dataid = 0x200;
+            req.senderid = 257;
+            req.receiverid = 1;
+            player.Send(ProtoDef.Communicaton_ClientToServer, req, new byte[] { 1, 2, 3 });
+            Assert.NotNull(robot.WaitLine("Communication_ServerToRobot {cmdid=0 dataid=512 senderid=257 receiverid=1}"));
+            Assert.NotNull(server.WaitLine("收到车间通信 - 红方1号客户端 发给 红方1号机器人"));
+            req.receiverid = 11;
+            player.Send(ProtoDef.Communicaton_ClientToServer, req, new byte[] { 1, 2, 3 });
+            Assert.NotNull(server.WaitLine("Error - 车间通信"));
+        }
+    }
+
+    [Fact]
+    public void RefereeQueriesFindsShocksUpgradesAndKicksARobot()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=10 status"))
+        {
+            Assert.Equal(0u, ui.Login());
+            RobotTests.LoggedIn(robot);
+
+            ui.Gm("-query 1");
+            Assert.NotNull(robot.WaitLine("<- [1] 14 QueryInfoResult"));
+            ui.Gm("-amorlife 1");
+            Assert.NotNull(robot.WaitLine("<- [1] 30 AmorLifeReq"));
+            ui.Gm("-find 1");
+            Assert.NotNull(robot.WaitLine("RobotControlAck {opt_code=1 data=1}"));
+            ui.Gm("-shock 1 1");
+            Assert.NotNull(robot.WaitLine("RobotControlAck {opt_code=2 "));
+
+            // The hero's level-up experience takes it to level 2.
+            ui.Gm("-upgrade 1 " + RobotData("Hero", 16));
+            Assert.NotNull(robot.WaitLine("level=2"));
+
+            ui.Gm("-kickrobot 1");
+            Assert.NotNull(server.WaitLine("红1英雄离线"));
+        }
+    }
+
+    [Fact]
+    public void OverheatKillsAShooterAndTheKillerOfARobotIsFoundAndSaved()
+    {
+        // The death CSVs go to the desktop of the server's user.
+        string home = Path.Combine(Path.GetTempPath(), "server-tests-home");
+        if (Directory.Exists(home))
+            Directory.Delete(home, true);
+        Directory.CreateDirectory(Path.Combine(home, "Desktop"));
+        using (Proc server = Proc.StartServer(home))
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            // Red hero 1 fires eight big bullets (within the speed limit) while blue hero 11 takes eight big hits.
+            string shots = string.Join(" ", Enumerable.Repeat("shot:2,15", 8));
+            string hits = string.Join(" ", Enumerable.Repeat("hit:0,2", 8));
+            using (Proc red = new Proc("Robot", "1 seconds=8 status:1,1,0 wait:2000 " + shots))
+            using (Proc blue = new Proc("Robot", "11 seconds=8 status:3,1,180 wait:2000 " + hits))
+            {
+                RobotTests.LoggedIn(red);
+                RobotTests.LoggedIn(blue);
+                MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+
+                // The shooter's heat passes its limit and the penalty kills it; the blue hero dies and red 1 is its killer.
+                Assert.NotNull(server.WaitLine("Robot[1]死亡,原因：超热量", 8000));
+                Assert.NotNull(server.WaitLine("红1机器人杀死了蓝1机器人", 8000));
+                Robot(ui, 11, r => r.curhp == 0 && r.murderId == 1);
+                string csv = null;
+                for (int i = 0; i < 50 && csv == null; i++, Thread.Sleep(100))
+                    csv = Directory.GetFiles(home, "11号机器人死亡信息*.csv", SearchOption.AllDirectories).FirstOrDefault();
+                Assert.Contains(File.ReadAllLines(csv), l => l.StartsWith("击杀者,1,"));
+            }
+        }
+    }
+
+    [Fact]
+    public void RobotTelemetryIsTakenInAndAnswered()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=6 status:4,2.5,90 timesync config custom:1.5,2.5,3.5 rfid:2,1"))
+        {
+            Assert.Equal(0u, ui.Login());
+            LoggedIn(robot);
+            Assert.NotNull(robot.WaitLine("<- [1] 35 CMD_SYCN_TIME_INFO"));
+            Assert.NotNull(robot.WaitLine("<- [1] 12 ConfigTabAck"));
+            // Its position and custom data reach the UI.
+            Robot(ui, 1, r => r.x == 4f && r.y == 2.5f && r.coustomData1 == 1.5f && r.coustomData2 == 2.5f && r.coustomData3 == 3.5f);
+            // An RFID card not marked official is ignored.
+            Assert.NotNull(server.WaitLine("非官方RFID卡,不做处理"));
         }
     }
 }
