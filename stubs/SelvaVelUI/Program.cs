@@ -2,9 +2,10 @@
 // Awake/Start/Update/OnDestroy in the engine's order at 30 frames a second, steps coroutines and tweens, and stands in
 // for mouse and screen on standard input:
 // An object path is names from a root separated by '/'; "name[n]" is the n-th (from 0) of the children so named.
-//   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp
-//   show <object path>    prints the texts of the object and its children, as a tree of names
+//   click <object path>   sends the object OnMouseDown, OnMouseUpAsButton and OnMouseUp (a UI Button: its onClick)
+//   show <object path>    prints the texts (named sprites, graph series, map pawns' places) of the object and its children, as a tree of names
 //   key <KeyCode> [down|up]   presses a key (BackQuote, Alpha0..Alpha9): down, up, or both over two frames
+//   type <object path> <text>   types the text into the object's input field and ends the edit (Enter)
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -45,11 +46,11 @@ public static class SelvaVelUIHost
         { "Prefabs/GameMode/GameModePanel", "GameModeWidget" },
         { "Prefabs/LogWidget/HighLogWidget", "LogWidget" },
         { "Prefabs/ResultPanel/ResultPanelWidget", "GameResultWidget" },
-        { "Prefabs/RobotExceptionWidget/ExceptionPanel", "RobotExceptionWidget" },
         { "Prefabs/GameProgress/ComboboxWidget", "ComboBoxWidget" },
         { "Prefabs/TimingWidget", "TimingWidget" },
         { "Prefabs/WarningPanelWidget", "WarningWidget" },
         { "Prefabs/GMWidget/GMWidget", "GMWidget" },
+        { "Prefabs/SubPannelGSResult", "ErrorNotify" },
     };
 
     static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
@@ -69,6 +70,44 @@ public static class SelvaVelUIHost
         }
         ((GameObject)Resources.Load("Prefabs/TeamInfoWidget/RedTeamInfoWidget")).GetComponent<TeamInfoWidget>().teamid = 1;
         ((GameObject)Resources.Load("Prefabs/TeamInfoWidget/BlueTeamInfoWidget")).GetComponent<TeamInfoWidget>().teamid = 2;
+        // The game menu's stage list: one item per stage command, each sending it.
+        ComboBoxWidget stages = ((GameObject)Resources.Load("Prefabs/PannelWidget/GameMenuWidget")).GetComponent<GameMenuWidget>().combobox;
+        stages.isCallback = true;
+        stages.items = Enum.GetValues<Delegates>().Select(d => new ComboboxItem { itemText = d.ToString(), itemDelegate = d }).ToArray();
+        // The env panels' rows and the device each shows: supply stations 1-4 (red 1, red 2, blue 1, blue 2), runes
+        // 1-2, airports 1-2, the safety devices of teams 1-2.
+        SupplyPanel supply = ((GameObject)Resources.Load("Prefabs/EnvWidget/SupplyInfoWidget")).GetComponent<SupplyPanel>();
+        byte station = 1;
+        foreach (SupplyPanelItem item in new[] { supply.red1, supply.red2, supply.blue1, supply.blue2 })
+        {
+            item.userid = station++;
+            item.parent = supply;
+        }
+        // The elevator panel's nine lifts: a number, an up and a down button each.
+        ElevatorPanel lifts = ((GameObject)Resources.Load("Prefabs/EnvWidget/ElevatorPanel")).GetComponent<ElevatorPanel>();
+        for (int i = 0; i < 9; i++)
+        {
+            Transform lift = lifts.btnArr[i].transform;
+            lift.GetChild(0).name = "number";
+            lift.GetChild(0).GetComponent<TextMeshPro>().text = (i + 1).ToString();
+            lift.GetChild(1).name = "up";
+            lift.GetChild(2).name = "down";
+        }
+        // A robot's row holds its HP-loss breakdown by cause.
+        PrefabPart<RobotChangeHPData>("Prefabs/RobotItem", "hpLoss");
+        // The exception panel: a line for each robot, red 1-8 and blue 11-18.
+        foreach (int id in Enumerable.Range(1, 8).Concat(Enumerable.Range(11, 8)))
+        {
+            var line = PrefabPart<RobotExceptionWidget>("Prefabs/RobotExceptionWidget/ExceptionPanel", (id < 10 ? "red" : "blue") + id % 10);
+            line.RobotID = id;
+            line.isRedTeam = id < 10;
+        }
+        for (byte id = 1; id <= 2; id++)
+        {
+            PrefabPart<RunePanelItem>("Prefabs/EnvWidget/RunePanel", "rune" + id).userid = id;
+            PrefabPart<AirportPanelItem>("Prefabs/EnvWidget/AirportPanel", "airport" + id).userid = id;
+            PrefabPart<SafetyPanelItem>("Prefabs/EnvWidget/SafetyPanel", id == 1 ? "red" : "blue").teamId = id;
+        }
 
         new GameObject("SpritesManager").AddComponent<SpritesManager>();
         new GameObject("GameManager").AddComponent<GameManager>();
@@ -80,8 +119,40 @@ public static class SelvaVelUIHost
             go.AddComponent<SpriteGrid>();
         }
         main.AddComponent<MainUI>();
+        // The log view and the field map are part of the scene: no script creates them. The map holds the
+        // magazines, base devices, fire points and runes of red (1) and blue (2), the ground lights and the robots' pawns.
+        SceneItem(main, "LogWidget", "LogWidget");
+        var map = new GameObject("Map");
+        map.transform.SetParent(main.transform, false);
+        for (int id = 1; id <= 2; id++)
+        {
+            SceneItem(map, "magazine" + id, "Magazine", "magazienID", id);
+            SceneItem(map, "baseDev" + id, "BaseRobotDev", "baseRobotDevID", id);
+            SceneItem(map, "firePoint" + id, "FirePointWidget", "firePointID", id);
+            SceneItem(map, "rune" + id, "RuneWidget", "runeID", id);
+        }
+        SceneItem(map, "elevator", "ElevatorItem");
+        SceneItem(map, "groundLights", "GroundLight");
+        SceneItem(map, "pawns", "MapPawnManager");
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
+    }
+
+    // An object of the scene under parent, holding the behaviour of that name (some are not public), with its id set.
+    static void SceneItem(GameObject parent, string name, string behaviour, string idField = null, int id = 0)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        Component c = go.AddComponent(typeof(MainUI).Assembly.GetType(behaviour));
+        if (idField != null) c.GetType().GetField(idField).SetValue(c, id);
+    }
+
+    // A part of a prefab: a child of that name holding the behaviour T.
+    static T PrefabPart<T>(string prefab, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(((GameObject)Resources.Load(prefab)).transform, false);
+        return go.AddComponent<T>();
     }
 
     // One frame: Start for behaviours new to the scene, then Update, coroutines and tweens.
@@ -133,6 +204,19 @@ public static class SelvaVelUIHost
         go.SendMessage("OnMouseDown");
         go.SendMessage("OnMouseUpAsButton");
         go.SendMessage("OnMouseUp");
+        // A UI button is clicked through the pointer events, not the OnMouse messages.
+        foreach (var button in go.GetComponents<UnityEngine.UI.Button>()) button.onClick.Invoke();
+        return true;
+    }
+
+    public static bool TypeText(string pathAndText)
+    {
+        string[] parts = pathAndText.Split(' ', 2);
+        GameObject go = Find(parts[0]);
+        TMP_InputField input = go == null ? null : go.GetComponents<TMP_InputField>().FirstOrDefault();
+        if (input == null) return false;
+        input.text = parts.Length > 1 ? parts[1] : "";
+        input.onEndEdit.Invoke(input.text);
         return true;
     }
 
@@ -152,6 +236,10 @@ public static class SelvaVelUIHost
         foreach (var text in t.gameObject.GetComponents<TMP_Text>()) sb.Append(text.enabled ? ": " : " [off]: ").Append(text.text);
         foreach (var text in t.gameObject.GetComponents<UnityEngine.UI.Text>()) sb.Append(": ").Append(text.text);
         foreach (var input in t.gameObject.GetComponents<TMP_InputField>()) sb.Append(" [input]: ").Append(input.text);
+        foreach (var sprite in t.gameObject.GetComponents<SpriteRenderer>()) if (sprite.sprite != null) sb.Append(" <").Append(sprite.sprite.name).Append('>');
+        if (t.gameObject.GetComponents<MapPawn>().Length > 0) sb.Append(" at ").Append(t.localPosition.x.ToString("0.00")).Append(',').Append(t.localPosition.y.ToString("0.00"));
+        foreach (var series in t.gameObject.GetComponents<WMG_Series>())
+            if (series.pointValues.Count > 0) sb.Append(" [").Append(series.pointValues.Count).Append(" points, last ").Append(series.pointValues[^1].y).Append(']');
         sb.Append('\n');
         foreach (Transform child in t) Print(child, depth + 1, sb);
     }
@@ -181,13 +269,14 @@ public static class SelvaVelUIHost
         string path = parts.Length > 1 ? parts[1].Trim() : "";
         if (parts[0] == "click") Console.WriteLine(Click(path) ? "clicked " + path : "no object " + path);
         else if (parts[0] == "show") Console.Write(Show(path));
+        else if (parts[0] == "type") Console.WriteLine(TypeText(path) ? "typed " + path : "no input field " + path);
         else if (parts[0] == "key" && Enum.TryParse(path.Split(' ')[0], out KeyCode key))
         {
             if (!path.EndsWith(" up")) s_keysDown.Add(key);
             if (path.EndsWith(" up")) s_keysUp.Add(key);
             else if (!path.EndsWith(" down")) s_keysUpNext.Add(key);
         }
-        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>, key <KeyCode> [down|up]");
+        else if (parts[0] != "") Console.WriteLine("commands: click <object path>, show <object path>, type <object path> <text>, key <KeyCode> [down|up]");
     }
 
     public static void Main()
