@@ -24,7 +24,28 @@ public static class Shell
 
     private static void Log(ConsoleColor color, string kind, string level, LogType type, int userid, string fmt, object[] args)
     {
-        Write(color, string.Format("[{0}][{1}][{2}][{3}] {4}", kind, level, type, userid, Format(fmt, args)));
+        string text = Format(fmt, args);
+        Write(color, string.Format("[{0}][{1}][{2}][{3}] {4}", kind, level, type, userid, text));
+        if (kind == "Game")
+            NotifyUI(type, text);
+    }
+
+    //比赛日志同时发往裁判UI（ServerUI与MC）的日志栏
+    private static void NotifyUI(LogType type, string text)
+    {
+        BaseService gate = BaseService.Find(Const.GateService);
+        if (gate == null)
+            return;
+        ServerLogNotify msg = new ServerLogNotify();
+        msg.colorID = 2;
+        msg.logType = (int)type;
+        msg.logmode = (int)LogMode.Log_GameMode;
+        msg.log = new byte[ServerLogNotify.size];
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+        Array.Copy(bytes, msg.log, Math.Min(bytes.Length, ServerLogNotify.size));
+        SendProtoEvent ev = new SendProtoEvent(ProtoDef.ServerLogNotify, UserID.SERVERUI_ALL);
+        ev.proto = msg;
+        gate.PostProto(ev);
     }
 
     //无参数时原样输出，避免文本中的花括号被当作格式
