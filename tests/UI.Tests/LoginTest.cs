@@ -49,8 +49,13 @@ public class LoginTest
             // Login ack 0.
             Assert.True(WaitFor(uiOut, "登录服务器成功.", 30));
             // FirstSync put the match stage on the match bar.
-            ui.StandardInput.WriteLine("show MainUI/GameProgressWidget(Clone)");
-            Assert.True(WaitFor(uiOut, "statusText: Ready", 5));
+            bool ready = false;
+            for (int i = 0; i < 5 && !ready; i++)
+            {
+                ui.StandardInput.WriteLine("show MainUI/GameProgressWidget(Clone)");
+                ready = WaitFor(uiOut, "statusText: Ready", 1);
+            }
+            Assert.True(ready);
             // A second UI (in a session of its own, past the mutex) logs in as ServerUI too: the server answers ack 1 on
             // the session of that id and closes the second link, which never logs in.
             second = Start("SelvaVelUI", secondOut);
