@@ -57,6 +57,7 @@ public class GateManager : GateServiceObject
     public IPEndPoint EP_LIFT_BLUE2 = new IPEndPoint(IPAddress.Parse("192.168.0.63"), 6000);
     public IPEndPoint EP_FLYCAT_RED = new IPEndPoint(IPAddress.Parse("192.168.1.10"), 6000);
     public IPEndPoint EP_FLYCAT_BLUE = new IPEndPoint(IPAddress.Parse("192.168.1.11"), 6000);
+    public IPEndPoint EP_GROUNDLIGHT = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 6000);
     public IPEndPoint EP_TIMECOUNT1 = new IPEndPoint(IPAddress.Parse("192.168.1.245"), 60000);
     public IPEndPoint EP_TIMECOUNT2 = new IPEndPoint(IPAddress.Parse("192.168.1.246"), 60000);
     public IPEndPoint EP_SERVER_LOG = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 62103);

@@ -72,6 +72,13 @@ public class NetworkingInitHandler
 
 		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_LED_FLYDART_BLUE, gate.EP_FLYCAT_BLUE, null);
 		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_LED_FLYDART_BLUE);
+
+		// The ground lights (82–91) are told their effects at one endpoint.
+		for (int i = UserID.ENV_GROUNDLIGHT_RED_BRIDGE; i <= UserID.ENV_GROUNDLIGHTREBASE2; i++)
+		{
+			gate.m_session.AddLockedSession(i, gate.EP_GROUNDLIGHT, null);
+			gate.m_session.UnlockSession(i);
+		}
 	}
 
 	void InitLogSession()

@@ -118,6 +118,8 @@ public static class UserIDConvertor
                 return UserID.ENV_BLUELIFT1 + _id - 3;
             case 40:
                 return UserID.ENV_REDFLYCAT + _id - 1;
+            case 54:
+                return UserID.ENV_GROUNDLIGHT_RED_BRIDGE + _id - 1;
         }
         return 0;
     }

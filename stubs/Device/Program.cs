@@ -1,6 +1,8 @@
 // A stand-in for the field devices the server commands: supply stations, energy runes, airports, the elevator,
-// the safety lifts and the flycats. The server's settings put them all at 127.0.0.1:6000, so one listener serves
-// them all and tells them apart by the device id in each packet's header. For each command it sends the server
+// the safety lifts, the flycats, the ground lights and the base shells. The server's settings put them all at
+// 127.0.0.1:6000, so one listener serves them all and tells them apart by the device id in each packet's header;
+// a base shell (8, 18) shares its base robot's id, so given on the command line it logs in as that robot in the
+// simulated-robot form at this port and keeps the robot's status going. For each command it sends the server
 // (UDP 62101) the report that command leads to, its fields taken from the command, and then keeps pushing each
 // device's last report every second as the devices do (unprinted). Commands and reports are printed.
 //
@@ -19,6 +21,8 @@ public static class DeviceProgram
     private static bool m_v1;
     private static Dictionary<int, KeyValuePair<int, object>> m_reports = new Dictionary<int, KeyValuePair<int, object>>();
     private static Dictionary<int, byte> m_exportState = new Dictionary<int, byte>();
+    private static Dictionary<int, bool> m_bases = new Dictionary<int, bool>(); // base id -> logged in
+    private static int m_port;
 
     public static void Main(string[] args)
     {
@@ -34,10 +38,13 @@ public static class DeviceProgram
                 announce.Add(int.Parse(arg));
         }
 
+        m_port = port;
         m_udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
         Console.WriteLine("Device stand-in on 127.0.0.1:{0}", port);
         foreach (int userid in announce)
         {
+            if (userid == UserID.ROBOT_REDBASE || userid == UserID.ROBOT_BLUEBASE)
+                m_bases[userid] = false;
             Report(userid, EmptyReport(userid));
         }
         new Thread(PushLoop) { IsBackground = true }.Start();
@@ -71,6 +78,22 @@ public static class DeviceProgram
                 {
                     StubWire.Send(m_udp, r.Key, r.Value.Key, r.Value.Value, V1(r.Value.Key), false);
                 }
+                foreach (KeyValuePair<int, bool> b in m_bases)
+                {
+                    if (b.Value)
+                    {
+                        pkg_robot_status_t status = new pkg_robot_status_t();
+                        status.status.status.reserved = new byte[3];
+                        StubWire.Send(m_udp, b.Key, ProtoDef.RobotStatusReq, status, m_v1, false);
+                    }
+                    else
+                    {
+                        RobotLoginReq login = new RobotLoginReq();
+                        login.robotIdentifier = 0x31415926;
+                        login.robot_version = (uint)(0x3141 << 16 | m_port);
+                        StubWire.Send(m_udp, b.Key, ProtoDef.RobotLoginReq, login, m_v1);
+                    }
+                }
             }
         }
     }
@@ -99,7 +122,7 @@ public static class DeviceProgram
         StubWire.Send(m_udp, userid, protoid, proto, m_v1);
     }
 
-    private static T Last<T>(int userid) where T : class, new()
+    private static T Last<T>(int userid) where T : new()
     {
         lock (m_reports)
         {
@@ -124,6 +147,14 @@ public static class DeviceProgram
             return new KeyValuePair<int, object>(ProtoDef.Safety_LiftReport, new LiftReport());
         if (userid == UserID.ENV_REDFLYCAT || userid == UserID.ENV_BLUEFLYCAT)
             return new KeyValuePair<int, object>(ProtoDef.Safety_FlycatReport, new FlycatReport());
+        if (userid == UserID.ROBOT_REDBASE || userid == UserID.ROBOT_BLUEBASE)
+            return new KeyValuePair<int, object>(ProtoDef.BaseRobotDevReq, new baseShellStatus());
+        if (userid >= UserID.ENV_GROUNDLIGHT_RED_BRIDGE && userid <= UserID.ENV_GROUNDLIGHTREBASE2)
+        {
+            LightEffectHeartBeat beat = new LightEffectHeartBeat();
+            beat.id = (byte)userid;
+            return new KeyValuePair<int, object>(ProtoDef.GroundLightEffectHeartBeat, beat);
+        }
         Console.WriteLine("no device {0}", userid);
         return new KeyValuePair<int, object>(0, null);
     }
@@ -227,6 +258,30 @@ public static class DeviceProgram
             if (cmd.cmd == (byte)FlycatCommand.Recycle)
                 rep.state = (byte)FlycatState.Recycled;
             Report(id, new KeyValuePair<int, object>(ProtoDef.Safety_FlycatReport, rep));
+        }
+        else if (ev.id == ProtoDef.RobotLoginAck && ((RobotLoginAck)ev.proto).result == 0)
+        {
+            lock (m_reports)
+            {
+                m_bases[id] = true;
+            }
+        }
+        else if (ev.id == ProtoDef.BaseRobotDevAck)
+        {
+            baseShellStatus rep = Last<baseShellStatus>(id);
+            rep.base_status = ((baseShellControl)ev.proto).base_shell_control;
+            Report(id, new KeyValuePair<int, object>(ProtoDef.BaseRobotDevReq, rep));
+        }
+        else if (ev.id == ProtoDef.GroundLightEffectBlockHouse || ev.id == ProtoDef.GroundLightEffectRecoverPoint || ev.id == ProtoDef.GroundLightEffectBaseDevice)
+        {
+            // A light answers its effects with the heartbeat the push then repeats.
+            bool known;
+            lock (m_reports)
+            {
+                known = m_reports.ContainsKey(id);
+            }
+            if (!known)
+                Report(id, EmptyReport(id));
         }
     }
 

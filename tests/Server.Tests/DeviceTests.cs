@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml;
 using Xunit;
@@ -61,6 +62,30 @@ public class DeviceTests
             ui.Gm("-basedev 1 1");
             Assert.NotNull(server.WaitLine("红方基地展开"));
             Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+        }
+    }
+
+    [Fact]
+    public void BaseShellAndGroundLightsFollowTheMatch()
+    {
+        using (Proc devices = new Proc("Device", "8", ready: "Device stand-in on"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            // The ten ground lights answer the effects they are sent (bunkers 5 before the match) and show online;
+            // the red base shell (8), logged in with its robot, too.
+            Assert.NotNull(devices.WaitLine("<- [82] 62 GroundLightEffectBlockHouse {blockHouseOnBridge=5 "));
+            ui.WaitFor<GroundLightStatusSyncData>(ProtoDef.GroundLightNotify, g => Array.TrueForAll(g.groundLightStatus, s => s == 1));
+            ui.WaitFor<BaseRobotDevStatusSyncData>(ProtoDef.BaseRobotDevSyncAck, b => b.baseRobotDevStatus[0].online == 1);
+
+            // Battle: the recover points light (1); red's shell unfolded (1) reports so, and red's base light shows it (2).
+            MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+            Assert.NotNull(devices.WaitLine("<- [88] 64 GroundLightEffectRecoverPoint {recoverPoint=1 "));
+            ui.Gm("-basedev 1 1");
+            Assert.NotNull(devices.WaitLine("-> [8] 58 BaseRobotDevReq"));
+            ui.WaitFor<BaseRobotDevStatusSyncData>(ProtoDef.BaseRobotDevSyncAck, b => b.baseRobotDevStatus[0].online == 1 && b.baseRobotDevStatus[0].status == 1);
+            Assert.NotNull(devices.WaitLine("<- [90] 65 GroundLightEffectBaseDevice {baseDevice=2 "));
         }
     }
 
