@@ -43,9 +43,11 @@ public static class DeviceProgram
         Console.WriteLine("Device stand-in on 127.0.0.1:{0}", port);
         foreach (int userid in announce)
         {
+            // A base shell is announced once its robot has logged in.
             if (userid == UserID.ROBOT_REDBASE || userid == UserID.ROBOT_BLUEBASE)
                 m_bases[userid] = false;
-            Report(userid, EmptyReport(userid));
+            else
+                Report(userid, EmptyReport(userid));
         }
         new Thread(PushLoop) { IsBackground = true }.Start();
 
@@ -265,6 +267,7 @@ public static class DeviceProgram
             {
                 m_bases[id] = true;
             }
+            Report(id, EmptyReport(id));
         }
         else if (ev.id == ProtoDef.BaseRobotDevAck)
         {

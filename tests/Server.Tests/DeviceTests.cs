@@ -83,7 +83,7 @@ public class DeviceTests
             MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
             Assert.NotNull(devices.WaitLine("<- [88] 64 GroundLightEffectRecoverPoint {recoverPoint=1 "));
             ui.Gm("-basedev 1 1");
-            Assert.NotNull(devices.WaitLine("-> [8] 58 BaseRobotDevReq"));
+            Assert.NotNull(devices.WaitLine("-> [8] 58 BaseRobotDevReq {innerdata1=1 "));
             ui.WaitFor<BaseRobotDevStatusSyncData>(ProtoDef.BaseRobotDevSyncAck, b => b.baseRobotDevStatus[0].online == 1 && b.baseRobotDevStatus[0].status == 1);
             Assert.NotNull(devices.WaitLine("<- [90] 65 GroundLightEffectBaseDevice {baseDevice=2 "));
         }
