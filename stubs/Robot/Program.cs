@@ -5,7 +5,7 @@
 //
 //   Robot.exe <robot id> [v1] [port=N] [seconds=N] action...
 //   actions: status[:x,y,compass]  (then repeated every half second)   hit:armor[,hitType]   shot:bulletType[,speed]
-//            rfid:type[,card]   timesync   config   custom:a,b,c   wait:ms
+//            rfid:type[,card[,effect,sub]] (with effect and sub, an official card)   timesync   config   custom:a,b,c   wait:ms
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -131,6 +131,12 @@ public static class RobotProgram
                     msg.type = byte.Parse(a[0]);
                     msg.time = (ushort)((a.Length > 1 ? int.Parse(a[1]) : 0) << 12);
                     msg.data = new byte[5];
+                    if (a.Length > 3)
+                    {
+                        msg.ifOffocoal = 1;
+                        msg.effect = byte.Parse(a[2]);
+                        msg.data[0] = byte.Parse(a[3]);
+                    }
                     Send(ProtoDef.RfidReq, msg);
                     break;
                 }

@@ -71,8 +71,10 @@ public class DeviceTests
         using (Proc devices = new Proc("Device", "8", ready: "Device stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=12 status wait:3000 rfid:1,1,0,3 rfid:1,0,1,2"))
         {
             Assert.Equal(0u, ui.Login());
+            RobotTests.LoggedIn(robot);
             // The ten ground lights answer the effects they are sent (bunkers 5 before the match) and show online;
             // the red base shell (8), logged in with its robot, too.
             Assert.NotNull(devices.WaitLine("<- [82] 62 GroundLightEffectBlockHouse {blockHouseOnBridge=5 "));
@@ -86,6 +88,10 @@ public class DeviceTests
             Assert.NotNull(devices.WaitLine("-> [8] 58 BaseRobotDevReq {innerdata1=1 "));
             ui.WaitFor<BaseRobotDevStatusSyncData>(ProtoDef.BaseRobotDevSyncAck, b => b.baseRobotDevStatus[0].online == 1 && b.baseRobotDevStatus[0].status == 1);
             Assert.NotNull(devices.WaitLine("<- [90] 65 GroundLightEffectBaseDevice {baseDevice=2 "));
+
+            // Red 1 swipes the first bunker's card (84 turns red, 2) and red's recover point card (88 occupied, 3).
+            Assert.NotNull(devices.WaitLine("<- [84] 62 GroundLightEffectBlockHouse {blockHouseOnBridge=2 "));
+            Assert.NotNull(devices.WaitLine("<- [88] 64 GroundLightEffectRecoverPoint {recoverPoint=3 "));
         }
     }
 
