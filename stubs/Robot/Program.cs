@@ -4,8 +4,8 @@
 // server sends back. It answers the server's latency tests and armour life queries, and acks V1 packets that ask for it.
 //
 //   Robot.exe <robot id> [v1] [port=N] [seconds=N] action...
-//   actions: status[:x,y,compass]  (then repeated every half second)   hit:armor[,hitType]   shot:bulletType[,speed]
-//            rfid:type[,card]   timesync   config   custom:a,b,c   wait:ms
+//   actions: status[:x,y,compass[,chassisPower,powerBuffer]]  (then repeated every half second)   hit:armor[,hitType]
+//            shot:bulletType[,speed]   rfid:type[,card[,official,effect[,subType]]]   timesync   config   custom:a,b,c   wait:ms
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -103,6 +103,8 @@ public static class RobotProgram
                     msg.status.gps.x = a.Length > 0 ? float.Parse(a[0]) : 0;
                     msg.status.gps.y = a.Length > 1 ? float.Parse(a[1]) : 0;
                     msg.status.gps.compass = a.Length > 2 ? float.Parse(a[2]) : 0;
+                    msg.status.chassisPower = a.Length > 3 ? float.Parse(a[3]) : 0;
+                    msg.status.powerBuffer = a.Length > 4 ? float.Parse(a[4]) : 0;
                     Send(ProtoDef.RobotStatusReq, msg, print);
                     break;
                 }
@@ -130,7 +132,10 @@ public static class RobotProgram
                     RobotRfidData msg = new RobotRfidData();
                     msg.type = byte.Parse(a[0]);
                     msg.time = (ushort)((a.Length > 1 ? int.Parse(a[1]) : 0) << 12);
+                    msg.ifOffocoal = a.Length > 2 ? byte.Parse(a[2]) : (byte)0;
+                    msg.effect = a.Length > 3 ? byte.Parse(a[3]) : (byte)0;
                     msg.data = new byte[5];
+                    msg.data[0] = a.Length > 4 ? byte.Parse(a[4]) : (byte)0;
                     Send(ProtoDef.RfidReq, msg);
                     break;
                 }
