@@ -267,6 +267,31 @@ public class RobotTests
     }
 
     [Fact]
+    public void OverpowerCostsHpByTheOverpowerTable()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (UiClient player = new UiClient(41))
+        using (Proc robot = new Proc("Robot", "1 seconds=5 status:0,0,0,130,0"))
+        {
+            Assert.Equal(0u, ui.Login());
+            Assert.Equal(0u, player.Login());
+            LoggedIn(robot);
+            MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
+
+            // The hero's chassis draws 130 W with its buffer spent: every 0.1 s it loses a tenth of its HP times the
+            // penalty of the highest band of OverPowerConfig.csv its excess over the limit passes; its player (41) is told.
+            int hp = RobotData("Hero", 2);
+            float over = (130f - RobotData("Hero", 4)) / RobotData("Hero", 4);
+            float penalty = float.Parse(File.ReadAllLines(Path.Combine(Proc.OutRoot, "Server", "Config", "Standard", "OverPowerConfig.csv"))
+                .Skip(1).Select(l => l.Split(',')).Last(r => over > float.Parse(r[1]))[2]);
+            int damage = (int)Math.Round(hp * 0.1f * penalty);
+            Assert.Equal(-damage, player.WaitFor<OverLimitNotify>(ProtoDef.OverLimit, n => n.type == 6).value);
+            Robot(ui, 1, r => r.curhp < hp - damage && (hp - r.curhp) % damage == 0);
+        }
+    }
+
+    [Fact]
     public void RobotTelemetryIsTakenInAndAnswered()
     {
         using (Proc server = Proc.StartServer())
