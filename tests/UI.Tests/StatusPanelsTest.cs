@@ -20,7 +20,17 @@ public class StatusPanelsTest
         Assert.Contains("red2\n    textException: Client WiFi \n    textName: 【Red2】", panel);
         Assert.Contains("textName: 【BlueBase】", panel);
 
+        // Robots with exceptions at self-check: the UI pauses the match and asks; continue resumes it.
+        ui.Gm("-pre");
         int mark = ui.ServerMark;
+        ui.Gm("-check");
+        Assert.True(ui.WaitServer("技术暂停", 8, mark));
+        Assert.DoesNotContain("m_exWidget [inactive]", ui.Show("MainUI/SelfcheckExceptionWidget(Clone)"));
+        ui.Click("MainUI/SelfcheckExceptionWidget(Clone)/btnContinue");
+        Assert.Contains("GM: -resume", ui.UiOutput);
+        ui.Gm("-free");
+
+        mark = ui.ServerMark;
         ui.Click("MainUI/Map/baseDev1/OpenBaseDev");
         Assert.True(ui.WaitServer("红方基地展开", 5, mark));
         mark = ui.ServerMark;
@@ -28,5 +38,6 @@ public class StatusPanelsTest
         ui.Click("SubPannelRune(Clone)/BtnDisable");
         Assert.Contains("GM: -rune 2 0 0 BigAttackRuneDisableState", ui.UiOutput);
         Assert.True(ui.WaitServer("能量机关[23]状态切换至:EnergyRuneDisable", 5, mark));
+
     }
 }
