@@ -71,7 +71,7 @@ public class DeviceTests
         using (Proc devices = new Proc("Device", "8", ready: "Device stand-in on"))
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
-        using (Proc robot = new Proc("Robot", "1 seconds=12 status wait:3000 rfid:1,1,0,3 rfid:1,0,1,2"))
+        using (Proc robot = new Proc("Robot", "1 seconds=12 status wait:3000 rfid:1,1,1,0,3 rfid:1,0,1,1,2"))
         {
             Assert.Equal(0u, ui.Login());
             RobotTests.LoggedIn(robot);
