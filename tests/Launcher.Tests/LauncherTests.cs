@@ -10,7 +10,7 @@ using Xunit;
 
 public class LauncherTests : IDisposable
 {
-	private readonly HashSet<int> before = new HashSet<int>(Ids("ServerLog").Concat(Ids("ServerMap")));
+	private readonly HashSet<int> before = new HashSet<int>(new[] { "ServerLog", "ServerMap", "Server", "SelvaVelUI" }.SelectMany(Ids));
 
 	private readonly Form1 form = new Form1();
 
@@ -32,6 +32,23 @@ public class LauncherTests : IDisposable
 		{
 			Application.DoEvents();
 			Thread.Sleep(20);
+		}
+	}
+
+	private static void WaitForPort(int port)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (watch.ElapsedMilliseconds < 15000)
+		{
+			try
+			{
+				using (new System.Net.Sockets.TcpClient("127.0.0.1", port))
+					return;
+			}
+			catch (System.Net.Sockets.SocketException)
+			{
+				Thread.Sleep(100);
+			}
 		}
 	}
 
@@ -62,6 +79,10 @@ public class LauncherTests : IDisposable
 		this.form.Close();
 		this.Stop("ServerLog");
 		this.Stop("ServerMap");
+		// A server started here is stopped once it is up: its first start creates its database, which a stop
+		// midway would leave without tables.
+		if (this.Count("Server") > 0)
+			WaitForPort(15862);
 		this.Stop("Server");
 		this.Stop("SelvaVelUI");
 	}
