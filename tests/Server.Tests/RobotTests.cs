@@ -43,25 +43,19 @@ public class RobotTests
             Assert.Equal(0u, ui.Login());
             int hp = RobotData("Hero", 2);
 
-            // Red hero 1 logs in with its level's HP, then takes a small bullet (hit type 1) and a big one (2).
-            using (Proc robot = new Proc("Robot", "1 seconds=4 status"))
+            // Red hero 1 logs in with its level's HP, then takes a small bullet (hit type 1) and a big one (2); seven
+            // more big hits kill it; the referee revives it (-resurgence) with a fifth of its HP. One robot program
+            // runs it all: a second one with the same id would find the first's session still held.
+            using (Proc robot = new Proc("Robot", "1 seconds=12 status wait:1500 hit:0,1 hit:1,2 wait:1500 " + string.Join(" ", Enumerable.Repeat("hit:0,2", 7))))
             {
                 RobotTests.LoggedIn(robot);
                 Robot(ui, 1, r => r.curhp == hp);
-            }
-            using (Proc robot = new Proc("Robot", "1 seconds=3 status hit:0,1 hit:1,2"))
-            {
                 Robot(ui, 1, r => r.curhp == hp - RobotData("Hero", 6) - RobotData("Hero", 7));
-            }
-
-            // Seven more big hits kill it; the referee revives it (-resurgence) with a fifth of its HP.
-            using (Proc robot = new Proc("Robot", "1 seconds=5 status " + string.Join(" ", Enumerable.Repeat("hit:0,2", 7))))
-            {
                 Robot(ui, 1, r => r.curhp == 0);
+                // A revive asked before the robot's state machine has taken the death is ignored.
+                Assert.NotNull(server.WaitLine("Robot[1]死亡"));
+                Thread.Sleep(500);
                 ui.Gm("-resurgence 1");
-            Thread.Sleep(300);
-            ui.Clear();
-            Robot(ui, 1, r => r.curhp == 0);
                 Robot(ui, 1, r => r.curhp == hp / 5);
             }
         }
