@@ -13,21 +13,24 @@ public static class StubWire
 {
     public static IPEndPoint Server = new IPEndPoint(IPAddress.Loopback, GateManager.UDP_PORT_ROBOT);
 
-    private static Dictionary<int, string> m_names;
+    // Filled once by the type's initializer, before any thread can read it.
+    private static readonly Dictionary<int, string> m_names = ProtoNames();
+
+    private static Dictionary<int, string> ProtoNames()
+    {
+        Dictionary<int, string> names = new Dictionary<int, string>();
+        foreach (FieldInfo f in typeof(ProtoDef).GetFields(BindingFlags.Public | BindingFlags.Static))
+        {
+            if (f.FieldType == typeof(int) && !f.IsLiteral && !names.ContainsKey((int)f.GetValue(null)))
+            {
+                names[(int)f.GetValue(null)] = f.Name;
+            }
+        }
+        return names;
+    }
 
     public static string ProtoName(int id)
     {
-        if (m_names == null)
-        {
-            m_names = new Dictionary<int, string>();
-            foreach (FieldInfo f in typeof(ProtoDef).GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                if (f.FieldType == typeof(int) && !f.IsLiteral && !m_names.ContainsKey((int)f.GetValue(null)))
-                {
-                    m_names[(int)f.GetValue(null)] = f.Name;
-                }
-            }
-        }
         string name;
         return m_names.TryGetValue(id, out name) ? name : "?";
     }
