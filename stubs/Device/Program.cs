@@ -210,7 +210,7 @@ public static class DeviceProgram
         else if (ev.id == ProtoDef.Energy2019SetArmRotate)
         {
             energy_set_arm_rotate cmd = (energy_set_arm_rotate)ev.proto;
-            energy_state_upload_t rep = LastEnergy(id);
+            energy_state_upload_t rep = Last<energy_state_upload_t>(id);
             rep.state = cmd.ctrl_mode;
             rep.rotate_speed = cmd.rotate_speed;
             rep.rotate_deg = cmd.pos_deg;
@@ -218,7 +218,7 @@ public static class DeviceProgram
         }
         else if (ev.id == ProtoDef.Energy2019SetArmLight)
         {
-            Report(id, new KeyValuePair<int, object>(ProtoDef.Energy2019StateReport, LastEnergy(id)));
+            Report(id, new KeyValuePair<int, object>(ProtoDef.Energy2019StateReport, Last<energy_state_upload_t>(id)));
         }
         else if (ev.id == ProtoDef.AirPlaneParkingCtrlReq)
         {
@@ -286,16 +286,5 @@ public static class DeviceProgram
             if (!known)
                 Report(id, EmptyReport(id));
         }
-    }
-
-    private static energy_state_upload_t LastEnergy(int userid)
-    {
-        lock (m_reports)
-        {
-            KeyValuePair<int, object> r;
-            if (m_reports.TryGetValue(userid, out r) && r.Value is energy_state_upload_t)
-                return (energy_state_upload_t)r.Value;
-        }
-        return new energy_state_upload_t();
     }
 }

@@ -167,9 +167,9 @@ public static class SelvaVelUIHost
         List<MonoBehaviour> fresh;
         while ((fresh = Behaviours().Where(b => !s_started.Contains(b)).ToList()).Count > 0)
             foreach (var b in fresh)
-                if (s_started.Add(b) && b != null) Call(b, "Start");
+                if (s_started.Add(b) && b != null) b.CallMessage("Start");
         foreach (var b in Behaviours())
-            if (s_started.Contains(b)) Call(b, "Update");
+            if (s_started.Contains(b)) b.CallMessage("Update");
         MonoBehaviour.StepCoroutines();
         DOTween.ManualUpdate(deltaTime, deltaTime);
     }
@@ -249,18 +249,6 @@ public static class SelvaVelUIHost
         return SceneManager.GetActiveScene().GetRootGameObjects()
             .SelectMany(root => root.GetComponentsInChildren<MonoBehaviour>())
             .Where(b => b != null && b.enabled).ToList();
-    }
-
-    static void Call(MonoBehaviour b, string message)
-    {
-        for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-        {
-            MethodInfo m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-            if (m == null) continue;
-            try { m.Invoke(b, null); }
-            catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
-            return;
-        }
     }
 
     static void Run(string line)

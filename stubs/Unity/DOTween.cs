@@ -19,9 +19,9 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast, FastBeyond360 }
 
     public abstract class Tween
     {

@@ -275,7 +275,8 @@ namespace UnityEngine
                 if (co.owner == null || !co.owner.gameObject.activeInHierarchy || !co.Step()) s_running.Remove(co);
         }
 
-        internal void CallMessage(string method)
+        // Also the host's hook for Start and Update.
+        public void CallMessage(string method)
         {
             for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
             {
@@ -483,7 +484,6 @@ namespace UnityEngine
     {
         // Set by the host each frame to the frame's length.
         public static float deltaTime { get; set; }
-        public static float timeScale { get; set; } = 1f;
     }
 
     public static class Debug

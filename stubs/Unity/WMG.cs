@@ -24,7 +24,6 @@ public class WMG_Series : MonoBehaviour
     public List<Vector2> pointValues = new List<Vector2>();
     public Color lineColor = Color.white;
     public bool hidePoints;
-    public bool realTimeRunning;
 
-    public void StartRealTimeUpdate() { realTimeRunning = true; }
+    public void StartRealTimeUpdate() { }
 }
