@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Thirteen single bytes in fixed order; the six armor bytes follow in index order.
+/// Twelve single bytes in fixed order; the five armor bytes follow in index order.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Pack=1)]
 public class RuneSync
@@ -17,6 +17,5 @@ public class RuneSync
     public byte armor2;
     public byte armor3;
     public byte armor4;
-    public byte armor5;
     public byte motor;
 }
