@@ -126,7 +126,6 @@ public class BuffConfig
 
         // This file is read as GB2312, unlike the UTF-8 robot stat files, so it must be saved in
         // that encoding.
-        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         string csvContent = File.ReadAllText(csvpath, Encoding.GetEncoding("gb2312"));
         StringReader reader = new StringReader(csvContent);
         

@@ -1,3 +1,4 @@
+using RMProto;
 using System.Runtime.InteropServices;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RMNetwork;
 using RMProto;
 
 public class OBAnalysis

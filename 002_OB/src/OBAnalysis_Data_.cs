@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using RMNetwork;
+using RMProto;
 /// <summary>
 /// Holds no fields. OBAnalysisResult groups instances into red and blue lists.
 /// </summary>

@@ -172,7 +172,6 @@ public class RobotsConfig
     public static void LoadRobotsDataConfig(string csvpath)
     {
         m_robotsDataConfigItems = new List<RobotDataConfigItem>();
-        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         string csvRobotDataConfigContent = File.ReadAllText(csvpath, Encoding.GetEncoding("gb2312"));
         StringReader reader = new StringReader(csvRobotDataConfigContent);
         string line;           
