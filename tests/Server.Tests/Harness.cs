@@ -92,22 +92,26 @@ public sealed class Proc : IDisposable
     }
 
     /// <summary>
-    /// The rows of a query on the server's record, ServerDataBase.db, each as its column values.
+    /// The rows of a query on the server's record, ServerDataBase.db, each as its column values; args bind @p0, @p1...
     /// </summary>
-    public static List<object[]> Sql(string query)
+    public static List<object[]> Sql(string query, params object[] args)
     {
         List<object[]> rows = new List<object[]>();
         using (SQLiteConnection db = new SQLiteConnection("data source = " + Path.Combine(OutRoot, "Server", "ServerDataBase.db")))
         {
             db.Open();
             using (SQLiteCommand cmd = new SQLiteCommand(query, db))
-            using (SQLiteDataReader r = cmd.ExecuteReader())
             {
-                while (r.Read())
+                for (int i = 0; i < args.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                using (SQLiteDataReader r = cmd.ExecuteReader())
                 {
-                    object[] row = new object[r.FieldCount];
-                    r.GetValues(row);
-                    rows.Add(row);
+                    while (r.Read())
+                    {
+                        object[] row = new object[r.FieldCount];
+                        r.GetValues(row);
+                        rows.Add(row);
+                    }
                 }
             }
         }

@@ -73,7 +73,7 @@ public class MatchTests
             object[] game = Proc.Sql("select game_id, winner_team, win_reason from gameinfo order by rowid desc limit 1")[0];
             Assert.Equal(1L, Convert.ToInt64(game[1]));
             Assert.Equal("主裁判手动判定胜负", game[2]);
-            Assert.Equal(2, Proc.Sql("select * from teamresultData where game_id = " + game[0]).Count);
+            Assert.Equal(2, Proc.Sql("select * from teamresultData where game_id = @p0", game[0]).Count);
             // Red's point shows in the team names until the round is reset.
             ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, t => t.teamsInfo[0].score == 1, 3500);
             ui.Gm("-resetround");
