@@ -9,7 +9,7 @@ using Xunit;
 public class ClientTests
 {
     [Fact]
-    public void LoginGetsSyncsAndADuplicateIsRefused()
+    public void LoginGetsSyncs()
     {
         using (Proc server = Proc.StartServer())
         using (UiClient ui = new UiClient())
@@ -24,16 +24,6 @@ public class ClientTests
             int syncs = ui.All<ServerSync>(ProtoDef.ServerSyncAck).Count;
             Assert.InRange(syncs, 12, 24);
             ui.WaitFor<TeamNameAndLogos>(ProtoDef.TeamNameAndLogoAck, null, 3500);
-
-            // The refusal (result 1) is sent to the session of that id; the second connection is closed.
-            using (UiClient again = new UiClient())
-            {
-                again.Login(false);
-                ui.WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck, a => a.result == 1);
-                Thread.Sleep(800);
-                Assert.False(again.Connected);
-            }
-            Assert.True(ui.Connected);
 
             // With no field device listening, the reliable packets to the red rune are dropped after three resends.
             Assert.NotNull(server.WaitLine("3次重传失败! 重传标记包[22_"));

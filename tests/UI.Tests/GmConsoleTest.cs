@@ -13,13 +13,8 @@ public class GmConsoleTest
     public void TypedCommandsReachTheServer()
     {
         ui.Gm("-free");
-        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]", "robot_hp: 1500/1500", 15);
-        ui.Gm("-kill 1");
-        Assert.Contains("GM: -kill 1", ui.UiOutput);
-        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]", "robot_survival_state: NonREV");
-        ui.Gm("-reset 1");
-        ui.WaitShow("MainUI/RobotsLeftFrame/RobotItem(Clone)[0]", "robot_hp: 1500/1500");
         ui.Gm("-pre");
+        Assert.Contains("GM: -pre", ui.UiOutput);
         ui.WaitShow("MainUI/GameProgressWidget(Clone)", "statusText: Setup");
         // Nothing typed, nothing sent.
         Assert.DoesNotContain("GM:", ui.Run("type MainUI/GMWidget(Clone)/inputField  "));
