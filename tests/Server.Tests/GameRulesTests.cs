@@ -1,5 +1,5 @@
 // Rules carried by the server's death names, run through the server's own classes in this process.
-// The game and gate services exist but run no threads: what the robots post stays queued.
+// The game and gate services exist but run no threads: what is posted stays queued.
 using Xunit;
 
 public class GameRulesTests
