@@ -5,8 +5,10 @@
 // simulated-robot form at this port and keeps the robot's status going. For each command it sends the server
 // (UDP 62101) the report that command leads to, its fields taken from the command, and then keeps pushing each
 // device's last report every second as the devices do (unprinted). Commands and reports are printed.
+// The actions given are sent once at start, in order: an energy rune's armour hit, a wait.
 //
 //   Device.exe [v1] [port=N] [device id...]   (the ids given are announced at start with an empty report)
+//   actions: runehit:runeId,armor[,hitType]   wait:ms
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -28,12 +30,15 @@ public static class DeviceProgram
     {
         int port = 6000;
         List<int> announce = new List<int>();
+        List<string> actions = new List<string>();
         foreach (string arg in args)
         {
             if (arg == "v1")
                 m_v1 = true;
             else if (arg.StartsWith("port="))
                 port = int.Parse(arg.Substring(5));
+            else if (arg.Contains(":"))
+                actions.Add(arg);
             else
                 announce.Add(int.Parse(arg));
         }
@@ -50,6 +55,7 @@ public static class DeviceProgram
                 Report(userid, EmptyReport(userid));
         }
         new Thread(PushLoop) { IsBackground = true }.Start();
+        new Thread(() => actions.ForEach(Act)) { IsBackground = true }.Start();
 
         while (true)
         {
@@ -67,6 +73,26 @@ public static class DeviceProgram
                 Answer(ev);
             }
         }
+    }
+
+    /// <summary>
+    /// One action of the command line: an armour hit upload as the rune's device (rune id in the header), or a wait.
+    /// </summary>
+    private static void Act(string action)
+    {
+        string[] parts = action.Split(':');
+        string[] a = parts[1].Split(',');
+        if (parts[0] == "runehit")
+        {
+            energy_armor_hit_upload_t hit = new energy_armor_hit_upload_t();
+            hit.armor_id = byte.Parse(a[1]);
+            hit.hit_type = a.Length > 2 ? ushort.Parse(a[2]) : (ushort)0;
+            Reply(int.Parse(a[0]), ProtoDef.Energy2019ArmorHitUpload, hit);
+        }
+        else if (parts[0] == "wait")
+            Thread.Sleep(int.Parse(a[0]));
+        else
+            Console.WriteLine("unknown action {0}", action);
     }
 
     private static void PushLoop()

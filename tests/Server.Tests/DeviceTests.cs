@@ -1,5 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 using Xunit;
 
@@ -62,6 +66,42 @@ public class DeviceTests
             ui.Gm("-basedev 1 1");
             Assert.NotNull(server.WaitLine("红方基地展开"));
             Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+        }
+    }
+
+    [Fact]
+    public void RuneHitOnTheArmoursItLightsGivesItsSideTheBuff()
+    {
+        // Red hero 1 stands on red's rune point: its card (role card 1, effect red, sub type 1) swiped every second.
+        string onPoint = string.Join(" ", Enumerable.Repeat("rfid:1,0,1,1,1 wait:800", 40));
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        using (Proc robot = new Proc("Robot", "1 seconds=50 status " + onPoint))
+        {
+            Assert.Equal(0u, ui.Login());
+            RobotTests.LoggedIn(robot);
+
+            // Red's rune (22) made available goes to activating (2) with its robot on the point.
+            ui.Gm("-rune 1 1");
+            ui.WaitFor<RuneNotify>(ProtoDef.RuneNotify, n => n.runeId == 22 && n.state == 2, 8000);
+
+            // The armour that the rune's last light command lights to be hit (effect 2) is hit, from a second device
+            // program, until the rune is achieved (3).
+            Func<string[]> lights = () => devices.Output.Split('\n').Where(l => l.Contains("<- [22] 84 Energy2019SetArmLight")).ToArray();
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!ui.All<RuneNotify>(ProtoDef.RuneNotify).Any(n => n.runeId == 22 && n.state == 3) && sw.ElapsedMilliseconds < 30000)
+            {
+                string[] seen = lights();
+                int armour = Regex.Matches(seen.Last(), @"effect=(\d)").Select(m => m.Groups[1].Value).ToList().IndexOf("2");
+                if (armour >= 0)
+                    using (new Proc("Device", "port=6001 runehit:22," + armour, ready: "86 Energy2019ArmorHitUpload")) { }
+                SpinWait.SpinUntil(() => lights().Length > seen.Length, 3000);
+            }
+            ui.WaitFor<RuneNotify>(ProtoDef.RuneNotify, n => n.runeId == 22 && n.state == 3);
+
+            // Red's robots get the rune's buff (25).
+            RobotTests.Robot(ui, 1, r => r.buffSlot.buffArray.Any(b => b.buffId == 25));
         }
     }
 
