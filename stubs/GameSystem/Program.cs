@@ -1,6 +1,7 @@
 // A stand-in for the tournament system and the OB receivers that the server's HttpHandler talks to.
 // One HTTP listener on 127.0.0.1 answers the tournament paths (login, divisions, schedule, result uploads) from
-// data.json beside it, keeps what it is sent in that file, and takes the OB posts. It prints each request.
+// data.json beside it, keeps what it is sent in that file (a game's result also counts for its winner in that
+// game's schedule), and takes the OB posts. It prints each request.
 //
 //   GameSystem.exe [port, 8090]
 using System;
@@ -161,6 +162,7 @@ public static class GameSystemProgram
                 res.Status = known ? 0 : 1;
                 if (known)
                 {
+                    Score(int.Parse(parts[3]), result.WinnerTeamId);
                     Keep("results", parts[3], result);
                 }
                 return m_formatter.Format(res);
@@ -178,6 +180,23 @@ public static class GameSystemProgram
             }
         }
         throw new Exception("no such path " + path);
+    }
+
+    /// <summary>
+    /// A game's result counts for its winner in the schedule that game is in: the winner's score goes up by one.
+    /// </summary>
+    private static void Score(int gameId, int winnerTeamId)
+    {
+        foreach (JProperty division in ((JObject)m_data["schedules"]).Properties())
+        {
+            JToken schedule = division.Value;
+            if ((int)schedule["gameId"] != gameId)
+                continue;
+            if ((int)schedule["redTeam"]["id"] == winnerTeamId)
+                schedule["redScore"] = (int)schedule["redScore"] + 1;
+            if ((int)schedule["blueTeam"]["id"] == winnerTeamId)
+                schedule["blueScore"] = (int)schedule["blueScore"] + 1;
+        }
     }
 
     private static void Keep(string table, string key, IMessage msg)

@@ -26,11 +26,13 @@ public class HttpTests
 
             MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
             Assert.NotNull(http.WaitLine("POST /ob1/game_hp.json { \"gameStatus\": \"BATTLE\""));
-            MatchTests.Gm(ui, "-win 2", GameProgressType.BATTLE_VALIDATE);
-            // The schedule's game 101 gets its result and its data, blue (web id 12) the winner.
-            Assert.Contains("\"winnerTeamId\": 12", http.WaitLine("POST /ob1/game_result.json"));
+            MatchTests.Gm(ui, "-win 1", GameProgressType.BATTLE_VALIDATE);
+            // The schedule's game 101 gets its result and its data, red (web id 11) the winner; the schedule served
+            // next counts it: 1 : 0.
+            Assert.Contains("\"winnerTeamId\": 11", http.WaitLine("POST /ob1/game_result.json"));
             Assert.NotNull(http.WaitLine("POST /api/games/101/result.json"));
             Assert.NotNull(http.WaitLine("POST /api/games/101/result_data.json"));
+            Assert.NotNull(http.WaitLine("\"redScore\": 1, \"blueScore\": 0", 7000));
         }
     }
 }
