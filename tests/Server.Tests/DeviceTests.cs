@@ -58,10 +58,13 @@ public class DeviceTests
             ui.Gm("-rune 1 3");
             ui.WaitFor<RuneSync>(ProtoDef.RuneSync, r => r.runeId == 22 && r.connect == 1 && r.state == 3, 3000);
 
-            // Red base (8) unfolded (1): the base is told so.
+            // Red base (8) unfolded (1), then folded (2): the base is told so.
             ui.Gm("-basedev 1 1");
             Assert.NotNull(server.WaitLine("红方基地展开"));
             Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+            ui.Gm("-basedev 1 2");
+            Assert.NotNull(server.WaitLine("红方基地闭合"));
+            Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=2 "));
         }
     }
 

@@ -5,9 +5,9 @@ namespace AGVDataSpace
     /// </summary>
     public class BaseRobotStatus
     {
-        public const byte Folder = 0;
+        public const byte Folder = 2;
         public const byte Unfolder = 1;
-        public const byte Self = 2;
+        public const byte Self = 0;
     }
 
     /// <summary>
