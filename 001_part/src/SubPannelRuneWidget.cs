@@ -31,24 +31,22 @@ public class SubPannelRuneWidget : MonoBehaviour
 
 	void OnBtnBlueActivating()
 	{
-		// Blue uses team 2 with robot 11 and red uses team 1 with robot 1, matching the 11-20 blue
-		// and 1-10 red ranges on the tile.
-		GMWidget.SendGMComment(string.Format("-rune {0} 2 11 BigAttackRuneActivating", runeID));
+		GMWidget.SendGMComment(string.Format("-rune {0} 2", runeID));
 	}
 
 	void OnBtnRedActivating()
 	{
-		GMWidget.SendGMComment(string.Format("-rune {0} 1 1 BigAttackRuneActivating", runeID));
+		GMWidget.SendGMComment(string.Format("-rune {0} 2", runeID));
 	}
 
 	void OnBtnBlueActivated()
     {
-		GMWidget.SendGMComment(string.Format("-rune {0} 2 11 BigAttackRuneAchieved", runeID));
+		GMWidget.SendGMComment(string.Format("-rune {0} 3", runeID));
 	}
 
 	void OnBtnRedActivated()
 	{
-		GMWidget.SendGMComment(string.Format("-rune {0} 1 1 BigAttackRuneAchieved", runeID));
+		GMWidget.SendGMComment(string.Format("-rune {0} 3", runeID));
 	}
 
 	void OnBtnReturn()
@@ -58,13 +56,12 @@ public class SubPannelRuneWidget : MonoBehaviour
 
 	void OnBtnDisable()
     {
-		// Disable and available both send team and robot 0; only the trailing state name differs.
-		GMWidget.SendGMComment(string.Format("-rune {0} 0 0 BigAttackRuneDisableState", runeID));
+		GMWidget.SendGMComment(string.Format("-rune {0} 0", runeID));
 	}
 
 	void OnBtnAvailable()
     {
-		GMWidget.SendGMComment(string.Format("-rune {0} 0 0 BigAttackRuneAvailableState", runeID));
+		GMWidget.SendGMComment(string.Format("-rune {0} 1", runeID));
 	}
 
 	void Update () {

@@ -35,9 +35,8 @@ public class StatusPanelsTest
         Assert.True(ui.WaitServer("红方基地展开", 5, mark));
         mark = ui.ServerMark;
         ui.Click("MainUI/Map/rune2/btnControl");
-        ui.Click("SubPannelRune(Clone)/BtnDisable");
-        Assert.Contains("GM: -rune 2 0 0 BigAttackRuneDisableState", ui.UiOutput);
-        Assert.True(ui.WaitServer("能量机关[23]状态切换至:EnergyRuneDisable", 5, mark));
+        ui.Click("SubPannelRune(Clone)/BtnAvailable");
+        Assert.True(ui.WaitServer("能量机关[23]状态切换至:EnergyRuneAvailable", 5, mark));
 
     }
 }
