@@ -113,7 +113,7 @@ public static class ProtoDef
 	public static int ElevatorSync = DefType(208, typeof(ElevatorSync));
 	public static int ElevatorSetSingle = DefType(209, typeof(ElevatorControl_Single));
 	public static int ElevatorSetAll = DefType(210, typeof(ElevatorControl_All));
-	public static int ElevatorNotify = DefType(211, typeof(ElevatorNotify));
+	public static int ElevatorNotify = DefType(213, typeof(ElevatorNotify));
     public static int AirportSync = DefType(211, typeof(AirportSync));
     public static int AirportControl_ChangeState = DefType(212, typeof(AirportControl_ChangeState));
     public static int SafetySync = DefType(215, typeof(SafetySync));

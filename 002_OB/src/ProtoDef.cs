@@ -468,11 +468,10 @@ public static class ProtoDef
     /// <summary>
     /// 电梯服务器通知提醒
     /// </summary>
-    public static int ElevatorNotify = DefType(211, typeof(ElevatorNotify));
+    public static int ElevatorNotify = DefType(213, typeof(ElevatorNotify));
 
     /// <summary>
-    /// Id 211 is also used by ElevatorNotify above. Since this line runs later, GetType(211)
-    /// returns AirportSync.
+    /// Airport status sync.
     /// </summary>
     public static int AirportSync = DefType(211, typeof(AirportSync));
     /// <summary>

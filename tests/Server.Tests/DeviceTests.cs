@@ -116,7 +116,7 @@ public class DeviceTests
             park.state = 2;
             ui.Send(ProtoDef.AirportControl_ChangeState, park);
             Assert.NotNull(devices.WaitLine("<- [24] 80 AirPlaneParkingCtrlReq {ctrl=1 state=2}"));
-            ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a != null && a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
+            ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
         }
     }
 }

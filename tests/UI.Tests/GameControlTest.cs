@@ -38,6 +38,8 @@ public class GameControlTest
         ui.ClickConfirm("GameMenuWidget(Clone)/btn_skipStart", "Confirm Skip Quick Start");
         ui.WaitShow(Bar, "statusText: In play");
         ui.WaitShow(Control + "/text_MiddlePro", "双方一级");
+        // The battle start's elevator notice is not taken for an airport sync.
+        Assert.DoesNotContain("ob == NULL", ui.UiOutput);
 
         // The middle button warns both teams at level 1; level 2 and 3 go through the warning panel.
         ui.Click(Control + "/btn_Middle");
