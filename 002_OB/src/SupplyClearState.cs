@@ -86,6 +86,7 @@ public class SupplyClearState : SupplyBaseStatus
 
     private void OnExportAck(RecvProtoEvent ev)
     {
+        if (ev.userid != parent.userid) return;
         this.StopProtoAckTiming();
         SupplyExportAck proto = (SupplyExportAck)ev.proto;
         if (proto.nowState == 0)
@@ -103,6 +104,7 @@ public class SupplyClearState : SupplyBaseStatus
     }
 
     private void OnFreedAck(RecvProtoEvent ev) {
+        if (ev.userid != parent.userid) return;
         this.StopProtoAckTiming();
         StartFreedTime();
     }

@@ -74,6 +74,7 @@
         /// </summary>
         private void OnSupplyExportAck(RecvProtoEvent ev)
         {
+            if (ev.userid != parent.userid) return;
             StopProtoAckTiming();
             SupplyExportAck proto = (SupplyExportAck)ev.proto;
             if (proto.nowState == 0 && evt.val == 1)

@@ -106,6 +106,7 @@
 
         private void OnSupplyFreedAck(RecvProtoEvent ev)
         {
+            if (ev.userid != parent.userid) return;
             StopProtoAckTiming();
             SupplyFreedAck proto = (SupplyFreedAck)ev.proto;
             if (proto.isAccept == 0)

@@ -1,6 +1,6 @@
     /// <summary>
-    /// Reload state. It sends a single start or stop request and returns to idle on any ack,
-    /// accepted or not.
+    /// Reload state. It sends a single start or stop request and returns to idle on any ack from
+    /// its station, accepted or not.
     /// </summary>
     class SupplyReloadStatus : SupplyBaseStatus
     {
@@ -47,6 +47,7 @@
 
         private void OnSupplyReloadAck(RecvProtoEvent ev)
         {
+            if (ev.userid != parent.userid) return;
             StopProtoAckTiming();
             SupplyReloadAck proto = (SupplyReloadAck)ev.proto;
             if (proto.isAccept == 0)

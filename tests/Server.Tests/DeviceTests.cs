@@ -41,6 +41,27 @@ public class DeviceTests
     }
 
     [Fact]
+    public void TwoStationsClearedAtOnceEachCloseTheirGate()
+    {
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            MatchTests.Gm(ui, "-free", GameProgressType.FREE);
+            // Blue 1 and 2 (34, 35) each open their gate, free their boxes and, once freed, close the gate.
+            foreach (byte id in new byte[] { 3, 4 })
+            {
+                SupplyControl_ClearBullets clear = new SupplyControl_ClearBullets();
+                clear.supplyId = id;
+                ui.Send(ProtoDef.SupplyControl_ClearBullets, clear);
+            }
+            Assert.NotNull(devices.WaitLine("<- [34] 73 SupplyExportReq {exportEnable=0}", 15000));
+            Assert.NotNull(devices.WaitLine("<- [35] 73 SupplyExportReq {exportEnable=0}", 1000));
+        }
+    }
+
+    [Fact]
     public void RefereeSetsTheRuneAndTheBase()
     {
         using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
