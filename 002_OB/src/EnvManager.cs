@@ -111,6 +111,13 @@ public class EnvManager : GameServiceObject
         AddEvent(ProtoDef.Energy2019StateReport,        OnEnergyStateReport);
         AddEvent(ProtoDef.RuneControl,                  OnRuneGMCtrl);
 
+        // Supply zone ids.
+        ushort id1 = 24;
+        ushort id2 = 25;
+
+        airPort1 = new AirPortEnv(id1);
+        airPort2 = new AirPortEnv(id2);
+
         InitAttackRune();
 
         // 弹药补给站
@@ -119,13 +126,6 @@ public class EnvManager : GameServiceObject
         elevatorEnv = ElevatorEnv.Instance;
 
         safetyMgr = SafetyManager.Instance;
-
-        // Supply zone ids.
-        ushort id1 = 24;
-        ushort id2 = 25;
-
-        airPort1 = new AirPortEnv(id1);
-        airPort2 = new AirPortEnv(id2);
 
         //火力支援
         firePoint1 = new FirePointEnv(28);

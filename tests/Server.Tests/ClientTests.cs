@@ -15,6 +15,7 @@ public class ClientTests
         using (UiClient ui = new UiClient())
         {
             Assert.Equal(0u, ui.Login());
+            Assert.DoesNotContain("Exception", server.Output);
             ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck);
             ui.WaitFor<ServerBaseSync>(ProtoDef.ServerBaseSyncAck);
 
