@@ -51,6 +51,9 @@ public class EnvWidget : MonoBehaviour {
         RuneControl proto = new RuneControl();
         // controlType 0 is the stop command sent by this button.
         proto.controlType = 0;
+        proto.runeId = 1;
+        NetManager.Instance.SendProto(ProtoDef.RuneControl, ProtoManager.StructToBytes(proto));
+        proto.runeId = 2;
         NetManager.Instance.SendProto(ProtoDef.RuneControl, ProtoManager.StructToBytes(proto));
     }
 

@@ -26,6 +26,10 @@ public class EnvPanelsTest
         ui.WaitShow("MainUI/GameProgressWidget(Clone)", "statusText: Ready");
         Act("openSupply", "SupplyInfoWidget(Clone)", "red1/reload", "已发送装填子弹请求", "red1/state", "state: 装填中");
         Act("openRune", "RunePanel(Clone)", "rune1/activableBtn", null, "rune1/state", "state: 可激活");
+        // The hub's stop button stops both runes.
+        int mark = ui.ServerMark;
+        ui.Click(Env + "stopRune");
+        Assert.True(ui.WaitServer("能量机关[22]状态切换至:EnergyRuneDisable", 5, mark) && ui.WaitServer("能量机关[23]状态切换至:EnergyRuneDisable", 5, mark));
         Act("openAirport", "AirportPanel(Clone)", "airport1/planeOn", "已发送飞机停留请求", "airport1/stateLabel", "stateLabel: 飞机停留");
         Act("openSafety", "SafetyPanel(Clone)", "red/upliftBtn", null, "red/lift1State", "lift1State: 最高点");
         Act("openSafety", "SafetyPanel(Clone)", "red/downliftBtn", null, "red/lift1State", "lift1State: 最低点");
