@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// Per-robot HP loss broken down by cause.
 /// </summary>
@@ -33,40 +35,39 @@ public class RTSData
             case hp_def.HP_CHANGE_BULLET:
             case hp_def.HP_CHANGE_GOLF:
             case hp_def.HP_CHANGE_CATAPULT:
-                // Counters are bytes, so amounts wrap at 256; a total of 250 plus 10 reads as 4.
-                detail.byattack += (byte)val;
+                detail.byattack += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_OVER_SPEED:
-                detail.byoverspeed += (byte)val;
+                detail.byoverspeed += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_OVER_FREQ:
-                detail.byoverfreq += (byte)val;
+                detail.byoverfreq += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_OVER_POWER:
-                detail.byoverpower += (byte)val;
+                detail.byoverpower += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_OVER_TEMP:
-                detail.byoverheat += (byte)val;
+                detail.byoverheat += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_OFFLINE_MODULE:
-                detail.bymoduleoffline += (byte)val;
+                detail.bymoduleoffline += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_DETECT_PUNISH:
-                detail.bypunish += (byte)val;
+                detail.bypunish += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_KILLED:
-                detail.bykill += (byte)val;
+                detail.bykill += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_CRASH:
-                detail.bycrash += (byte)val;
+                detail.bycrash += Math.Abs(val);
                 break;
             case hp_def.HP_CHANGE_OFFLINE_WIFI:
-                detail.bywifioffline += (byte)val;
+                detail.bywifioffline += Math.Abs(val);
                 break;
             default:
                 return;
         }
-        detail.all += (byte)val;
+        detail.all += Math.Abs(val);
     }
 
 }

@@ -51,7 +51,7 @@ public class RobotTests
                 RobotTests.LoggedIn(robot);
                 Robot(ui, 1, r => r.curhp == hp);
                 Robot(ui, 1, r => r.curhp == hp - RobotData("Hero", 6) - RobotData("Hero", 7));
-                Robot(ui, 1, r => r.curhp == 0);
+                Robot(ui, 1, r => r.curhp == 0 && r.rtsDmgData.byattack == hp);
                 // A revive asked before the robot's state machine has taken the death is ignored.
                 Assert.NotNull(server.WaitLine("Robot[1]死亡"));
                 Thread.Sleep(500);
