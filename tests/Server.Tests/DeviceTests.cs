@@ -45,6 +45,27 @@ public class DeviceTests
     }
 
     [Fact]
+    public void TwoStationsClearedAtOnceEachCloseTheirGate()
+    {
+        using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            MatchTests.Gm(ui, "-free", GameProgressType.FREE);
+            // Blue 1 and 2 (34, 35) each open their gate, free their boxes and, once freed, close the gate.
+            foreach (byte id in new byte[] { 3, 4 })
+            {
+                SupplyControl_ClearBullets clear = new SupplyControl_ClearBullets();
+                clear.supplyId = id;
+                ui.Send(ProtoDef.SupplyControl_ClearBullets, clear);
+            }
+            Assert.NotNull(devices.WaitLine("<- [34] 73 SupplyExportReq {exportEnable=0}", 15000));
+            Assert.NotNull(devices.WaitLine("<- [35] 73 SupplyExportReq {exportEnable=0}", 1000));
+        }
+    }
+
+    [Fact]
     public void RefereeSetsTheRuneAndTheBase()
     {
         using (Proc devices = new Proc("Device", ready: "Device stand-in on"))
@@ -62,10 +83,13 @@ public class DeviceTests
             ui.Gm("-rune 1 3");
             ui.WaitFor<RuneSync>(ProtoDef.RuneSync, r => r.runeId == 22 && r.connect == 1 && r.state == 3, 3000);
 
-            // Red base (8) unfolded (1): the base is told so.
+            // Red base (8) unfolded (1), then folded (2): the base is told so.
             ui.Gm("-basedev 1 1");
             Assert.NotNull(server.WaitLine("红方基地展开"));
             Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=1 "));
+            ui.Gm("-basedev 1 2");
+            Assert.NotNull(server.WaitLine("红方基地闭合"));
+            Assert.NotNull(redBase.WaitLine("BaseRobotDevAck {base_shell_control=2 "));
         }
     }
 
@@ -153,7 +177,7 @@ public class DeviceTests
             park.state = 2;
             ui.Send(ProtoDef.AirportControl_ChangeState, park);
             Assert.NotNull(devices.WaitLine("<- [24] 80 AirPlaneParkingCtrlReq {ctrl=1 state=2}"));
-            ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a != null && a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
+            ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
         }
     }
 }
