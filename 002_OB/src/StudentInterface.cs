@@ -167,11 +167,11 @@ public class StudentInterface : GameServiceObject
                 if(Instance.m_rfid.RedResurgenceLocMgr2.bCapture == true)
                     info.Blood1 = (uint)(1);
                 //能量机关增益状态
-                if (Instance.m_env.AttackEnergyRune1?.curState?.logicState == 0)
+                if (Instance.m_env.AttackEnergyRune1?.curState.logicState == 0)
                     info.Rune = (uint)(0);
-                if (Instance.m_env.AttackEnergyRune1?.curState?.logicState == 2)
+                if (Instance.m_env.AttackEnergyRune1?.curState.logicState == 2)
                     info.Rune = (uint)(1);
-                if (Instance.m_env.AttackEnergyRune1?.curState?.logicState == 3)
+                if (Instance.m_env.AttackEnergyRune1?.curState.logicState == 3)
                     info.Rune = (uint)(2);
                 //岗亭占领情况
                 if (Instance.m_rfid.Bridge2LocMgr.AnyRobotByTeam((int)CampEnum.RED) == true)
@@ -215,11 +215,11 @@ public class StudentInterface : GameServiceObject
                 if (Instance.m_rfid.BlueResurgenceLocMgr2.bCapture == true)
                     info.Blood1 = (uint)(1);
                 //能量机关增益状态
-                if (Instance.m_env.AttackEnergyRune2?.curState?.logicState == 0)
+                if (Instance.m_env.AttackEnergyRune2?.curState.logicState == 0)
                     info.Rune = (uint)(0);
-                if (Instance.m_env.AttackEnergyRune2?.curState?.logicState == 2)
+                if (Instance.m_env.AttackEnergyRune2?.curState.logicState == 2)
                     info.Rune = (uint)(1);
-                if (Instance.m_env.AttackEnergyRune2?.curState?.logicState == 3)
+                if (Instance.m_env.AttackEnergyRune2?.curState.logicState == 3)
                     info.Rune = (uint)(2);
                 //岗亭占领情况
                 if (Instance.m_rfid.Bridge4LocMgr.AnyRobotByTeam((int)CampEnum.BLUE) == true)
