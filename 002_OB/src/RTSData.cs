@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// Per-robot HP loss broken down by cause.
 /// </summary>
@@ -35,39 +33,39 @@ public class RTSData
             case hp_def.HP_CHANGE_BULLET:
             case hp_def.HP_CHANGE_GOLF:
             case hp_def.HP_CHANGE_CATAPULT:
-                detail.byattack += Math.Abs(val);
+                detail.byattack -= val;
                 break;
             case hp_def.HP_CHANGE_OVER_SPEED:
-                detail.byoverspeed += Math.Abs(val);
+                detail.byoverspeed -= val;
                 break;
             case hp_def.HP_CHANGE_OVER_FREQ:
-                detail.byoverfreq += Math.Abs(val);
+                detail.byoverfreq -= val;
                 break;
             case hp_def.HP_CHANGE_OVER_POWER:
-                detail.byoverpower += Math.Abs(val);
+                detail.byoverpower -= val;
                 break;
             case hp_def.HP_CHANGE_OVER_TEMP:
-                detail.byoverheat += Math.Abs(val);
+                detail.byoverheat -= val;
                 break;
             case hp_def.HP_CHANGE_OFFLINE_MODULE:
-                detail.bymoduleoffline += Math.Abs(val);
+                detail.bymoduleoffline -= val;
                 break;
             case hp_def.HP_CHANGE_DETECT_PUNISH:
-                detail.bypunish += Math.Abs(val);
+                detail.bypunish -= val;
                 break;
             case hp_def.HP_CHANGE_KILLED:
-                detail.bykill += Math.Abs(val);
+                detail.bykill -= val;
                 break;
             case hp_def.HP_CHANGE_CRASH:
-                detail.bycrash += Math.Abs(val);
+                detail.bycrash -= val;
                 break;
             case hp_def.HP_CHANGE_OFFLINE_WIFI:
-                detail.bywifioffline += Math.Abs(val);
+                detail.bywifioffline -= val;
                 break;
             default:
                 return;
         }
-        detail.all += Math.Abs(val);
+        detail.all -= val;
     }
 
 }

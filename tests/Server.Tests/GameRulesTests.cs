@@ -40,9 +40,9 @@ public class GameRulesTests
     public void DeathDetailCountsEachCauseApart()
     {
         RTSData rts = new RTSData();
-        rts.StatisticData(10, HpChangeType.HIT_GUN);
-        rts.StatisticData(5, HpChangeType.OVER_HEAT);
-        rts.StatisticData(7, HpChangeType.SERVER_KILL);
+        rts.StatisticData(-10, HpChangeType.HIT_GUN);
+        rts.StatisticData(-5, HpChangeType.OVER_HEAT);
+        rts.StatisticData(-7, HpChangeType.SERVER_KILL);
         Assert.Equal(10, rts.detail.byattack);
         Assert.Equal(5, rts.detail.byoverheat);
         Assert.Equal(7, rts.detail.bykill);
