@@ -111,6 +111,9 @@ public class EnvManager : GameServiceObject
         AddEvent(ProtoDef.Energy2019StateReport,        OnEnergyStateReport);
         AddEvent(ProtoDef.RuneControl,                  OnRuneGMCtrl);
 
+        // 弹药台
+        AddEvent(ProtoDef.MagazineStatusReq,            OnMagazineStatusReq);
+
         InitAttackRune();
 
         // 弹药补给站
@@ -130,6 +133,10 @@ public class EnvManager : GameServiceObject
         //火力支援
         firePoint1 = new FirePointEnv(28);
         firePoint2 = new FirePointEnv(29);
+
+        //弹药台
+        magazine1 = new MagazineEnv(UserID.ENV_MAGAZINE1);
+        magazine2 = new MagazineEnv(UserID.ENV_MAGAZINE2);
 
         //基地机制设备
         baseRoboDev1 = new BaseRobotDevice(8);
@@ -216,6 +223,25 @@ public class EnvManager : GameServiceObject
             if (firePoint2OfflineTimer > 3f)
             {
                 this.firePoint2.online = 0;
+            }
+        }
+
+        //弹药台离线
+        if (this.magazine1.online == 1)
+        {
+            mazagine1OfflineTimer += GameService.deltaTime;
+            if (mazagine1OfflineTimer > 3f)
+            {
+                this.magazine1.online = 0;
+            }
+        }
+
+        if (this.magazine2.online == 1)
+        {
+            mazagine2OfflineTimer += GameService.deltaTime;
+            if (mazagine2OfflineTimer > 3f)
+            {
+                this.magazine2.online = 0;
             }
         }
 
@@ -340,6 +366,8 @@ public class EnvManager : GameServiceObject
 
         SyncFirePointStatus();
 
+        SyncMagazineStatus();
+
         SyncBaseRobotDevStatus();
     }
 
@@ -409,6 +437,37 @@ public class EnvManager : GameServiceObject
             syncData.firePointStatus[1].errorCode = firePoint2.errorCode;
 
             PostProto(ProtoDef.FirePointSyncAck, syncData, 195);
+        }
+    }
+
+
+    //上行弹药台信息
+    public void SyncMagazineStatus()
+    {
+        magazineTimer += GameService.deltaTime;
+        if (magazineTimer > 1f)
+        {
+            magazineTimer -= 1f;
+            MagazineStatusSyncData syncData = new MagazineStatusSyncData();
+            syncData.magazineStatus = new MagazineStatus[2];
+
+            syncData.magazineStatus[0] = new MagazineStatus();
+            syncData.magazineStatus[0].status = (byte)magazine1.status;
+            syncData.magazineStatus[0].online = magazine1.online;
+            syncData.magazineStatus[0].curBullet = (ushort)magazine1.m_CurBullesNumber;
+            syncData.magazineStatus[0].TotalBullet = (ushort)magazine1.m_TotalBulletsNumber;
+            syncData.magazineStatus[0].priErrorCode = magazine1.priErrorCode;
+            syncData.magazineStatus[0].subErrorCode = magazine1.subErrorCode;
+
+            syncData.magazineStatus[1] = new MagazineStatus();
+            syncData.magazineStatus[1].status = (byte)magazine2.status;
+            syncData.magazineStatus[1].online = magazine2.online;
+            syncData.magazineStatus[1].curBullet = (ushort)magazine2.m_CurBullesNumber;
+            syncData.magazineStatus[1].TotalBullet = (ushort)magazine2.m_TotalBulletsNumber;
+            syncData.magazineStatus[1].priErrorCode = magazine2.priErrorCode;
+            syncData.magazineStatus[1].subErrorCode = magazine2.subErrorCode;
+
+            PostProto(ProtoDef.MagazineSyncAck, syncData, 195);
         }
     }
 
@@ -515,6 +574,34 @@ public class EnvManager : GameServiceObject
                 break;
         }
         return log1 + " / " + log2;
+    }
+
+    //弹药台状态上报
+    public void OnMagazineStatusReq(RecvProtoEvent ev)
+    {
+        tMagazineUpStatus dstProto = (tMagazineUpStatus)ev.proto;
+        MagazineEnv magazine;
+        if (ev.userid == UserID.ENV_MAGAZINE1)
+        {
+            magazine = magazine1;
+            mazagine1OfflineTimer = 0f;
+        }
+        else if (ev.userid == UserID.ENV_MAGAZINE2)
+        {
+            magazine = magazine2;
+            mazagine2OfflineTimer = 0f;
+        }
+        else
+        {
+            return;
+        }
+
+        magazine.online = 1;
+        // The status holds both feeders' MAGZINESTATUS bits; each feeder's own bits are its error code.
+        magazine.status = dstProto.priManazineStatus | dstProto.subManazineStatus;
+        magazine.priErrorCode = dstProto.priManazineStatus;
+        magazine.subErrorCode = dstProto.subManazineStatus;
+        Shell.LogInfo_Game(LogType.Log_All, 0, GetMagazineLog(dstProto, ev));
     }
     #region 能量机关事件处理
     /// <summary>

@@ -58,6 +58,8 @@ public class GateManager : GateServiceObject
     public IPEndPoint EP_FLYCAT_RED = new IPEndPoint(IPAddress.Parse("192.168.1.10"), 6000);
     public IPEndPoint EP_FLYCAT_BLUE = new IPEndPoint(IPAddress.Parse("192.168.1.11"), 6000);
     public IPEndPoint EP_GROUNDLIGHT = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 6000);
+    public IPEndPoint EP_MAGAZINE1 = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 6000);
+    public IPEndPoint EP_MAGAZINE2 = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 6000);
     public IPEndPoint EP_TIMECOUNT1 = new IPEndPoint(IPAddress.Parse("192.168.1.245"), 60000);
     public IPEndPoint EP_TIMECOUNT2 = new IPEndPoint(IPAddress.Parse("192.168.1.246"), 60000);
     public IPEndPoint EP_SERVER_LOG = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 62103);
@@ -150,6 +152,10 @@ public class GateManager : GateServiceObject
             SendRobotProto(ev);
         }
         else if ((ev.userid >= 20 && ev.userid < 39) || ev.userid == 194 || (ev.userid >= 81 && ev.userid < 92))
+        {
+            SendEnvProto(ev);
+        }
+        else if (ev.userid == UserID.ENV_MAGAZINE1 || ev.userid == UserID.ENV_MAGAZINE2)
         {
             SendEnvProto(ev);
         }

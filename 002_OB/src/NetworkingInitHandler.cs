@@ -79,6 +79,12 @@ public class NetworkingInitHandler
 			gate.m_session.AddLockedSession(i, gate.EP_GROUNDLIGHT, null);
 			gate.m_session.UnlockSession(i);
 		}
+
+		gate.m_session.AddLockedSession(UserID.ENV_MAGAZINE1, gate.EP_MAGAZINE1, null);
+		gate.m_session.UnlockSession(UserID.ENV_MAGAZINE1);
+
+		gate.m_session.AddLockedSession(UserID.ENV_MAGAZINE2, gate.EP_MAGAZINE2, null);
+		gate.m_session.UnlockSession(UserID.ENV_MAGAZINE2);
 	}
 
 	void InitLogSession()

@@ -47,6 +47,8 @@ public static class UserIDConvertor
         m_arr[UserID.ENV_GROUNDLIGHTREBASE2] = new UserDef(UserID.ENV_GROUNDLIGHTREBASE2, 54, 10);
         m_arr[UserID.ENV_FIREPOINT1] = new UserDef(UserID.ENV_FIREPOINT1, 52, 1);
         m_arr[UserID.ENV_FIREPOINT2] = new UserDef(UserID.ENV_FIREPOINT2, 52, 2);
+        m_arr[UserID.ENV_MAGAZINE1] = new UserDef(UserID.ENV_MAGAZINE1, 51, 1);
+        m_arr[UserID.ENV_MAGAZINE2] = new UserDef(UserID.ENV_MAGAZINE2, 51, 2);
         m_arr[UserID.ENV_SUPPLY_RED1] = new UserDef(UserID.ENV_SUPPLY_RED1, 35, 1);
         m_arr[UserID.ENV_SUPPLY_RED2] = new UserDef(UserID.ENV_SUPPLY_RED2, 35, 2);
         m_arr[UserID.ENV_REDLIFT1] = new UserDef(UserID.ENV_REDLIFT1, 39, 1);
@@ -120,6 +122,8 @@ public static class UserIDConvertor
                 return UserID.ENV_REDFLYCAT + _id - 1;
             case 54:
                 return UserID.ENV_GROUNDLIGHT_RED_BRIDGE + _id - 1;
+            case 51:
+                return UserID.ENV_MAGAZINE1 + _id - 1;
         }
         return 0;
     }

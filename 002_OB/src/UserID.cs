@@ -147,6 +147,8 @@ public class UserID
     public const int ENV_GROUNDLIGHTREBASE1 = 90;
     public const int ENV_GROUNDLIGHTREBASE2 = 91;
     public const int ENV_GROUNDLIGHTMAX = 92;
+    public const int ENV_MAGAZINE1 = 93;  //红方弹药台
+    public const int ENV_MAGAZINE2 = 94;  //蓝方弹药台
 
     // 仿真
     public const int SIMULATOR_INDEX_RED1 = 101;
