@@ -1,5 +1,5 @@
 // A stand-in for the field devices the server commands: supply stations, energy runes, airports, the elevator,
-// the safety lifts, the flycats, the ground lights and the base shells. The server's settings put them all at
+// the safety lifts, the flycats, the ground lights, the base shells and the magazines. The server's settings put them all at
 // 127.0.0.1:6000, so one listener serves them all and tells them apart by the device id in each packet's header;
 // a base shell (8, 18) shares its base robot's id, so given on the command line it logs in as that robot in the
 // simulated-robot form at this port and keeps the robot's status going. For each command it sends the server
@@ -157,6 +157,8 @@ public static class DeviceProgram
             beat.id = (byte)userid;
             return new KeyValuePair<int, object>(ProtoDef.GroundLightEffectHeartBeat, beat);
         }
+        if (userid == UserID.ENV_MAGAZINE1 || userid == UserID.ENV_MAGAZINE2)
+            return new KeyValuePair<int, object>(ProtoDef.MagazineStatusReq, new tMagazineUpStatus());
         Console.WriteLine("no device {0}", userid);
         return new KeyValuePair<int, object>(0, null);
     }
@@ -285,6 +287,11 @@ public static class DeviceProgram
             }
             if (!known)
                 Report(id, EmptyReport(id));
+        }
+        else if (ev.id == ProtoDef.MagazineAck)
+        {
+            // A magazine feeds what it is given: it answers with its feeders' state, both normal (0).
+            Report(id, new KeyValuePair<int, object>(ProtoDef.MagazineStatusReq, Last<tMagazineUpStatus>(id)));
         }
     }
 
