@@ -116,4 +116,25 @@ public class DeviceTests
             ui.WaitFor<AirportSync>(ProtoDef.AirportSync, a => a != null && a.planeId == 24 && a.connect == 1 && a.state == 2 && a.energy >= 2, 5000);
         }
     }
+
+    [Fact]
+    public void RefereeAddsBulletsToAMagazineThatGoesOfflineWhenStopped()
+    {
+        using (Proc server = Proc.StartServer())
+        using (UiClient ui = new UiClient())
+        {
+            Assert.Equal(0u, ui.Login());
+            using (Proc devices = new Proc("Device", "93 94", ready: "Device stand-in on"))
+            {
+                // The red magazine (93) is given 100 bullets: it is told so, and the UI sees it online with that total.
+                ui.Gm("-magzine red 100");
+                Assert.NotNull(server.WaitLine("加弹机构[93]手动加弹 : 100"));
+                Assert.NotNull(devices.WaitLine("<- [93] 52 MagazineAck {apped_bullets=100 "));
+                ui.WaitFor<MagazineStatusSyncData>(ProtoDef.MagazineSyncAck, m => m.magazineStatus[0].online == 1 && m.magazineStatus[0].TotalBullet == 100);
+            }
+            // Its stand-in stopped, it shows offline once 3 s pass without a report.
+            ui.Clear();
+            ui.WaitFor<MagazineStatusSyncData>(ProtoDef.MagazineSyncAck, m => m.magazineStatus[0].online == 0, 6000);
+        }
+    }
 }
