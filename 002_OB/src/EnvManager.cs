@@ -596,12 +596,14 @@ public class EnvManager : GameServiceObject
             return;
         }
 
+        // The magazine reports every second: its line goes to the game log when it comes online or its state changes.
+        if (magazine.online == 0 || magazine.priErrorCode != dstProto.priManazineStatus || magazine.subErrorCode != dstProto.subManazineStatus)
+            Shell.LogInfo_Game(LogType.Log_All, 0, GetMagazineLog(dstProto, ev));
         magazine.online = 1;
         // The status holds both feeders' MAGZINESTATUS bits; each feeder's own bits are its error code.
         magazine.status = dstProto.priManazineStatus | dstProto.subManazineStatus;
         magazine.priErrorCode = dstProto.priManazineStatus;
         magazine.subErrorCode = dstProto.subManazineStatus;
-        Shell.LogInfo_Game(LogType.Log_All, 0, GetMagazineLog(dstProto, ev));
     }
     #region 能量机关事件处理
     /// <summary>
