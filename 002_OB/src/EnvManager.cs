@@ -449,23 +449,17 @@ public class EnvManager : GameServiceObject
         {
             magazineTimer -= 1f;
             MagazineStatusSyncData syncData = new MagazineStatusSyncData();
-            syncData.magazineStatus = new MagazineStatus[2];
-
-            syncData.magazineStatus[0] = new MagazineStatus();
-            syncData.magazineStatus[0].status = (byte)magazine1.status;
-            syncData.magazineStatus[0].online = magazine1.online;
-            syncData.magazineStatus[0].curBullet = (ushort)magazine1.m_CurBullesNumber;
-            syncData.magazineStatus[0].TotalBullet = (ushort)magazine1.m_TotalBulletsNumber;
-            syncData.magazineStatus[0].priErrorCode = magazine1.priErrorCode;
-            syncData.magazineStatus[0].subErrorCode = magazine1.subErrorCode;
-
-            syncData.magazineStatus[1] = new MagazineStatus();
-            syncData.magazineStatus[1].status = (byte)magazine2.status;
-            syncData.magazineStatus[1].online = magazine2.online;
-            syncData.magazineStatus[1].curBullet = (ushort)magazine2.m_CurBullesNumber;
-            syncData.magazineStatus[1].TotalBullet = (ushort)magazine2.m_TotalBulletsNumber;
-            syncData.magazineStatus[1].priErrorCode = magazine2.priErrorCode;
-            syncData.magazineStatus[1].subErrorCode = magazine2.subErrorCode;
+            MagazineEnv[] magazines = { magazine1, magazine2 };
+            syncData.magazineStatus = new MagazineStatus[magazines.Length];
+            for (int i = 0; i < magazines.Length; i++)
+            {
+                syncData.magazineStatus[i].status = (byte)magazines[i].status;
+                syncData.magazineStatus[i].online = magazines[i].online;
+                syncData.magazineStatus[i].curBullet = (ushort)magazines[i].m_CurBullesNumber;
+                syncData.magazineStatus[i].TotalBullet = (ushort)magazines[i].m_TotalBulletsNumber;
+                syncData.magazineStatus[i].priErrorCode = magazines[i].priErrorCode;
+                syncData.magazineStatus[i].subErrorCode = magazines[i].subErrorCode;
+            }
 
             PostProto(ProtoDef.MagazineSyncAck, syncData, 195);
         }

@@ -151,11 +151,8 @@ public class GateManager : GateServiceObject
         {
             SendRobotProto(ev);
         }
-        else if ((ev.userid >= 20 && ev.userid < 39) || ev.userid == 194 || (ev.userid >= 81 && ev.userid < 92))
-        {
-            SendEnvProto(ev);
-        }
-        else if (ev.userid == UserID.ENV_MAGAZINE1 || ev.userid == UserID.ENV_MAGAZINE2)
+        else if ((ev.userid >= 20 && ev.userid < 39) || ev.userid == 194 || (ev.userid >= 81 && ev.userid < 92)
+            || ev.userid == UserID.ENV_MAGAZINE1 || ev.userid == UserID.ENV_MAGAZINE2)
         {
             SendEnvProto(ev);
         }
