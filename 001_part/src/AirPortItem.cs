@@ -36,8 +36,8 @@ public class AirPortItem : MonoBehaviour {
     /// </summary>
     void Update() {
         if (!Utility.IsConnectServer()) {
-            // ClearData does not reset the cached fields, so after a reconnect a value equal to
-            // the last cached one is not repainted and the cleared text stays.
+            // ClearData also sets the cached fields to the cleared values, so after a reconnect
+            // any value that differs from the cleared text is repainted.
             ClearData();
             return;
         }
@@ -53,6 +53,10 @@ public class AirPortItem : MonoBehaviour {
         stateLabel.text = "无飞机";
         energyLabel.text = "能量：0";
         errorLabel.text = string.Empty;
+        m_connect = 0;
+        m_state = 0;
+        m_energy = 0;
+        m_error = 0;
     }
 
     private void UpdateConnection() {
