@@ -47,6 +47,9 @@ public class AirportPanelItem : MonoBehaviour {
         stateLabel.text = "无飞机";
         energyLabel.text = "能量：0";
         errorLabel.text = string.Empty;
+        m_connect = 0;
+        m_state = 0;
+        m_energy = 0;
     }
 
     private void UpdateConnection() {
