@@ -113,11 +113,13 @@ public class BaseRobotDev : MonoBehaviour {
             } else if (curStatus1 == 1){
                 moto1Status1.text = "1-离线";
                 moto1Status1.color = ColorDef.LightRed;
+                m_data.hasBaseException[baseRobotDevID] = true;
 
             }else if (curStatus1 == 2) {
 
                 moto1Status1.text = "1-堵转";
                 moto1Status1.color = ColorDef.LightRed;
+                m_data.hasBaseException[baseRobotDevID] = true;
 
             }
         }
