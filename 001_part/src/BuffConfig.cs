@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 
 /*
@@ -100,9 +101,9 @@ public class BuffConfig
                 color.r = int.Parse(colorstr[0]);
                 color.g = int.Parse(colorstr[1]);
                 color.b = int.Parse(colorstr[2]);
-                // float.Parse uses the current culture, so a decimal comma locale reads "0.5"
-                // differently.
-                color.a = float.Parse(colorstr[3]);
+                // float.Parse uses the invariant culture, so a decimal comma locale reads "0.5"
+                // the same way.
+                color.a = float.Parse(colorstr[3], CultureInfo.InvariantCulture);
                 item.color = color;
             }
             else if (colorstr.Count() == 3)
@@ -136,7 +137,7 @@ public class BuffConfig
             }
             else
             {
-                item.param1 = Convert.ToSingle(obj[8]);
+                item.param1 = Convert.ToSingle(obj[8], CultureInfo.InvariantCulture);
             }
             if (String.IsNullOrEmpty(obj[9]))
             {
@@ -144,7 +145,7 @@ public class BuffConfig
             }
             else
             {
-                item.param2 = Convert.ToSingle(obj[9]);
+                item.param2 = Convert.ToSingle(obj[9], CultureInfo.InvariantCulture);
             }
             if (String.IsNullOrEmpty(obj[10]))
             {
@@ -152,7 +153,7 @@ public class BuffConfig
             }
             else
             {
-                item.param3 = Convert.ToSingle(obj[10]);
+                item.param3 = Convert.ToSingle(obj[10], CultureInfo.InvariantCulture);
             }
             item.description = obj[11];
 
