@@ -49,7 +49,7 @@ public class ComboBoxWidget : MonoBehaviour
 
     public void OpenCombobox()
     {
-        if(isbusy)
+        if(isbusy || comboboxItemArr != null)
         {
             return;
         }
@@ -64,8 +64,8 @@ public class ComboBoxWidget : MonoBehaviour
             return;
         }
         isbusy = true;
-        // A second open after one finishes, without closing in between, overwrites this array and
-        // the earlier items are no longer tracked.
+        // A second open is refused while earlier items are still out, so this array always tracks
+        // every item on screen.
         comboboxItemArr = new GameObject[items.Length];
         Sequence seq = DOTween.Sequence();
         for (int i = 0;i< comboboxItemArr.Length;i++)
