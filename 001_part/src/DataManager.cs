@@ -220,12 +220,13 @@ public class DataManager
             }
 
             // Digits beyond the array end are skipped instead of throwing.
-            if (int.Parse(splitArr[0][0] + "") >= judgeCommentArr.Length)
+            int index;
+            if (!int.TryParse(splitArr[0], out index) || index >= judgeCommentArr.Length)
             {
                 continue;
             }
 
-            judgeCommentArr[int.Parse(splitArr[0][0] + "")] = splitArr[1];
+            judgeCommentArr[index] = splitArr[1];
         }
     }
 }
