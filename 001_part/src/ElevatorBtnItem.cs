@@ -38,9 +38,9 @@ public class ElevatorBtnItem : MonoBehaviour {
         // Buttons stay uncoloured until Init has set parent.
         if (!Utility.IsConnectServer() || m_data.elevatorInfo.report == null || m_data.elevatorInfo.connect == 0) {
             if (parent != null) {
-                // Resetting to 0 makes a reported state of 0 count as no change after reconnect,
+                // Resetting to 1 matches the state-1 colours set here after reconnect,
                 // so colours are repainted only when the state differs.
-                state = 0;
+                state = 1;
                 upSp.color = parent.colorDark;
                 downSp.color = parent.colorLight;
             }
