@@ -24,8 +24,8 @@ public class ElevatorItem : MonoBehaviour {
     }
 	
 	void Update () {
-        // Clear does not reset m_connect, so after a reconnect an unchanged connect value leaves
-        // the error sprite in place.
+        // Clear resets m_connect to match the error sprite, so after a reconnect the sprite
+        // follows the current connect value.
         if (!Utility.IsConnectServer() || m_data.elevatorInfo == null || m_data.elevatorInfo.report == null) {
             Clear();
             return;
@@ -113,6 +113,7 @@ public class ElevatorItem : MonoBehaviour {
 
     private void Clear() {
         connect.sprite = SpritesManager.GetSprite_Static("robot_error");
+        m_connect = 0;
         for (int i = 0; i < lengh; i++) {
             stateArr[i].text = "降";
         }
