@@ -67,8 +67,8 @@ public class GameStatusWidget : MonoBehaviour
 	{
 		for (int i = 0; i < leftPointLine.Length; i++) 
 		{
-			Destroy(leftPointLine[i]);
-			Destroy(rightPointLine[i]);
+			Destroy(leftPointLine[i].gameObject);
+			Destroy(rightPointLine[i].gameObject);
 		}
 
 		leftPointLine = null;
