@@ -43,6 +43,7 @@ public class RuneMananger : MonoBehaviour
     {
 		m_data = DataManager.Instance;
 		online = 0;
+		onlineStatus.sprite = iconOffline;
 		BtnSmallInvalid.AddListener(OnBtnSmallInvalid);
 		BtnSmallAvaliable.AddListener(OnBtnSmallAvaliable);
 		BtnSmallAchieved.AddListener(OnBtnSmallAchieved);
