@@ -24,6 +24,7 @@ public class SafetyItem : MonoBehaviour
     private byte m_lift1State;
     private byte m_lift2State;
     private byte m_flycatState;
+    private bool m_wasOffline = true;
 
     private void Start()
     {
@@ -67,12 +68,13 @@ public class SafetyItem : MonoBehaviour
 
     void UpdateState()
     {
-        // The cached states are not cleared while offline, so after reconnecting the text is
-        // redrawn only if a state differs from before the drop.
-        if (m_lift1State != m_data.safetyInfo[teamId].lift1State ||
+        // The text is redrawn when a state changes or after the team comes back online.
+        if (m_wasOffline ||
+            m_lift1State != m_data.safetyInfo[teamId].lift1State ||
             m_lift2State != m_data.safetyInfo[teamId].lift2State ||
             m_flycatState != m_data.safetyInfo[teamId].flycatState)
         {
+            m_wasOffline = false;
             m_lift1State = m_data.safetyInfo[teamId].lift1State;
             m_lift2State = m_data.safetyInfo[teamId].lift2State;
             m_flycatState = m_data.safetyInfo[teamId].flycatState;
@@ -120,6 +122,7 @@ public class SafetyItem : MonoBehaviour
     void ClearData()
     {
         connect.sprite = offlineSprite;
+        m_wasOffline = true;
         // Only the disconnected parts are marked offline; connected parts keep their last state
         // text.
         if (m_lift1Connect == 0)
