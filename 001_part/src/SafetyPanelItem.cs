@@ -56,6 +56,8 @@ public class SafetyPanelItem : MonoBehaviour
 
     private byte m_catError;
 
+    private bool m_stateDirty = true;
+
     #region MonoBehaviours
 
     void Start()
@@ -114,12 +116,13 @@ public class SafetyPanelItem : MonoBehaviour
             lift1State.text = "离线";
             lift1Connect.sprite = offlineSprite;
             ok = false;
+            m_stateDirty = true;
         }
         else
         {
             lift1Connect.sprite = onlineSprite;
-            // Each branch overwrites ok, so the result depends on the last device checked: lift 1
-            // offline but lift 2 online still leaves ok true at this point.
+            // Lift 1 is checked first, so ok is still true here; later online branches leave ok
+            // as it is.
             ok = true;
         }
 
@@ -128,11 +131,11 @@ public class SafetyPanelItem : MonoBehaviour
             lift2State.text = "离线";
             lift2Connect.sprite = offlineSprite;
             ok = false;
+            m_stateDirty = true;
         }
         else
         {
             lift2Connect.sprite = onlineSprite;
-            ok = true;
         }
 
         if (m_flycatConnect == 0)
@@ -140,12 +143,16 @@ public class SafetyPanelItem : MonoBehaviour
             flycatState.text = "离线";
             flycatConnect.sprite = offlineSprite;
             ok = false;
+            m_stateDirty = true;
         }
         else
         {
-            flycatState.text = "在线";
-            // The camera's online branch does not touch ok, so only the lift 2 result and a camera
-            // offline can decide the returned value.
+            if (m_stateDirty)
+            {
+                flycatState.text = "在线";
+            }
+            // The camera's online branch does not touch ok, so the lift results and a camera
+            // offline decide the returned value.
             flycatConnect.sprite = onlineSprite;
         }
 
@@ -153,20 +160,22 @@ public class SafetyPanelItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Label text is rewritten only when one of the three cached states changes; a state value
-    /// outside the listed enum members leaves the old text in place.
+    /// Label text is rewritten only when one of the three cached states changes or a device has
+    /// been offline; a state value outside the listed enum members leaves the old text in place.
     /// </summary>
     void UpdateState()
     {
-        // The cached fields start at zero, so a device whose first reported state is zero never
-        // triggers a write here.
-        if (m_lift1State != m_data.safetyInfo[teamId].lift1State ||
+        // The cached fields start at zero, so the first pass and every reconnect are forced
+        // through the dirty flag.
+        if (m_stateDirty ||
+            m_lift1State != m_data.safetyInfo[teamId].lift1State ||
             m_lift2State != m_data.safetyInfo[teamId].lift2State ||
             m_flycatState != m_data.safetyInfo[teamId].flycatState)
         {
             m_lift1State = m_data.safetyInfo[teamId].lift1State;
             m_lift2State = m_data.safetyInfo[teamId].lift2State;
             m_flycatState = m_data.safetyInfo[teamId].flycatState;
+            m_stateDirty = false;
 
             if (m_lift1State == (int)SafetyLiftState.Running)
             {
