@@ -195,7 +195,10 @@ public class SupplyItem : MonoBehaviour
     void ClearUIData()
     {
         bullets.text = 0 + "/" + 0;
+        m_useable = 0;
+        m_used = 0;
 
         state.text = "空闲";
+        m_state = (byte)ECSUSupplyState.Free;
     }
 }
