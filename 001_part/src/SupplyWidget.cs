@@ -140,6 +140,8 @@ public class SupplyWidget : MonoBehaviour {
 		usedBulletsNum.text = m_studentUsedNum + string.Empty;
 		bulletsLeakNum.text = m_leakNum + string.Empty;
 		nextAddBulletsNum.text = m_nextAddNum + string.Empty;
+		makeFreedNum.text = m_makeFreedBox + string.Empty;
+		curFreedNum.text = m_curFreedBox + string.Empty;
 	}
 
 	void UpdateState() {
