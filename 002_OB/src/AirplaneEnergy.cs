@@ -98,6 +98,13 @@ public class AirplaneEnergy : GameServiceObject
     // 清除数据
     private void ClearData()
     {
+        if (bPowerOn != 0)
+        {
+            bPowerOn = 0;
+            SendAirplaneControl(false);
+        }
+        powerOnTime = 0;
+        curBulletNum = 0;
         m_curEnergy = 0;
         curStatus = AirplaneStatus.Off;
     }
@@ -137,9 +144,9 @@ public class AirplaneEnergy : GameServiceObject
         if (!m_data.robots[parent.m_rdata.userid].m_robotStateMachine.JOINSTATE)
             return;
         int deathID = ev.userid;
-        if (robotID >= 1 && robotID <= 8 && deathID >= 11 && deathID <= 18)
+        if (robotID >= 1 && robotID <= 8 && deathID >= 1 && deathID <= 8)
             return;
-        if (robotID >= 11 && robotID <= 18 && deathID >= 1 && deathID <= 8)
+        if (robotID >= 11 && robotID <= 18 && deathID >= 11 && deathID <= 18)
             return;
 
         float benefit = this.m_data.robots[deathID].expOffer * this.m_multiple;
