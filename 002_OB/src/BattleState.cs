@@ -308,7 +308,7 @@ public class EnergyRune_LightColor
     /// <summary>
     /// Colours are 0x00RRGGBB; the half colours use 0x7F per channel instead of 0xFF.
     /// </summary>
-    public const UInt32 HalfWhite = 0x7FFFFF;   //半量白色
+    public const UInt32 HalfWhite = 0x007F7F7F;   //半量白色
     public const UInt32 Red = 0x00FF0000;   //红色
     public const UInt32 HalfRed = 0x007F0000;  //半量红色
     public const UInt32 Blue = 0xFF;    //蓝色
