@@ -1,5 +1,6 @@
 using Com.Velmera.UC;
 using DotNetty.Transport.Channels;
+using DotNetty.Transport.Channels.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -55,7 +56,8 @@ public class ClientLoginHandler : GateServiceObject
             {
                 Thread.Sleep(300);  
 
-                ev.channel.CloseAsync();
+                if (!(ev.channel is IDatagramChannel))
+                    ev.channel.CloseAsync();
             });
             t.Start();
             
