@@ -289,9 +289,9 @@ internal class ConfigManager
     /// <param name="gameModePath">Standard/</param>
     private void LoadConfig(string gameModePath)
     {
-        // Reads the mode file again from disk instead of using gameMode. The game system table is
+        // Uses the folder chosen for the given mode. The game system table is
         // loaded only for Standard and ICRA.
-        if (GetGameMode() == (int)EnumGameMode.GameMode_Standard || GetGameMode() == (int)EnumGameMode.GameMode_ICRA)
+        if (gameModePath == "Standard/" || gameModePath == "ICRA/")
         {
             GameSystemManagerConfig.LoadConfig("./Config/" + gameModePath + gameSystemConfig);
         }
