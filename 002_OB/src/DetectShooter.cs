@@ -103,7 +103,7 @@ public class DetectShooter
                 {
                     continue;
                 }
-                if (attackDataList[j].gametime > (damageDataGameTime + attack_foreTime))
+                if (attackDataList[j].gametime > (damageDataGameTime + attack_backTime))
                 {
                     break;
                 }
