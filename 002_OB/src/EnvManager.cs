@@ -164,6 +164,8 @@ public class EnvManager : GameServiceObject
     {
         if (ConfigManager.GameMode == 7)
         {
+            AttackEnergyRune1 = new EnergyRune(22);
+            AttackEnergyRune2 = new EnergyRune(23);
         }
         else
         {
