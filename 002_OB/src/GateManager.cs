@@ -166,7 +166,7 @@ public class GateManager : GateServiceObject
             //map server
             SendMapProto(ev);
         }
-        else if ((ev.userid >= 101 && ev.userid <= 118) || ev.userid == 122 || ev.userid == 121)
+        else if ((ev.userid >= 101 && ev.userid <= 120) || ev.userid == 122 || ev.userid == 121)
         {
             SendSimulatorProto(ev);
         }
