@@ -344,7 +344,7 @@ public class OverLimitModule : GameServiceObject
         //小弹丸
         if (weaponFireEvent.bullet_type == (byte)SimulatorClientProto.BulletType.Bullet)
         {
-            if(m_rdata.fixSmallHeatEnergy < 0)
+            if(m_rdata.fixSmallHeatEnergy <= 0)
             {
                 return;
             }
@@ -370,7 +370,7 @@ public class OverLimitModule : GameServiceObject
         }
         else if (weaponFireEvent.bullet_type == (byte)SimulatorClientProto.BulletType.Golf)
         {
-            if(m_rdata.fixBigHeatEnergy < 0)
+            if(m_rdata.fixBigHeatEnergy <= 0)
             {
                 return;
             }
