@@ -1212,7 +1212,8 @@ public class Robot : GameServiceObject
                 // The new buff's time is aligned to how long the aura has already run. If
                 // AddBuffInTop did not place the buff in a slot (for example all slots are full),
                 // FindBuff returns null here.
-                robotBuff.CurTime = aura.PassTime;
+                if (robotBuff != null)
+                    robotBuff.CurTime = aura.PassTime;
 
             }
             else
@@ -1239,7 +1240,8 @@ public class Robot : GameServiceObject
             {
                 m_rbMgr.AddBuffInTop(m_rdata.userid, "大能量反符");
                 BattleRobotBuff robotBuff = FindBuff("大能量反符");
-                robotBuff.CurTime = aura.PassTime;
+                if (robotBuff != null)
+                    robotBuff.CurTime = aura.PassTime;
             }
             else
                 m_rbMgr.RemoveBuffInTop(m_rdata.userid, "大能量反符");
@@ -1271,7 +1273,8 @@ public class Robot : GameServiceObject
                 {
                     m_rbMgr.AddBuffInTop(m_rdata.userid, "小能量正符");
                     BattleRobotBuff robotBuff = FindBuff("小能量正符");
-                    robotBuff.CurTime = aura.PassTime;
+                    if (robotBuff != null)
+                        robotBuff.CurTime = aura.PassTime;
                 }
                     
             }
@@ -1310,7 +1313,8 @@ public class Robot : GameServiceObject
                 {
                     m_rbMgr.AddBuffInTop(m_rdata.userid, "小能量反符");
                     BattleRobotBuff robotBuff = FindBuff("小能量反符");
-                    robotBuff.CurTime = aura.PassTime;
+                    if (robotBuff != null)
+                        robotBuff.CurTime = aura.PassTime;
                 }
 
             }
