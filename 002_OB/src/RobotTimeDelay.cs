@@ -103,8 +103,9 @@ public class RobotTimeDelay : GameServiceObject
     public void RecvAck(TestTimeDelayDownData ack)
     {
         // An ack before the test starts, or with an out-of-range seq, is ignored. A duplicate ack
-        // adds its delay again but does not change the loss count.
+        // is ignored too.
         if (m_hashAck == null || ack.seq >= (uint)m_hashAck.Length) return;
+        if (m_hashAck[ack.seq]) return;
 
         DateTime recvTime = DateTime.FromBinary(ack.curTime);
         TimeSpan span = DateTime.Now - recvTime;
