@@ -58,6 +58,8 @@ public class SQLManager : SQLServiceObject
 
         // Must open before the first insert. Every Write call below runs inside this transaction.
         sql.OpenTransaction();
+        try
+        {
         //游戏结构
         WriteTableGameInfo(recordData.gameInfoData);
 
@@ -93,9 +95,13 @@ public class SQLManager : SQLServiceObject
 
         //定位信息
         WriteUWBRFIDData(recordData.m_uwbData);
-
-        // Commits the rows of all tables together, and a commit failure rolls all of them back.
-        sql.CommitTransaction();
+        }
+        finally
+        {
+            // Commits the rows of all tables together, and a commit failure rolls all of them back.
+            // If a write throws, the rows written so far are committed and the transaction ends.
+            sql.CommitTransaction();
+        }
 
         TimeSpan t2 = DateTime.Now - t1;
         Shell.LogInfo_Game(LogType.Log_All, 0, "数据库写入耗时 {0}ms", (int)t2.TotalMilliseconds);
