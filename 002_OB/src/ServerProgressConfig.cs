@@ -144,8 +144,9 @@ public class ServerProgressConfig
         for (int i = 0; i < elmNList.Count; i++)
         {
             // Every child node is cast to an element; a comment or text node inside a condition
-            // becomes null and throws.
+            // becomes null and is skipped.
             XmlElement condElm = elmNList[i] as XmlElement;
+            if (condElm == null) continue;
             int id = int.Parse(condElm.GetAttribute("id"));
             string describe = condElm.GetAttribute("describe");
             m_battleCondition.Add(id, describe);
@@ -155,6 +156,7 @@ public class ServerProgressConfig
         for (int i = 0; i < elmNList.Count; i++)
         {
             XmlElement condElm = elmNList[i] as XmlElement;
+            if (condElm == null) continue;
             int id = int.Parse(condElm.GetAttribute("id"));
             string describe = condElm.GetAttribute("describe");
             m_battleCondition.Add(id, describe);
