@@ -52,7 +52,7 @@ public class SimulatorTcpHandler : ChannelHandlerAdapter
             m_buffer.Clear();
             m_buffer.SetIndex(0, lastIndex);
         }
-        else
+        else if (m_buffer.ReadableBytes == 0)
         {
             m_buffer.Clear();
         }
