@@ -37,10 +37,13 @@ public class StudentInterface : GameServiceObject
 
     public override void Update()
     {
+        m_robot_pos_timing += GameService.deltaTime;
+        m_robot_data_timing += GameService.deltaTime;
         m_robot_aliving_timing += GameService.deltaTime;
+        m_robot_power_heat_timing += GameService.deltaTime;
 
-        // Only m_robot_aliving_timing is advanced in this method, so this branch and the data and
-        // power-heat branches run only if those timers are raised elsewhere.
+        // All four timers are advanced in this method, and each branch sends once its interval has
+        // passed.
         if (m_robot_pos_timing > 0.1f)
         {
             m_robot_pos_timing = 0;
