@@ -25,9 +25,9 @@
             base.Init(_parent);
             Shell.LogInfo_Game(LogType.Log_GameProc, parent.userid, "{0} - 状态切换 - 挡板状态", Utility.GetSupplyID(parent.userid));
             AddEvent(ProtoDef.SupplyExportAck, OnSupplyExportAck);
-            // The open request is always sent with value 1 here, whatever val the triggering event
-            // carried.
-            OnSupplyExportReq(new SupplyExportEvent(1));
+            // A close request is sent when the triggering event carried val 0, otherwise an open
+            // request with value 1.
+            OnSupplyExportReq(new SupplyExportEvent((byte)(evt.val == 0 ? 0 : 1)));
             SendProtoForStuInterface();
         }
 
