@@ -280,11 +280,11 @@ public class SupplyManager : GameServiceObject
 
             // 学生端发送加弹请求，可用剩余弹丸数为0，拒绝
             bool deny = false;
-            if (proto.supplyId == 32 || proto.supplyId == 33)
+            if (proto.supplyId == 1 || proto.supplyId == 2)
             {
                 if (this.redLeftBullets == 0) deny = true;
             }
-            if (proto.supplyId == 34 || proto.supplyId == 35)
+            if (proto.supplyId == 3 || proto.supplyId == 4)
             {
                 if (this.blueLeftBullets == 0) deny = true;
             }
