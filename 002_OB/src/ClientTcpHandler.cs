@@ -64,7 +64,7 @@ public class ClientTcpHandler: ChannelHandlerAdapter
             m_buffer.Clear();
             m_buffer.SetIndex(0, count);
         }
-        else
+        else if (m_buffer.ReadableBytes == 0)
         {
             m_buffer.Clear();
         }
