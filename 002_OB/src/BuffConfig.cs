@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// Buff definitions from CSV, keyed by buffKey. They can also be looked up by their numeric buffId.
@@ -38,7 +39,7 @@ public class BuffConfig
                 color.r = int.Parse(color_str[0]);
                 color.g = int.Parse(color_str[1]);
                 color.b = int.Parse(color_str[2]);
-                color.a = float.Parse(color_str[3]);
+                color.a = float.Parse(color_str[3], CultureInfo.InvariantCulture);
                 config.color = color;
             }
             else if (color_str.Count() == 3)
@@ -70,7 +71,7 @@ public class BuffConfig
             }
             else
             {
-                config.param1 = Convert.ToSingle(obj[8]);
+                config.param1 = Convert.ToSingle(obj[8], CultureInfo.InvariantCulture);
             }
 
             if (string.IsNullOrEmpty(obj[9]))
@@ -79,7 +80,7 @@ public class BuffConfig
             }
             else
             {
-                config.param2 = Convert.ToSingle(obj[9]);
+                config.param2 = Convert.ToSingle(obj[9], CultureInfo.InvariantCulture);
             }
             if (string.IsNullOrEmpty(obj[10]))
             {
@@ -87,7 +88,7 @@ public class BuffConfig
             }
             else
             {
-                config.param3 = Convert.ToSingle(obj[10]);
+                config.param3 = Convert.ToSingle(obj[10], CultureInfo.InvariantCulture);
             }
             config.description = obj[11];
 
