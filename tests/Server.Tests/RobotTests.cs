@@ -296,6 +296,9 @@ public class RobotTests
             LoggedIn(robot);
             Assert.NotNull(robot.WaitLine("<- [1] 35 CMD_SYCN_TIME_INFO"));
             Assert.NotNull(robot.WaitLine("<- [1] 12 ConfigTabAck"));
+            // The student interface sends it its robot data (0x201), power and heat (0x202) and position (0x203).
+            foreach (int cmd in new[] { 0x201, 0x202, 0x203 })
+                Assert.NotNull(robot.WaitLine("Communication_ServerToRobot {cmdid=" + cmd + " "));
             // Its position and custom data reach the UI.
             Robot(ui, 1, r => r.x == 4f && r.y == 2.5f && r.coustomData1 == 1.5f && r.coustomData2 == 2.5f && r.coustomData3 == 3.5f);
             // An RFID card not marked official is ignored.
