@@ -130,6 +130,18 @@ public class RobotTests
             ui.Gm("-rmbuff 1 10");
             Robot(ui, 1, r => !r.buffSlot.buffArray.Any(b => b.buffId == 10));
 
+            // Its eight buff slots full (the cooling buff 17 has no time limit), red's rune aura finds no free slot:
+            // the robot goes without it and the syncs go on.
+            for (int i = 0; i < 8; i++)
+                ui.Gm("-addbuff 1 17");
+            Robot(ui, 1, r => r.buffSlot.buffArray.Count(b => b.buffId == 17) == 8);
+            ui.Gm("-rune 1 3");
+            Assert.NotNull(server.WaitLine("获得 Energy_Rune_BUFF"));
+            ui.Clear();
+            Robot(ui, 1, r => true);
+            ui.Gm("-clearbuff 1");
+            Robot(ui, 1, r => !r.buffSlot.buffArray.Any(b => b.buffId == 17));
+
             // A yellow card for red, a credit point off robot 1.
             int credit = Robot(ui, 1, r => true).warningCredit;
             ui.Gm("-warning red 1 0");
