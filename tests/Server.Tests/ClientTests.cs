@@ -61,6 +61,18 @@ public class ClientTests
                 // In the technical challenge the challenge clients get the students' data.
                 Assert.Equal(0u, challenge.Login());
                 challenge.WaitFor<TechStudentDataSyncToClient>(ProtoDef.TechStudentDataSync, null, 2000);
+                ui.Gm("-mode " + GameModeType.Individual_MODE);
+                Assert.True(server.WaitExit(5000));
+                Assert.Contains("path=\"Individual\"", File.ReadAllText(modeFile));
+            }
+            using (Proc server = Proc.StartServer())
+            using (UiClient ui = new UiClient())
+            {
+                // The individual mode's game service runs too: its syncs come.
+                Assert.Equal(0u, ui.Login());
+                Assert.Equal(GameModeType.Individual_MODE, ui.WaitFor<FirstSync>(ProtoDef.FirstSyncAck).gameMode);
+                ui.WaitFor<ServerSync>(ProtoDef.ServerSyncAck);
+                Assert.DoesNotContain("线程异常退出", server.Output);
                 ui.Gm("-mode " + GameModeType.STANDARD_MODE);
                 Assert.True(server.WaitExit(5000));
                 Assert.Contains("path=\"Standard\"", File.ReadAllText(modeFile));
