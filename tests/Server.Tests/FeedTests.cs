@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -23,6 +24,17 @@ public class FeedTests
             int before = map.Output.Split('\n').Count(l => l.Contains(sync));
             Thread.Sleep(2000);
             Assert.InRange(map.Output.Split('\n').Count(l => l.Contains(sync)) - before, 12, 24);
+
+            // The UI's login again, as a datagram to the clients' UDP port: refused, the port the feeds go out on stays open.
+            ClientLoginReq req = new ClientLoginReq();
+            req.client_name = new byte[16];
+            req.user_id = 60;
+            byte[] body = ProtoManager.StructToBytes(req);
+            ProtoClientHeader header = new ProtoClientHeader { prefix = 0xF1, sender_id = 60, protoid = (ushort)ProtoDef.LoginClientReq, datalen = (ushort)body.Length };
+            byte[] bytes = Utility.MergeByteArray(ProtoManager.StructToBytes(header), body);
+            using (UdpClient udp = new UdpClient())
+                udp.Send(bytes, bytes.Length, "127.0.0.1", GateManager.UDP_PORT_CLIENT);
+            Thread.Sleep(500);
 
             MatchTests.Gm(ui, "-battle", GameProgressType.BATTLE);
             MatchTests.Gm(ui, "-win 1", GameProgressType.BATTLE_VALIDATE);
