@@ -33,6 +33,8 @@ public class EnvPanelsTest
         Act("openAirport", "AirportPanel(Clone)", "airport1/planeOn", "已发送飞机停留请求", "airport1/stateLabel", "stateLabel: 飞机停留");
         Act("openSafety", "SafetyPanel(Clone)", "red/upliftBtn", null, "red/lift1State", "lift1State: 最高点");
         Act("openSafety", "SafetyPanel(Clone)", "red/downliftBtn", null, "red/lift1State", "lift1State: 最低点");
+        // The flycat's label shows its reported state while it stays connected.
+        Act("openSafety", "SafetyPanel(Clone)", "red/flycatResetBtn", null, "red/flycatState", "flycatState: 已经复位");
 
         // The elevator row on the map opens the panel of the nine lifts: one lift, then all.
         ui.Click("MainUI/Map/elevator/openElevatorPanel");
