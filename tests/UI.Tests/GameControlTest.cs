@@ -37,6 +37,8 @@ public class GameControlTest
         ui.Click(Bar + "/btn_OpenMenu");
         ui.ClickConfirm("GameMenuWidget(Clone)/btn_skipStart", "Confirm Skip Quick Start");
         ui.WaitShow(Bar, "statusText: In play");
+        // The setup stages' dots are gone once the match is in play.
+        Assert.DoesNotContain("PointPrefab(Clone)", ui.Show(Bar + "/statusWidget"));
         ui.WaitShow(Control + "/text_MiddlePro", "双方一级");
         // The battle start's elevator notice is not taken for an airport sync.
         Assert.DoesNotContain("ob == NULL", ui.UiOutput);
