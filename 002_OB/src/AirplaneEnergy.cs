@@ -244,7 +244,7 @@ public class AirplaneEnergy : GameServiceObject
         notify.curShoorTime = (int)powerOnTime;
         notify.robotid = (byte)robotID;
         notify.fixShootTime = (int)m_shootTime;
-        this.PostProto(ProtoDef.AirplaneStatusInfo, notify, 195);
+        this.PostProto(ProtoDef.AirplaneStatusInfo, notify, UserID.CLIENTS_ALL);
     }
 
     private void SendAirplaneControl(bool bPowerOn)

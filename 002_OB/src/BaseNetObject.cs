@@ -33,7 +33,7 @@ public class BaseNetObject : GameServiceObject
                 proto.NetWorkId = netId;
                 proto.JsonContent = jsonStr;
                 proto.RouteType = SimulatorClientProto.SyncProto.Types.RouteType.SelfLater;
-                PostProto(ProtoDef.SyncProto, proto, 122);
+                PostProto(ProtoDef.SyncProto, proto, UserID.SIMULATOR_INDEX_ALL);
             }
         }
     }

@@ -61,7 +61,7 @@ public class BaseRobotDevice : GameServiceObject
                     if (death_num == 0) ev.defenceType = 100;
                     else ev.defenceType = 50;
                     // The Folder check prevents a second notice, since the status is now Unfolder.
-                    PostProto(ProtoDef.BaseDefenceNotify, ev, 195);
+                    PostProto(ProtoDef.BaseDefenceNotify, ev, UserID.CLIENTS_ALL);
                 }
             }
         }
@@ -85,7 +85,7 @@ public class BaseRobotDevice : GameServiceObject
                     ev.baseid = 18;
                     if (death_num == 0) ev.defenceType = 100;
                     else ev.defenceType = 50;
-                    PostProto(ProtoDef.BaseDefenceNotify, ev, 195);
+                    PostProto(ProtoDef.BaseDefenceNotify, ev, UserID.CLIENTS_ALL);
                 }
             }
         }

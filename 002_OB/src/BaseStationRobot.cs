@@ -98,7 +98,7 @@ public class BaseStationRobot : Robot
         BaseDefenceNotify baseDefenceNotify = new BaseDefenceNotify();
         baseDefenceNotify.baseid = (byte)m_rdata.id;
         baseDefenceNotify.defenceType = 100;
-        PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, 195);
+        PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, UserID.CLIENTS_ALL);
     }
 
     //第一个死亡不是近卫
@@ -112,7 +112,7 @@ public class BaseStationRobot : Robot
             BaseDefenceNotify baseDefenceNotify = new BaseDefenceNotify();
             baseDefenceNotify.baseid = (byte)m_rdata.id;
             baseDefenceNotify.defenceType = 100;
-            PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, 195);
+            PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, UserID.CLIENTS_ALL);
         }
         else
         {
@@ -130,7 +130,7 @@ public class BaseStationRobot : Robot
             BaseDefenceNotify baseDefenceNotify = new BaseDefenceNotify();
             baseDefenceNotify.baseid = (byte)m_rdata.id;
             baseDefenceNotify.defenceType = 100;
-            PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, 195);
+            PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, UserID.CLIENTS_ALL);
         }
     }
 
@@ -149,7 +149,7 @@ public class BaseStationRobot : Robot
         BaseDefenceNotify baseDefenceNotify = new BaseDefenceNotify();
         baseDefenceNotify.baseid = (byte)m_rdata.id;
         baseDefenceNotify.defenceType = 50;
-        PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, 195);
+        PostProto(ProtoDef.BaseDefenceNotify, baseDefenceNotify, UserID.CLIENTS_ALL);
     }
 
     //其它死亡不是近卫

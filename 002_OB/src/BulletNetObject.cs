@@ -33,7 +33,7 @@ public class BulletNetObject : NetObject
         ack.UserId = RtData.userId;
         ack.NetWorkId = netId; 
         // The ack is posted before removal, while netId and userId are still valid.
-        PostProto(ProtoDef.DestroyAck, ack, 122);
+        PostProto(ProtoDef.DestroyAck, ack, UserID.SIMULATOR_INDEX_ALL);
         m_netBulletMgr.bullets.Remove(this);
         base.OnDestroy();
     }

@@ -137,7 +137,7 @@ public class DataSyncManager : GameServiceObject
         }
         // The third argument of PostProto is a value chosen per message; this one matches the
         // state sync.
-        PostProto(ProtoDef.TeamNameAndLogoAck, tnal, 195);
+        PostProto(ProtoDef.TeamNameAndLogoAck, tnal, UserID.CLIENTS_ALL);
     }
     /// <summary>
     /// 填充网络消息的具体数据
@@ -263,7 +263,7 @@ public class DataSyncManager : GameServiceObject
             if (null == m_data.robots[i]) continue;
             ConstructRobotProto(ref ss.robotsSyncData[userid], i);
         }
-        PostProto(ProtoDef.ServerSyncAck, ss, 195);
+        PostProto(ProtoDef.ServerSyncAck, ss, UserID.CLIENTS_ALL);
     }
 
     /// <summary>
@@ -281,8 +281,8 @@ public class DataSyncManager : GameServiceObject
         }
 
         // The same message is posted twice with different third arguments, 62 and 61.
-        PostProto(ProtoDef.TechStudentDataSync, msg, 62);
-        PostProto(ProtoDef.TechStudentDataSync, msg, 61);
+        PostProto(ProtoDef.TechStudentDataSync, msg, UserID.ChallengeClient_Blue);
+        PostProto(ProtoDef.TechStudentDataSync, msg, UserID.ChallengeClient_Red);
     }
     private void OnSendMapSync()
     {
@@ -332,6 +332,6 @@ public class DataSyncManager : GameServiceObject
             anchor_mask |= m_data.robots[i].anchor_mask;
         }
         msg.anchor_mask = anchor_mask;
-        PostProto(ProtoDef.ServerMapSync, msg, 67);
+        PostProto(ProtoDef.ServerMapSync, msg, UserID.ServerMap);
     }
 }

@@ -177,7 +177,7 @@ public class EnergyRune : GameServiceObject
             }
         }
         
-        PostProto(ProtoDef.RuneSync, syncPro, 60);
+        PostProto(ProtoDef.RuneSync, syncPro, UserID.ServerUI);
     }
 
     public void OnHit(byte armorId, ushort hitType)
@@ -291,7 +291,7 @@ public class BaseEnergyRuneState : GameServiceObject
         RuneNotify notify = new RuneNotify();
         notify.runeId = (byte)parent.userID;
         notify.state = logicState;
-        PostProto(ProtoDef.RuneNotify, notify, 195);
+        PostProto(ProtoDef.RuneNotify, notify, UserID.CLIENTS_ALL);
         // Ids 22 and 23 raise environment events 192 and 193. AirPortEnv uses the same event
         // numbers for pads 24 and 25.
         if (parent.userID == 22) StudentInterface.SendEnvEvent(192); 
@@ -675,7 +675,7 @@ public class AirPortEnv : GameServiceObject
             pro.errorArr = GetErrorCodeArr();
         }
         else pro.errorArr = new byte[8];
-        PostProto(ProtoDef.AirportSync, pro, 60);
+        PostProto(ProtoDef.AirportSync, pro, UserID.ServerUI);
     }
 
     private byte[] GetErrorCodeArr()

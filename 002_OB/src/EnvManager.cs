@@ -404,7 +404,7 @@ public class EnvManager : GameServiceObject
             syncData.attackRuneStatus[1].round = (byte)AttackEnergyRune2.round;
             syncData.attackRuneStatus[1].remainTime = (ushort)GetRuneRemindTime(1);
 
-            PostProto(ProtoDef.RuneSyncAck, syncData, 195);
+            PostProto(ProtoDef.RuneSyncAck, syncData, UserID.CLIENTS_ALL);
         }
     }
 
@@ -438,7 +438,7 @@ public class EnvManager : GameServiceObject
             syncData.firePointStatus[1].totalHp = (ushort)firePoint2.totalHP;
             syncData.firePointStatus[1].errorCode = firePoint2.errorCode;
 
-            PostProto(ProtoDef.FirePointSyncAck, syncData, 195);
+            PostProto(ProtoDef.FirePointSyncAck, syncData, UserID.CLIENTS_ALL);
         }
     }
 
@@ -463,7 +463,7 @@ public class EnvManager : GameServiceObject
                 syncData.magazineStatus[i].subErrorCode = magazines[i].subErrorCode;
             }
 
-            PostProto(ProtoDef.MagazineSyncAck, syncData, 195);
+            PostProto(ProtoDef.MagazineSyncAck, syncData, UserID.CLIENTS_ALL);
         }
     }
 
@@ -510,7 +510,7 @@ public class EnvManager : GameServiceObject
             syncData.baseRobotDevStatus[1].base_moto_three_block_status = baseRoboDev2.base_moto_three_block_status;
             syncData.baseRobotDevStatus[1].base_moto_three_online_status = baseRoboDev2.base_moto_three_online_status;
 
-            PostProto(ProtoDef.BaseRobotDevSyncAck, syncData, 195);
+            PostProto(ProtoDef.BaseRobotDevSyncAck, syncData, UserID.CLIENTS_ALL);
         }
     }
 
@@ -852,7 +852,7 @@ public class EnvManager : GameServiceObject
             syncData.groundLightStatus[8] = blueGroundLightEnvRecoverPoint.online;
             syncData.groundLightStatus[9] = blueGroundLightEnvBaseDevice.online;
 
-            PostProto(ProtoDef.GroundLightNotify, syncData, 60);
+            PostProto(ProtoDef.GroundLightNotify, syncData, UserID.ServerUI);
         }
     }
 }

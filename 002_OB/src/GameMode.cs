@@ -38,6 +38,6 @@ public class GameMode : GameServiceObject
         Shell.LogInfo_Debug(LogType.Log_GameProc, 0, "Current Game Mode {0}", data.GameMode);
         GameModeSync send = default(GameModeSync);
         send.GameMode = data.GameMode;
-        PostProto(ProtoDef.GameModeAck, send, 199);
+        PostProto(ProtoDef.GameModeAck, send, UserID.SERVERUI_ALL);
     }
 }

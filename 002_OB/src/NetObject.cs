@@ -34,7 +34,7 @@ public class NetObject : BaseNetObject
                 proto.JsonContent = message;
                 proto.RouteType = SyncProto.Types.RouteType.ServerToClient;
                 // The sync message is addressed to user 122.
-                PostProto(ProtoDef.SyncProto, proto, 122);
+                PostProto(ProtoDef.SyncProto, proto, UserID.SIMULATOR_INDEX_ALL);
             }
         }
     }

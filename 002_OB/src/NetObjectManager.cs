@@ -216,7 +216,7 @@ public class NetObjectManager:GameServiceObject
     {
         var evProto = ev.proto as SimulatorRpc;
 
-        PostProto(ProtoDef.SimulatorRpc, evProto, 122);
+        PostProto(ProtoDef.SimulatorRpc, evProto, UserID.SIMULATOR_INDEX_ALL);
 
     }
 

@@ -43,7 +43,7 @@ public class NetRobotManager : GameServiceObject
         ack.ParentId = req.ParentId;
         ack.NetWorkId = robot.netId;
 
-        PostProto(ProtoDef.InstantiationAck, ack, 122);
+        PostProto(ProtoDef.InstantiationAck, ack, UserID.SIMULATOR_INDEX_ALL);
 
         Shell.LogInfo_Debug(LogType.Log_All, 0, "网络对象[{0}]已创建", robot.netId);
 

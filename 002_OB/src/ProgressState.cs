@@ -196,11 +196,11 @@ public class BattleValidateState : ProgressBaseState
             resultDataInfo.RobotsInfo[i].deadReason = m_data.robots[i].deadReason;
             resultDataInfo.RobotsInfo[i].behitedVal = m_data.robots[i].byAttackTotal;
         }
-        PostProto(ProtoDef.ResultDataAck, resultDataInfo, 195);
+        PostProto(ProtoDef.ResultDataAck, resultDataInfo, UserID.CLIENTS_ALL);
         StudentInterface.SendGameResult(191);
         OBManager.Instance.SendGameResultNotifyToOB();
         GameSystemManager.Instance.SendGameResult();
-        PostProto(ProtoDef.GameFinish, null, 66);
+        PostProto(ProtoDef.GameFinish, null, UserID.ServerLog);
         Shell.LogSuc_Game(LogType.Log_GameProc, 0, "结算饼状图已从服务器发送");
     }
 
@@ -341,7 +341,7 @@ public class BattleValidateState : ProgressBaseState
         RobotResultAck resultMsgRobot = new RobotResultAck();
         resultMsgRobot.CmdID = 6;
         resultMsgRobot.Winner = (byte)m_data.Winner;
-        PostProto(ProtoDef.RobotResultAck, resultMsgRobot, 191);
+        PostProto(ProtoDef.RobotResultAck, resultMsgRobot, UserID.ROBOTS_ALL);
 
         resultObj = null;
     }
@@ -544,7 +544,7 @@ public class BattleValidateState : ProgressBaseState
     
         Shell.LogSuc_Game(LogType.Log_GameProc, 0, "ICRA比赛结束， 蓝方伤害值:{0}, 出场机器人数量{1}， 剩余奖励时间:{2}，红方伤害值:{3}， 得分:{4}",
         FobRedHP, AttendRobotNumber, TimeLeft, BlueTotalHP, curScore);
-        PostProto(ProtoDef.ICRAResultAck, sendData, 199);
+        PostProto(ProtoDef.ICRAResultAck, sendData, UserID.SERVERUI_ALL);
     }
 }
 

@@ -296,7 +296,7 @@ public class RecordManager : GameServiceObject
         // Both values are cast to byte, so only 0 to 255 pass through unchanged.
         notify.deathReason = (byte)hpchangeType;
         notify.robotid_death = (byte)userID;
-        this.PostProto(ProtoDef.RobotDeathNotify, notify, 195);
+        this.PostProto(ProtoDef.RobotDeathNotify, notify, UserID.CLIENTS_ALL);
     }
 
     void OnAttackSrcDataReq(AttackSrcDataReqEvent ev)

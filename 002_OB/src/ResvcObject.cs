@@ -33,7 +33,7 @@ public class ResvcObject : BaseNetObject
                 proto.NetWorkId = this.netId;
                 proto.JsonContent = jsonStr;
                 proto.RouteType = SimulatorClientProto.SyncProto.Types.RouteType.SelfLater;
-                PostProto(ProtoDef.SyncProto, proto, 122);
+                PostProto(ProtoDef.SyncProto, proto, UserID.SIMULATOR_INDEX_ALL);
             }
         }
     }

@@ -273,7 +273,7 @@ public class RobotManager:GameServiceObject
                 msg.robotid_death = (byte)ev.deathRtId;
                 msg.robotid_killer = (byte)ev.finalmurdererId;
                 msg.deathReason = (byte)robots[ev.deathRtId].m_rdata.deadReason;
-                PostProto(ProtoDef.RobotDeathNotify, msg, 195);
+                PostProto(ProtoDef.RobotDeathNotify, msg, UserID.CLIENTS_ALL);
             }
             //记录最后致死机器人ID
             robots[ev.deathRtId].m_rdata.murderId = (byte)ev.finalmurdererId;
@@ -390,7 +390,7 @@ public class RobotManager:GameServiceObject
             suc.schNameRed = schoolNameRed;
             suc.schNameBlue = schoolNameBlue;
 
-            PostProto(ProtoDef.SchoolNameToLog, suc, 66);
+            PostProto(ProtoDef.SchoolNameToLog, suc, UserID.ServerLog);
         }
         public void InitRobotByID(int id)
 		{
@@ -726,7 +726,7 @@ public class RobotManager:GameServiceObject
             notify.bullet_count = life.bullet_count;
             notify.golf_count = life.golf_count;
             notify.collision_count = life.collision_count;
-            PostProto(ProtoDef.AmorLifeNotify, notify, 60);
+            PostProto(ProtoDef.AmorLifeNotify, notify, UserID.ServerUI);
         }
 
 
@@ -1269,7 +1269,7 @@ public class RobotManager:GameServiceObject
             msg.robotID = (byte)robotid;
             msg.type = (byte)warningLevel;
             msg.team = (byte)teamID;
-            PostProto(ProtoDef.WarningAck, msg, 195);
+            PostProto(ProtoDef.WarningAck, msg, UserID.CLIENTS_ALL);
 
             WarningNotifyRecordEvent ev = new WarningNotifyRecordEvent(0);
             ev.warningNotify = new WarningNotifyRecord();
@@ -1298,15 +1298,15 @@ public class RobotManager:GameServiceObject
 
             if (id == (int)Rtid.CourtAll)
             {
-                PostProto(ProtoDef.JudgeMessage, suc, 196);
+                PostProto(ProtoDef.JudgeMessage, suc, UserID.PLAYER_CLIENTS_ALL);
             }
             else if (id == (int)Rtid.CourtR)
             {
-                PostProto(ProtoDef.JudgeMessage, suc, 197);
+                PostProto(ProtoDef.JudgeMessage, suc, UserID.PLAYER_CLIENTS_RED_ALL);
             }
             else if (id == (int)Rtid.CourtB)
             {
-                PostProto(ProtoDef.JudgeMessage, suc, 198);
+                PostProto(ProtoDef.JudgeMessage, suc, UserID.PLAYER_CLIENTS_BLUE_ALL);
             }
             else
             {
@@ -1454,7 +1454,7 @@ public class RobotManager:GameServiceObject
         {
             if(robotid == 191)
             {
-                PostProto(ProtoDef.QueryInfo, null, 191);
+                PostProto(ProtoDef.QueryInfo, null, UserID.ROBOTS_ALL);
                 return;
             }
 

@@ -47,7 +47,7 @@ public class RobotNetObject : NetObject
         DestroyAck destroyAck = new DestroyAck();
         destroyAck.UserId = RtData.userId;
         destroyAck.NetWorkId = netId;
-        PostProto(ProtoDef.DestroyAck, destroyAck, 122);
+        PostProto(ProtoDef.DestroyAck, destroyAck, UserID.SIMULATOR_INDEX_ALL);
         m_netRobotMgr.robots.Remove(this);
         base.OnDestroy();
     }

@@ -180,8 +180,8 @@ public class SafetyManager : GameServiceObject
                 sb.catError = bluecat.report.error;
             }
 
-            PostProto(ProtoDef.SafetySync, sr, 60);//红方的状态
-            PostProto(ProtoDef.SafetySync, sb, 60);//蓝方的状态
+            PostProto(ProtoDef.SafetySync, sr, UserID.ServerUI);//红方的状态
+            PostProto(ProtoDef.SafetySync, sb, UserID.ServerUI);//蓝方的状态
         }
     }
     #endregion

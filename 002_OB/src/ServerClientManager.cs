@@ -77,7 +77,7 @@ class ServerClientManager : GameServiceObject
         ack.clientID = ev.clientID;
         ack.status = ev.status;
         // 199 is the target id used for all client status broadcasts.
-        PostProto(ProtoDef.ClientStatus, ack, 199);
+        PostProto(ProtoDef.ClientStatus, ack, UserID.SERVERUI_ALL);
     }
 
     public void SendFirstSyncData(int userID)
@@ -230,6 +230,6 @@ class ServerClientManager : GameServiceObject
         ack.clientID = ev.userid;
         ack.status = (byte)ClientStatus.Online;
 
-        PostProto(ProtoDef.ClientStatus, ack, 199);
+        PostProto(ProtoDef.ClientStatus, ack, UserID.SERVERUI_ALL);
     }
 }

@@ -90,7 +90,7 @@ public class ServiceObject
     }
 
     //userid缺省为199（ServerUI与MC）；len不影响编码（按结构体整体发送）
-    public void PostProto(int protoid, object proto, int userid = 199, int len = 0)
+    public void PostProto(int protoid, object proto, int userid = UserID.SERVERUI_ALL, int len = 0)
     {
         SendProtoEvent ev = new SendProtoEvent(protoid, userid);
         ev.proto = proto;

@@ -287,7 +287,7 @@ public class ElevatorEnv : GameServiceObject
             pro.connect = 1;
             pro.report = m_report;
         }
-        PostProto(ProtoDef.ElevatorSync, pro, 60);
+        PostProto(ProtoDef.ElevatorSync, pro, UserID.ServerUI);
     }
 
     private void ElevatorNotice()
@@ -295,7 +295,7 @@ public class ElevatorEnv : GameServiceObject
         ElevatorNotify notify = new ElevatorNotify();
         // The notify state is left all zeros at length 9, so it does not reflect riseArr.
         notify.state = new byte[maxEleLenght];
-        PostProto(ProtoDef.ElevatorNotify, notify, 195);
+        PostProto(ProtoDef.ElevatorNotify, notify, UserID.CLIENTS_ALL);
     }
 
 }

@@ -217,8 +217,8 @@ public class SupplyEnv : GameServiceObject
 
 
 
-        PostProto(ProtoDef.UpdateSupplyDataSync, proto2, 60);
-        PostProto(ProtoDef.UpdateSupplyDataSync, proto2, 195);
+        PostProto(ProtoDef.UpdateSupplyDataSync, proto2, UserID.ServerUI);
+        PostProto(ProtoDef.UpdateSupplyDataSync, proto2, UserID.CLIENTS_ALL);
 
     }
 
