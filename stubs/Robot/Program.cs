@@ -114,7 +114,7 @@ public static class RobotProgram
                     msg.armorNumber = byte.Parse(a[0]);
                     msg.onHitType = a.Length > 1 ? byte.Parse(a[1]) : (byte)0;
                     msg.timeStamp = (uint)Environment.TickCount;
-                    m_armorHits[msg.armorNumber % 8, msg.onHitType == 2 ? 1 : 0]++;
+                    m_armorHits[msg.armorNumber % 8, msg.onHitType == HitType.HIT_GOLF ? 1 : 0]++;
                     Send(ProtoDef.OnHitReq, msg);
                     break;
                 }
