@@ -48,7 +48,7 @@ public class GameSystemManager : GameServiceObject
 
     public void Division()
     {
-        if (m_data.GameMode != GameServiceDef.Gpro_1_GameMode_GameSys && m_data.GameMode != GameServiceDef.Gpro_2_GameMode_DragonBallSys)
+        if (m_data.GameMode != GameModeType.STANDARD_MODE && m_data.GameMode != GameModeType.ICRA_MODE)
         {
             return;
         }
@@ -61,7 +61,7 @@ public class GameSystemManager : GameServiceObject
 
     public void LoginGameSys()
     {
-        if (m_data.GameMode != GameServiceDef.Gpro_1_GameMode_GameSys && m_data.GameMode != GameServiceDef.Gpro_2_GameMode_DragonBallSys)
+        if (m_data.GameMode != GameModeType.STANDARD_MODE && m_data.GameMode != GameModeType.ICRA_MODE)
         {
             return;
         }
@@ -90,7 +90,7 @@ public class GameSystemManager : GameServiceObject
             return;
         }
 
-        if (m_data.GameMode != GameServiceDef.Gpro_1_GameMode_GameSys && m_data.GameMode != GameServiceDef.Gpro_2_GameMode_DragonBallSys)
+        if (m_data.GameMode != GameModeType.STANDARD_MODE && m_data.GameMode != GameModeType.ICRA_MODE)
         {
             return;
         }
@@ -119,7 +119,7 @@ public class GameSystemManager : GameServiceObject
             return;
         }
 
-        if (m_data.GameMode != GameServiceDef.Gpro_1_GameMode_GameSys && m_data.GameMode != GameServiceDef.Gpro_2_GameMode_DragonBallSys)
+        if (m_data.GameMode != GameModeType.STANDARD_MODE && m_data.GameMode != GameModeType.ICRA_MODE)
         {
             Shell.LogError_Game(LogType.Log_GameProc, 0, "比赛模式错误");
             return;
@@ -287,7 +287,7 @@ public class GameSystemManager : GameServiceObject
             return;
         }
 
-        if (m_data.GameMode != GameServiceDef.Gpro_1_GameMode_GameSys && m_data.GameMode != GameServiceDef.Gpro_2_GameMode_DragonBallSys)
+        if (m_data.GameMode != GameModeType.STANDARD_MODE && m_data.GameMode != GameModeType.ICRA_MODE)
         {
             Shell.LogError_Game(LogType.Log_GameProc, 0, "比赛模式错误");
             return;
@@ -325,14 +325,14 @@ public class GameSystemManager : GameServiceObject
         }
 
         OB.GameOverInfo RedTeam = new OB.GameOverInfo();
-        RedTeam.BaseHp = m_data.robots[GameServiceDef.Gpro_8_RobotID_11_RedBase].curhp;
+        RedTeam.BaseHp = m_data.robots[UserID.ROBOT_REDBASE].curhp;
         
         RedTeam.TotalDamage = m_data.teamInfo[0].totalHurt;
         RedTeam.TotalHp = m_data.teamInfo[0].totalHP;
         RedTeam.TeamId = m_data.teamInfo[0].team_web_id;
 
         OB.GameOverInfo BlueTeam = new OB.GameOverInfo();
-        BlueTeam.BaseHp = m_data.robots[GameServiceDef.Gpro_18_RobotID_21_BlueBase].curhp;
+        BlueTeam.BaseHp = m_data.robots[UserID.ROBOT_BLUEBASE].curhp;
         BlueTeam.TotalDamage = m_data.teamInfo[1].totalHurt;
         BlueTeam.TotalHp = m_data.teamInfo[1].totalHP;
         BlueTeam.TeamId = m_data.teamInfo[1].team_web_id;
@@ -342,12 +342,12 @@ public class GameSystemManager : GameServiceObject
 
         result.Token = token;
 
-        // IcraScore is sent only in dragon-ball-system mode.
-        if (m_data.GameMode == GameServiceDef.Gpro_1_GameMode_GameSys)
+        // IcraScore is sent only in ICRA mode.
+        if (m_data.GameMode == GameModeType.STANDARD_MODE)
         {
             result.GameModel = 1;
         }
-        else if (m_data.GameMode == GameServiceDef.Gpro_2_GameMode_DragonBallSys)
+        else if (m_data.GameMode == GameModeType.ICRA_MODE)
         {
             result.GameModel = 2;
             result.IcraScore = m_data.icraScore;
@@ -366,7 +366,7 @@ public class GameSystemManager : GameServiceObject
     /// </summary>
     public override void Update()
     {
-        if (m_data.progress != GameServiceDef.Gpro_4_Game && m_data.progress != GameServiceDef.Gpro_5_Result)
+        if (m_data.progress != GameProgressType.FREEZE && m_data.progress != GameProgressType.BATTLE)
         {
             TimeCount += GameService.deltaTime;
 

@@ -69,10 +69,10 @@ public class ICRA_RFIDManager : GameServiceObject
     {
         int progress = ev.progress;
 
-        // Zones are reset on wait, prepare, game and progress 6. Entering progress 5 arms the
+        // Zones are reset on free, prepare, freeze and progress 6. Entering progress 5 arms the
         // first stage.
-        if (progress == GameServiceDef.Gpro_1_Wait || progress == GameServiceDef.Gpro_2_Prepare
-           || progress == GameServiceDef.Gpro_4_Game || progress == 6)
+        if (progress == GameProgressType.FREE || progress == GameProgressType.PREPARE
+           || progress == GameProgressType.FREEZE || progress == 6)
         {
             curLvState = ICRA_DefenseActiveLev.None;
             SetDefenseBonousLocActive(false);
@@ -81,7 +81,7 @@ public class ICRA_RFIDManager : GameServiceObject
         }
 
 
-        if (progress == GameServiceDef.Gpro_5_Result)
+        if (progress == GameProgressType.BATTLE)
         {
             curLvState = ICRA_DefenseActiveLev.Lv1;
         }
@@ -93,8 +93,8 @@ public class ICRA_RFIDManager : GameServiceObject
     private void OnRfidReq(RecvProtoEvent ev)
     {
         RobotRfidData protofile = (RobotRfidData)ev.proto;
-        // Only cards whose ifOffocoal equals Spro_1_SignOut are processed.
-        if (protofile.ifOffocoal != GameServiceDef.Spro_1_SignOut)
+        // Only cards whose ifOffocoal equals RfidOfficalEnum.Official are processed.
+        if (protofile.ifOffocoal != (int)RfidOfficalEnum.Official)
         {
             Shell.LogError_Game(LogType.Log_GameProc, 0, "非官方RFID卡,不做处理");
             return;
@@ -137,7 +137,7 @@ public class ICRA_RFIDManager : GameServiceObject
     /// </summary>
     void Updtae_DefenseBonusLoc()
     {
-        if (m_data.progress != GameServiceDef.Gpro_5_Result)
+        if (m_data.progress != GameProgressType.BATTLE)
         {
             return;
         }
@@ -153,7 +153,7 @@ public class ICRA_RFIDManager : GameServiceObject
                     Shell.LogSuc_Game(LogType.Log_All, 0, "第{0}s防御区可激活!", m_data.passTime);
                     redDefenseBonusLocMgr.state = DefenseBonusLocManager.ICRADefenceLocState.Inactive;
                     blueDefenseBonusLocMgr.state = DefenseBonusLocManager.ICRADefenceLocState.Inactive;
-                    StudentInterface.SendEnvEvent(GameServiceDef.Spro_191_ICRA_DefenseStateActive);
+                    StudentInterface.SendEnvEvent(UserID.ROBOTS_ALL);
 
                 }
                 break;
@@ -165,7 +165,7 @@ public class ICRA_RFIDManager : GameServiceObject
                     Shell.LogSuc_Game(LogType.Log_All, 0, "第{0}s防御区可激活!", m_data.passTime);
                     redDefenseBonusLocMgr.state = DefenseBonusLocManager.ICRADefenceLocState.Inactive;
                     blueDefenseBonusLocMgr.state = DefenseBonusLocManager.ICRADefenceLocState.Inactive;
-                    StudentInterface.SendEnvEvent(GameServiceDef.Spro_191_ICRA_DefenseStateActive);
+                    StudentInterface.SendEnvEvent(UserID.ROBOTS_ALL);
                 }
                 break;
             case ICRA_DefenseActiveLev.Lv3:
@@ -176,7 +176,7 @@ public class ICRA_RFIDManager : GameServiceObject
                     Shell.LogSuc_Game(LogType.Log_All, 0, "第{0}s防御区可激活!", m_data.passTime);
                     redDefenseBonusLocMgr.state = DefenseBonusLocManager.ICRADefenceLocState.Inactive;
                     blueDefenseBonusLocMgr.state = DefenseBonusLocManager.ICRADefenceLocState.Inactive;
-                    StudentInterface.SendEnvEvent(GameServiceDef.Spro_191_ICRA_DefenseStateActive);
+                    StudentInterface.SendEnvEvent(UserID.ROBOTS_ALL);
                 }
                 break;
         }

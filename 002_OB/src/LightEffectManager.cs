@@ -56,7 +56,7 @@ public class LightEffectManager : GameServiceObject
 
         // FirstBlood is set for every robot on entering progress 5 and cleared on any other
         // progress. Warning counts are reset on every progress change.
-        if (progress != GameServiceDef.Gpro_5_Result)
+        if (progress != GameProgressType.BATTLE)
         {
             for (int i = 1; i <= 8; ++i)
             {

@@ -47,28 +47,6 @@ public class GameState
     public const int GAME_END = GameProgressType.BATTLE_VALIDATE;
 }
 
-/// <summary>
-/// Stage, mode and id values named by number: the Gpro_N stages are progress N, the game modes 1
-/// and 2 are the two modes that report to the tournament system, the robot ids are the bases, and
-/// the Spro values are the official-card flag and the all-robots group.
-/// </summary>
-public class GameServiceDef
-{
-    public const int Gpro_1_Wait = GameProgressType.FREE;
-    public const int Gpro_2_Prepare = GameProgressType.PREPARE;
-    public const int Gpro_4_Game = GameProgressType.FREEZE;
-    public const int Gpro_5_Result = GameProgressType.BATTLE;
-
-    public const int Gpro_1_GameMode_GameSys = GameModeType.STANDARD_MODE;
-    public const int Gpro_2_GameMode_DragonBallSys = GameModeType.ICRA_MODE;
-
-    public const int Gpro_8_RobotID_11_RedBase = UserID.ROBOT_REDBASE;
-    public const int Gpro_18_RobotID_21_BlueBase = UserID.ROBOT_BLUEBASE;
-
-    public const int Spro_1_SignOut = (int)RfidOfficalEnum.Official;
-    public const int Spro_191_ICRA_DefenseStateActive = UserID.ROBOTS_ALL;
-}
-
 namespace TCPGameServer
 {
     public class StageDefine
