@@ -89,11 +89,11 @@ public class RobotTypeDef
 /// </summary>
 public enum EnumDataDef
 {
-    ROBOT_TYPE_SOLDIER = RobotType.INFANTRY,
-    ROBOT_TYPE_CARLOS = RobotType.HERO,
+    ROBOT_TYPE_INFANTRY = RobotType.INFANTRY,
+    ROBOT_TYPE_HERO = RobotType.HERO,
     ROBOT_TYPE_SAPPER = RobotType.SAPPER,
-    ROBOT_TYPE_ALLLION = RobotType.GUARD,
-    ROBOT_TYPE_WHEELED = RobotType.AIRPLANE,
+    ROBOT_TYPE_GUARD = RobotType.GUARD,
+    ROBOT_TYPE_AIRPLANE = RobotType.AIRPLANE,
     ROBOT_TYPE_BASE = RobotType.BASESTATION,
 }
 

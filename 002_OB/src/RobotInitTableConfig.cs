@@ -26,11 +26,11 @@ public class RobotInitTableConfig
     {
         m_dic = new Dictionary<int, RobotConfigSyncTab>();
         // Add throws if two of these enum members have the same value.
-        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_SOLDIER, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_SOLDIER));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_INFANTRY, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_INFANTRY));
         m_dic.Add((int)EnumDataDef.ROBOT_TYPE_SAPPER, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_SAPPER));
-        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_CARLOS, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_CARLOS));
-        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_ALLLION, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_ALLLION));
-        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_WHEELED, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_WHEELED));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_HERO, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_HERO));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_GUARD, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_GUARD));
+        m_dic.Add((int)EnumDataDef.ROBOT_TYPE_AIRPLANE, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_AIRPLANE));
         m_dic.Add((int)EnumDataDef.ROBOT_TYPE_BASE, RobotConfigTabFactory.CreateRobotConfigTab((int)EnumDataDef.ROBOT_TYPE_BASE));
     }
 
