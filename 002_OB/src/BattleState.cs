@@ -56,7 +56,7 @@ public class HpChangeType
     public const int HpChangeType_Bullet = HIT_BULLET;
     public const int HpChangeType_Golfhit = HIT_GOLF;
     public const int HpChangeType_Crash = HIT_CRASH;
-    public const int HpChangeType_Guard = HIT_GUN;
+    public const int HpChangeType_Gun = HIT_GUN;
     public const int HpChangeType_Warning = WARNING;
     public const int HpChangeType_Overpower = OVER_POWER;
     public const int HpChangeType_Overfreq = OVER_FREQ;
@@ -66,7 +66,7 @@ public class HpChangeType
     public const int HpChangeType_WIFIOffline = WIFI_OFFLINE;
     public const int HpChangeType_Server = SERVER_KILL;
     public const int HpChangeType_SapperSelfAdd = RECOVER_SAPPER;
-    public const int HpChangeType_Heal2 = RECOVER_RFID;
+    public const int HpChangeType_RfidHeal = RECOVER_RFID;
     public const int HpChangeType_GuardKill = RECOVER_GUARD_KILL;
 
     /// <summary>

@@ -35,9 +35,9 @@ public class DataAnalysis
 
 		for (int i = 0; i < lstDamageData.Count; i++)
 		{
-			if (lstDamageData[i].hpChangeType != (byte)ENUM_HP_CHANGE_TYPE.BY_ATTACKED
-				&& lstDamageData[i].hpChangeType != (byte)ENUM_HP_CHANGE_TYPE.BY_DAMAGED
-				&& lstDamageData[i].hpChangeType != (byte)ENUM_HP_CHANGE_TYPE.BY_KILL)
+			if (lstDamageData[i].hpChangeType != (byte)ENUM_HP_CHANGE_TYPE.BY_BULLET
+				&& lstDamageData[i].hpChangeType != (byte)ENUM_HP_CHANGE_TYPE.BY_GOLF
+				&& lstDamageData[i].hpChangeType != (byte)ENUM_HP_CHANGE_TYPE.BY_GUN)
 			{
 				continue;
 			}
@@ -112,9 +112,9 @@ public class DataAnalysis
 	{
 		switch (dmgData.hpChangeType)
 		{
-			case (byte)ENUM_HP_CHANGE_TYPE.BY_ATTACKED:
-			case (byte)ENUM_HP_CHANGE_TYPE.BY_DAMAGED:
-			case (byte)ENUM_HP_CHANGE_TYPE.BY_KILL:
+			case (byte)ENUM_HP_CHANGE_TYPE.BY_BULLET:
+			case (byte)ENUM_HP_CHANGE_TYPE.BY_GOLF:
+			case (byte)ENUM_HP_CHANGE_TYPE.BY_GUN:
 				detail.byattack += dmgData.hpChange;
 				break;
 			case (byte)ENUM_HP_CHANGE_TYPE.BY_CRASH:
@@ -136,13 +136,13 @@ public class DataAnalysis
 			case (byte)ENUM_HP_CHANGE_TYPE.BY_OVERSPEED:
 				detail.byoverspeed += dmgData.hpChange;
 				break;
-			case (byte)ENUM_HP_CHANGE_TYPE.BY_ROBOT_KILL:
+			case (byte)ENUM_HP_CHANGE_TYPE.BY_SERVER_KILL:
 				detail.bykill += dmgData.hpChange;
 				break;
 			case (byte)ENUM_HP_CHANGE_TYPE.BY_PUNISH:
 				detail.bypunish += dmgData.hpChange;
 				break;
-			case (byte)ENUM_HP_CHANGE_TYPE.BY_SERVER_OFFLINE:
+			case (byte)ENUM_HP_CHANGE_TYPE.BY_WIFI_OFFLINE:
 				detail.bywifioffline += dmgData.hpChange;
 				break;
 		}

@@ -102,7 +102,7 @@ public class DeviceModule : GameServiceObject
         {
             Shell.LogInfo_Debug(LogType.Log_Robot, m_rdata.id, string.Format("模块离线：{0}", strBuilder.ToString()));
             int realDamageValue = m_robot.BuckleBloodByModuleOffline(-totalSubHp, amorSum + shootSum, strBuilder.ToString());  //让子类重写扣血法则
-            bool is_death = m_robot.Proc_OnDeath(RobotDeathReason.OverOfflineHp);
+            bool is_death = m_robot.Proc_OnDeath(RobotDeathReason.ModuleOfflineDeath);
             m_robot.Proc_HitRecord(-1, realDamageValue, RobotHurtDef.RobotHurt_ModuleOffline, is_death);
             m_robot.PostClientsHitNotify(-1, RobotHurtDef.RobotHurt_ModuleOffline);
         }

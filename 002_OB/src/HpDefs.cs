@@ -9,7 +9,7 @@ public class hp_def
     public const int HP_CHANGE_BULLET = HpChangeType.HIT_BULLET;
     public const int HP_CHANGE_GOLF = HpChangeType.HIT_GOLF;
     public const int HP_CHANGE_CRASH = HpChangeType.HIT_CRASH;
-    public const int HP_CHANGE_CATAPULT = HpChangeType.HIT_GUN;
+    public const int HP_CHANGE_GUN = HpChangeType.HIT_GUN;
     public const int HP_CHANGE_DETECT_PUNISH = HpChangeType.WARNING;
     public const int HP_CHANGE_OVER_POWER = HpChangeType.OVER_POWER;
     public const int HP_CHANGE_OVER_FREQ = HpChangeType.OVER_FREQ;
@@ -22,9 +22,9 @@ public class hp_def
 
 public enum ENUM_HP_CHANGE_TYPE
 {
-    BY_ATTACKED = HpChangeType.HIT_BULLET,
-    BY_DAMAGED = HpChangeType.HIT_GOLF,
-    BY_KILL = HpChangeType.HIT_GUN,
+    BY_BULLET = HpChangeType.HIT_BULLET,
+    BY_GOLF = HpChangeType.HIT_GOLF,
+    BY_GUN = HpChangeType.HIT_GUN,
     BY_CRASH = HpChangeType.HIT_CRASH,
     BY_PUNISH = HpChangeType.WARNING,
     BY_OVERPOWER = HpChangeType.OVER_POWER,
@@ -32,8 +32,8 @@ public enum ENUM_HP_CHANGE_TYPE
     BY_OVERSPEED = HpChangeType.OVER_SPEED,
     BY_OVERHEAT = HpChangeType.OVER_HEAT,
     BY_MODULE_OFFLINE = HpChangeType.MODULE_OFFLINE,
-    BY_SERVER_OFFLINE = HpChangeType.WIFI_OFFLINE,
-    BY_ROBOT_KILL = HpChangeType.SERVER_KILL,
+    BY_WIFI_OFFLINE = HpChangeType.WIFI_OFFLINE,
+    BY_SERVER_KILL = HpChangeType.SERVER_KILL,
 }
 
 public class RobotHurtDef
@@ -51,13 +51,13 @@ public class RobotDeathReason
     public const int OverFreqDeath = HpChangeType.OVER_FREQ;
     public const int OverShootSpeedDeath = HpChangeType.OVER_SPEED;
     public const int OverHeatDeath = HpChangeType.OVER_HEAT;
-    public const int OverOfflineHp = HpChangeType.MODULE_OFFLINE;
+    public const int ModuleOfflineDeath = HpChangeType.MODULE_OFFLINE;
 }
 
 // Warning penalties take HP as a warning.
 public enum DeadReason
 {
-    FrozenCount = HpChangeType.WARNING,
+    Warning = HpChangeType.WARNING,
 }
 
 // A robot killed by the server is not revived.
@@ -85,7 +85,7 @@ public enum Warning
 /// <summary>
 /// Which blood a death is in the OB death event: the first blood, or none for later deaths.
 /// </summary>
-public enum Solicit
+public enum Blood
 {
     Normal = OB.RobotDeathNotify.Types.Blood.Invalid,
     First = OB.RobotDeathNotify.Types.Blood.One,

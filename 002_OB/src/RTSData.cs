@@ -23,7 +23,7 @@ public class RTSData
     }
 
     /// <summary>
-    /// Bullet, golf and catapult damage are all counted as attack. Unknown types return early and
+    /// Bullet, golf and gun damage are all counted as attack. Unknown types return early and
     /// are not added to the total.
     /// </summary>
     public void StatisticData(int val, int hpChangeType)
@@ -32,7 +32,7 @@ public class RTSData
         {
             case hp_def.HP_CHANGE_BULLET:
             case hp_def.HP_CHANGE_GOLF:
-            case hp_def.HP_CHANGE_CATAPULT:
+            case hp_def.HP_CHANGE_GUN:
                 detail.byattack -= val;
                 break;
             case hp_def.HP_CHANGE_OVER_SPEED:

@@ -101,16 +101,16 @@ public class Robot : GameServiceObject
     }
 
     /// <summary>
-    /// Both RFID heals and recovery-point heals use change type 14 and are recorded as Heal2.
+    /// Both RFID heals and recovery-point heals use change type 14 and are recorded as RfidHeal.
     /// </summary>
     public int HealByHealRFID(int val)
     {
         int hp = ChangeBlood(val, 14);
         if (hp == 0) { return 0; }
 
-        Proc_HitRecord(-1, hp, HpChangeType.HpChangeType_Heal2, false);
+        Proc_HitRecord(-1, hp, HpChangeType.HpChangeType_RfidHeal, false);
 
-        LogInfo_Game(LogType.Log_Robot, m_rdata.userid, "R[{0}] 回血值：{1}，回血类型：{2}， 剩余血量值：{3}", m_rdata.userid, hp, HpChangeType.HpChangeDescription[(int)HpChangeType.HpChangeType_Heal2], m_rdata.curhp);
+        LogInfo_Game(LogType.Log_Robot, m_rdata.userid, "R[{0}] 回血值：{1}，回血类型：{2}， 剩余血量值：{3}", m_rdata.userid, hp, HpChangeType.HpChangeDescription[(int)HpChangeType.HpChangeType_RfidHeal], m_rdata.curhp);
         return hp;
     }
     public int HealByRecoverPoint(int val)
@@ -118,7 +118,7 @@ public class Robot : GameServiceObject
         int hp = ChangeBlood(val, 14);
         if (hp == 0) { return 0; }
 
-        Proc_HitRecord(-1, hp, HpChangeType.HpChangeType_Heal2, false);
+        Proc_HitRecord(-1, hp, HpChangeType.HpChangeType_RfidHeal, false);
 
         LogInfo_Game(LogType.Log_Robot, m_rdata.userid, "R[{0}] 回血值：{1}，回血类型：{2}， 剩余血量值：{3}", m_rdata.userid, hp, "补血点恢复", m_rdata.curhp);
         return hp;
@@ -728,7 +728,7 @@ public class Robot : GameServiceObject
         // overheat, offline and similar penalties are recorded in rtsData but not credited to an
         // opponent.
         if (hpChangeType == HpChangeType.HpChangeType_Golfhit ||
-            hpChangeType == HpChangeType.HpChangeType_Guard ||
+            hpChangeType == HpChangeType.HpChangeType_Gun ||
             hpChangeType == HpChangeType.HpChangeType_Warning ||
             hpChangeType == HpChangeType.HpChangeType_Bullet ||
             hpChangeType == HpChangeType.HpChangeType_Server)
@@ -754,7 +754,7 @@ public class Robot : GameServiceObject
         int val = 0;
         if (hittype == HpChangeType.HpChangeType_Golfhit)
             val = -m_rdata.hurtGolf;
-        else if (hittype == HpChangeType.HpChangeType_Guard)
+        else if (hittype == HpChangeType.HpChangeType_Gun)
             val = -m_rdata.hurtGolf;
         else if (hittype == HpChangeType.HpChangeType_Bullet)
             val = -m_rdata.hurtBullet;

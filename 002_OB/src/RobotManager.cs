@@ -227,11 +227,11 @@ public class RobotManager:GameServiceObject
             {
                 m_data.firstBlood = true;
                 OBManager.Instance.SendOBEventDeath(ev.deathRtId, ev.finalmurdererId, 
-                    robots[ev.deathRtId].m_rdata.deadReason, robots[ev.deathRtId].m_rdata.rtsData.detail, (int)Solicit.First, (int)achievement);
+                    robots[ev.deathRtId].m_rdata.deadReason, robots[ev.deathRtId].m_rdata.rtsData.detail, (int)Blood.First, (int)achievement);
             }
             else
             {
-                OBManager.Instance.SendOBEventDeath(ev.deathRtId, ev.finalmurdererId, robots[ev.deathRtId].m_rdata.deadReason, robots[ev.deathRtId].m_rdata.rtsData.detail, (int)Solicit.Normal, (int)achievement);
+                OBManager.Instance.SendOBEventDeath(ev.deathRtId, ev.finalmurdererId, robots[ev.deathRtId].m_rdata.deadReason, robots[ev.deathRtId].m_rdata.rtsData.detail, (int)Blood.Normal, (int)achievement);
             }
 
             if (ev.finalmurdererId != 0)//加经验
@@ -1228,8 +1228,8 @@ public class RobotManager:GameServiceObject
                 deduct = robots[id].m_rdata.curhp - 1;
             }
             deduct = robots[id].BuckleBloodByWarning(-deduct);
-            bool robotIsDeath = robots[id].Proc_OnDeath((int)DeadReason.FrozenCount);
-            robots[id].Proc_HitRecord(-1, deduct, (int)DeadReason.FrozenCount, robotIsDeath);
+            bool robotIsDeath = robots[id].Proc_OnDeath((int)DeadReason.Warning);
+            robots[id].Proc_HitRecord(-1, deduct, (int)DeadReason.Warning, robotIsDeath);
         }
         
         /// <summary>
@@ -1257,8 +1257,8 @@ public class RobotManager:GameServiceObject
                     deduct = robots[i].m_rdata.curhp - 1;
                 }
                 deduct = robots[i].BuckleBloodByWarning(-deduct);
-                bool robotIsDeath = robots[i].Proc_OnDeath((int)DeadReason.FrozenCount);
-                robots[i].Proc_HitRecord(-1, deduct, (int)DeadReason.FrozenCount, robotIsDeath);
+                bool robotIsDeath = robots[i].Proc_OnDeath((int)DeadReason.Warning);
+                robots[i].Proc_HitRecord(-1, deduct, (int)DeadReason.Warning, robotIsDeath);
             }
         }
 
