@@ -28,32 +28,32 @@ public class NetworkingInitHandler
 	//预设发送IP列表
 	void InitEnvSession()
 	{
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_REDHP, gate.EP_SUPPLY_RED1, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_IR_REDHP);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_SUPPLY_RED1, gate.EP_SUPPLY_RED1, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_SUPPLY_RED1);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_REDBU, gate.EP_SUPPLY_RED2, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_IR_REDBU);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_SUPPLY_RED2, gate.EP_SUPPLY_RED2, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_SUPPLY_RED2);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_BLUEHP, gate.EP_SUPPLY_BLUE1, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_IR_BLUEHP);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_SUPPLY_BLUE1, gate.EP_SUPPLY_BLUE1, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_SUPPLY_BLUE1);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_IR_BLUEBU, gate.EP_SUPPLY_BLUE2, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_IR_BLUEBU);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_SUPPLY_BLUE2, gate.EP_SUPPLY_BLUE2, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_SUPPLY_BLUE2);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_ATK_RUNE_EXT, gate.EP_ATTACKRUNE1, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_ATK_RUNE_EXT);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_RUNE1, gate.EP_ATTACKRUNE1, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_RUNE1);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_ATK_RUNE_DET, gate.EP_ATTACKRUNE2, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_ATK_RUNE_DET);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_RUNE2, gate.EP_ATTACKRUNE2, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_RUNE2);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_AIRPORT, gate.EP_AIRPORT1, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_AIRPORT);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_AIRPORT1, gate.EP_AIRPORT1, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_AIRPORT1);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_BODYLIGHT, gate.EP_AIRPORT2, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_BODYLIGHT);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_AIRPORT2, gate.EP_AIRPORT2, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_AIRPORT2);
 
-		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_ELEVATOR, gate.EP_ELEVATOR, null);
-		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_ELEVATOR);
+		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_ISLAND, gate.EP_ELEVATOR, null);
+		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_ISLAND);
 
 		gate.m_session.AddLockedSession((int)RMNetwork.UserID.ID_LED_LIFT_RED_0, gate.EP_LIFT_RED1, null);
 		gate.m_session.UnlockSession((int)RMNetwork.UserID.ID_LED_LIFT_RED_0);
