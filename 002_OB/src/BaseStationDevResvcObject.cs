@@ -32,7 +32,7 @@ public class BaseStationDevResvcObject : ResvcObject
     {
         base.Start();
         //初始化Rtdata
-        RtData.baseStatus = BaseStationShellControl.cancel;
+        RtData.baseStatus = BaseStationShellControl.Fold;
         //登录请求
         if(RobotManager.Instance.robots[userid] != null)
         {
@@ -101,14 +101,14 @@ public class BaseStationDevResvcObject : ResvcObject
     {
         //基站心跳上报
         baseShellStatus t_status = new baseShellStatus();
-        // Control values other than cancel and all leave base_status at its default.
-        if(RtData.baseStatus == BaseStationShellControl.cancel)
+        // Control values other than Fold and Unfold leave base_status at its default.
+        if(RtData.baseStatus == BaseStationShellControl.Fold)
         {
-            t_status.base_status = BaseStatus.normal;
+            t_status.base_status = BaseStatus.Closed;
         }
-        else if (RtData.baseStatus == BaseStationShellControl.all)
+        else if (RtData.baseStatus == BaseStationShellControl.Unfold)
         {
-            t_status.base_status = BaseStatus.damage2;
+            t_status.base_status = BaseStatus.Open;
         }
         //发送事件
         RecvProtoEvent recvEv = new RecvProtoEvent(ProtoDef.BaseRobotDevReq, userid);

@@ -14,8 +14,8 @@ public enum AirplaneStatus : byte
 /// </summary>
 public class BaseStationShellControl
 {
-    public const byte cancel = AGVDataSpace.BaseRobotStatus.Folder;
-    public const byte all = AGVDataSpace.BaseRobotStatus.Unfolder;
+    public const byte Fold = AGVDataSpace.BaseRobotStatus.Folder;
+    public const byte Unfold = AGVDataSpace.BaseRobotStatus.Unfolder;
 }
 
 /// <summary>
@@ -23,8 +23,8 @@ public class BaseStationShellControl
 /// </summary>
 public class BaseStatus
 {
-    public const byte normal = 0;
-    public const byte damage2 = 3;
+    public const byte Closed = 0;
+    public const byte Open = 3;
 }
 
 // Simulated device reports: 0 is the idle, unhit or closed state, 1 the accepting or open one.
