@@ -120,8 +120,8 @@ public class GameControlWidget : MonoBehaviour
     /// <param name="ev"></param>
     void OnGameProgressNotify(GameProgressNotify ev)
     {
-        // Kill-all is greyed out only while both teams are in the mutual level 1 warning stage.
-        if (ev.curProgress == (int)GameProgress.MutualWarningLevel1 )
+        // Kill-all is greyed out only in the battle stage.
+        if (ev.curProgress == (int)GameProgress.Battle )
         {
             btn_killAllRobot.SetIsAble(false);
         }
@@ -139,26 +139,26 @@ public class GameControlWidget : MonoBehaviour
             // Stages not listed leave the middle button as it was.
             switch(ev.curProgress)
             {
-                case (int)GameProgress.Game_Prepare:
+                case (int)GameProgress.Free:
                     SetButtonStart();
                     break;
                 // 重置后点击start进入比赛倒计时解析数据
-                case (int)GameProgress.WaitStart:
+                case (int)GameProgress.SelfCheck:
 
                     SetButtonPause();
                     break;
-                case (int)GameProgress.GameTimeStart:
+                case (int)GameProgress.Freeze:
                     SetButtonPause();
                     break;
                 // 比赛结束
-                case (int)GameProgress.Game_Over:
+                case (int)GameProgress.BattleValidate:
                     SetButtonDisable();
                     break;
                 // 双方一级预警模式
-                case (int)GameProgress.MutualWarningLevel1:
+                case (int)GameProgress.Battle:
                     SetButtonMutualLevel1();
                     break;
-                case (int)GameProgress.GMFree:
+                case (int)GameProgress.Prepare:
                     SetButtonReset();
                     break;
                 default:
@@ -180,31 +180,31 @@ public class GameControlWidget : MonoBehaviour
         {
             switch(m_data.progress)
             {
-                case (int)GameProgress.Game_Prepare:
+                case (int)GameProgress.Free:
                     GMWidget.SendGMComment("-pre");
                     break;
                     // 重置后点击start进入比赛倒计时解析数据
-                case (int)GameProgress.WaitStart:
+                case (int)GameProgress.SelfCheck:
 
                     GMWidget.SendGMComment("-pause");
                     break;
-                case (int)GameProgress.GameTimeStart:
+                case (int)GameProgress.Freeze:
                     GMWidget.SendGMComment("-pause");
                     break;
                 // 比赛结束
-                case (int)GameProgress.Game_Over:
-                    // The button is disabled at Game_Over, so this only runs if a click arrives
-                    // before the collider is turned off.
+                case (int)GameProgress.BattleValidate:
+                    // The button is disabled at BattleValidate, so this only runs if a click
+                    // arrives before the collider is turned off.
                     GMWidget.SendGMComment("-pause");
                     break;
                     // 双方一级预警模式
-                case (int)GameProgress.MutualWarningLevel1:
-                    // In the mutual level 1 stage the middle button warns both teams at once, blue
+                case (int)GameProgress.Battle:
+                    // In the battle stage the middle button warns both teams at once, blue
                     // first.
                     OnBlueLevel1();
                     OnRedLevel1();
                     break;
-                case (int)GameProgress.GMFree:
+                case (int)GameProgress.Prepare:
                     GMWidget.SendGMComment("-free");
                     break;
                 default:
@@ -256,9 +256,9 @@ public class GameControlWidget : MonoBehaviour
     void OnRedLevel1()
     {
 
-        // Level 1 warnings are accepted only during the mutual level 1 stage; in any other stage
+        // Level 1 warnings are accepted only during the battle stage; in any other stage
         // only a message box is shown.
-        if (m_data.progress != (int)GameProgress.MutualWarningLevel1)
+        if (m_data.progress != (int)GameProgress.Battle)
         {
             UIWidgetFactory.ShowMessageBox("Not started, Lv1 WARN to B invalid");
         }
@@ -295,7 +295,7 @@ public class GameControlWidget : MonoBehaviour
     }
     void OnBlueLevel1()
     {
-        if (m_data.progress != (int)GameProgress.MutualWarningLevel1)
+        if (m_data.progress != (int)GameProgress.Battle)
         {
             UIWidgetFactory.ShowMessageBox("Not started, Lv1 WARN to R invalid");
         }

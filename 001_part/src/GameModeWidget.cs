@@ -36,9 +36,9 @@ public class GameModeWidget : MonoBehaviour
 
     void OnStandardMode()
     {
-        // Modes may only be switched in the Game_Prepare stage; otherwise a message box is shown
+        // Modes may only be switched in the Free stage; otherwise a message box is shown
         // and nothing is sent.
-        if(m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if(m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;
@@ -51,7 +51,7 @@ public class GameModeWidget : MonoBehaviour
     }
     void OnICRAMode()
     {
-        if (m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if (m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;
@@ -62,7 +62,7 @@ public class GameModeWidget : MonoBehaviour
     }
     void OnTechChanllengeMode()
     {
-        if (m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if (m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;
@@ -73,7 +73,7 @@ public class GameModeWidget : MonoBehaviour
     }
     void OnStudentMode()
     {
-        if (m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if (m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;
@@ -84,7 +84,7 @@ public class GameModeWidget : MonoBehaviour
     }
     void OnCustomAMode()
     {
-        if (m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if (m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;
@@ -95,7 +95,7 @@ public class GameModeWidget : MonoBehaviour
     }
     void OnCustomBMode()
     {
-        if (m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if (m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;
@@ -105,7 +105,7 @@ public class GameModeWidget : MonoBehaviour
     }
     void OnIndividualMode()
     {
-        if (m_dataMgr.progress != (int)GameProgress.Game_Prepare)
+        if (m_dataMgr.progress != (int)GameProgress.Free)
         {
             LogErorr();
             return;

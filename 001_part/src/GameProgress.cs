@@ -16,17 +16,17 @@ namespace RMDataDef
 }
 
 /// <summary>
-/// Match stage as the server sends it (CurrentProgress, FirstSync), named after what the game
-/// control bar offers in it: ready (START sends -pre; the only stage where the rule set may change),
-/// setup, self-check, the 5 s countdown, the battle (level 1 warnings), the result check.
+/// Match stage as the server sends it (CurrentProgress, FirstSync), named as GameProgressType names
+/// it: free (START sends -pre; the only stage where the rule set may change), prepare, self-check,
+/// freeze (the 5 s countdown), battle (level 1 warnings), battle validate (the result check).
 /// </summary>
 public enum GameProgress
 {
     Invalid = 0,
-    Game_Prepare = GameProgressType.FREE,
-    GMFree = GameProgressType.PREPARE,
-    WaitStart = GameProgressType.SELFCHECK,
-    GameTimeStart = GameProgressType.FREEZE,
-    MutualWarningLevel1 = GameProgressType.BATTLE,
-    Game_Over = GameProgressType.BATTLE_VALIDATE,
+    Free = GameProgressType.FREE,
+    Prepare = GameProgressType.PREPARE,
+    SelfCheck = GameProgressType.SELFCHECK,
+    Freeze = GameProgressType.FREEZE,
+    Battle = GameProgressType.BATTLE,
+    BattleValidate = GameProgressType.BATTLE_VALIDATE,
 }
