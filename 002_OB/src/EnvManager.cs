@@ -115,11 +115,8 @@ public class EnvManager : GameServiceObject
         AddEvent(ProtoDef.MagazineStatusReq,            OnMagazineStatusReq);
 
         // Supply zone ids.
-        ushort id1 = 24;
-        ushort id2 = 25;
-
-        airPort1 = new AirPortEnv(id1);
-        airPort2 = new AirPortEnv(id2);
+        airPort1 = new AirPortEnv(UserID.ENV_AIRPORT1);
+        airPort2 = new AirPortEnv(UserID.ENV_AIRPORT2);
 
         InitAttackRune();
 
