@@ -26,12 +26,7 @@ public class FeedTests
             Assert.InRange(map.Output.Split('\n').Count(l => l.Contains(sync)) - before, 12, 24);
 
             // The UI's login again, as a datagram to the clients' UDP port: refused, the port the feeds go out on stays open.
-            ClientLoginReq req = new ClientLoginReq();
-            req.client_name = new byte[16];
-            req.user_id = 60;
-            byte[] body = ProtoManager.StructToBytes(req);
-            ProtoClientHeader header = new ProtoClientHeader { prefix = 0xF1, sender_id = 60, protoid = (ushort)ProtoDef.LoginClientReq, datalen = (ushort)body.Length };
-            byte[] bytes = Utility.MergeByteArray(ProtoManager.StructToBytes(header), body);
+            byte[] bytes = ui.Frame(ProtoDef.LoginClientReq, ui.LoginReq());
             using (UdpClient udp = new UdpClient())
                 udp.Send(bytes, bytes.Length, "127.0.0.1", GateManager.UDP_PORT_CLIENT);
             Thread.Sleep(500);

@@ -154,14 +154,33 @@ public sealed class UiClient : IDisposable
 
     public void Send(int protoid, object proto, byte[] data = null)
     {
+        byte[] bytes = Frame(protoid, proto, data);
+        m_tcp.GetStream().Write(bytes, 0, bytes.Length);
+    }
+
+    /// <summary>
+    /// A message as this client frames it: the client header, then the body.
+    /// </summary>
+    public byte[] Frame(int protoid, object proto, byte[] data = null)
+    {
         byte[] body = Utility.MergeByteArray(ProtoManager.StructToBytes(proto), data);
         ProtoClientHeader header = new ProtoClientHeader();
         header.prefix = 0xF1;
         header.sender_id = m_id;
         header.protoid = (ushort)protoid;
         header.datalen = (ushort)body.Length;
-        byte[] bytes = Utility.MergeByteArray(ProtoManager.StructToBytes(header), body);
-        m_tcp.GetStream().Write(bytes, 0, bytes.Length);
+        return Utility.MergeByteArray(ProtoManager.StructToBytes(header), body);
+    }
+
+    /// <summary>
+    /// This client's ClientLoginReq (101).
+    /// </summary>
+    public ClientLoginReq LoginReq()
+    {
+        ClientLoginReq req = new ClientLoginReq();
+        req.client_name = new byte[16];
+        req.user_id = m_id;
+        return req;
     }
 
     /// <summary>
@@ -169,10 +188,7 @@ public sealed class UiClient : IDisposable
     /// </summary>
     public uint Login(bool wait = true)
     {
-        ClientLoginReq req = new ClientLoginReq();
-        req.client_name = new byte[16];
-        req.user_id = m_id;
-        Send(ProtoDef.LoginClientReq, req);
+        Send(ProtoDef.LoginClientReq, LoginReq());
         return wait ? WaitFor<ClientLoginAck>(ProtoDef.LoginClientAck).result : 0;
     }
 
