@@ -24,7 +24,7 @@ public class SafetyItem : MonoBehaviour
     private byte m_lift1State;
     private byte m_lift2State;
     private byte m_flycatState;
-    private bool m_wasOffline = true;
+    private bool m_stateDirty = true;
 
     private void Start()
     {
@@ -68,13 +68,13 @@ public class SafetyItem : MonoBehaviour
 
     void UpdateState()
     {
-        // The text is redrawn when a state changes or after the team comes back online.
-        if (m_wasOffline ||
+        // The text is redrawn on the first pass, when a state changes, or after the team comes back online.
+        if (m_stateDirty ||
             m_lift1State != m_data.safetyInfo[teamId].lift1State ||
             m_lift2State != m_data.safetyInfo[teamId].lift2State ||
             m_flycatState != m_data.safetyInfo[teamId].flycatState)
         {
-            m_wasOffline = false;
+            m_stateDirty = false;
             m_lift1State = m_data.safetyInfo[teamId].lift1State;
             m_lift2State = m_data.safetyInfo[teamId].lift2State;
             m_flycatState = m_data.safetyInfo[teamId].flycatState;
@@ -122,7 +122,7 @@ public class SafetyItem : MonoBehaviour
     void ClearData()
     {
         connect.sprite = offlineSprite;
-        m_wasOffline = true;
+        m_stateDirty = true;
         // Only the disconnected parts are marked offline; connected parts keep their last state
         // text.
         if (m_lift1Connect == 0)
