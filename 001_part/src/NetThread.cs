@@ -292,13 +292,15 @@ public class NetThread : WorkerThread
             RecvProtoEvent ev = new RecvProtoEvent(header.cmd_type);
 
             Type type = ProtoDef.GetType(header.cmd_type);
-            // An unknown cmd_type returns with the packet still at the front, so that packet is
-            // met again on each later read.
+            // An unknown cmd_type is logged and its packet dropped, so the packets after it are
+            // still read.
             if (type == null)
             {
                 Debug.LogError(String.Format("收到新的cmd_id {0} datalength {1},在ServerUI中未定义",
                     header.cmd_type, header.data_length));
-                return;
+                Array.Copy(m_tcpcache, package.Length, m_tcpcache, 0, m_tcpcacheLen - package.Length);
+                m_tcpcacheLen = m_tcpcacheLen - package.Length;
+                continue;
             }
 
             object stObj = ProtoManager.BytesToStruct(package, headerLen, type);
