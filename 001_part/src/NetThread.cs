@@ -191,8 +191,11 @@ public class NetThread : WorkerThread
 
             if (m_tcpclient != null)
             {
-                m_tcpclient.Client.Disconnect(false);
-                m_tcpstream.Close();
+                // A link that never connected or was already lost has nothing to disconnect.
+                if (m_tcpclient.Connected)
+                    m_tcpclient.Client.Disconnect(false);
+                if (m_tcpstream != null)
+                    m_tcpstream.Close();
                 m_tcpclient.Close();
                 m_tcpstream = null;
                 m_tcpclient = null;
