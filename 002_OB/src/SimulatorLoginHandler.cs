@@ -22,7 +22,9 @@ public class SimulatorLoginHandler : GateServiceObject
     private void OnSimulatorLoginReq(SimulatorLoginReqEvent ev)
     {
         bool bok = false;
-        if (m_gate.m_session.AddLockedSession(ev.userid, null, ev.channel))
+        // A simulator logs in only under a simulator id (101-120), not as a robot, device or client.
+        if (ev.userid >= UserID.SIMULATOR_INDEX_RED1 && ev.userid <= UserID.SIMULATOR_INDEX_BLUE10
+            && m_gate.m_session.AddLockedSession(ev.userid, null, ev.channel))
         {
             bok = true;
         }

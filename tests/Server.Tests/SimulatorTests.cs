@@ -24,6 +24,12 @@ public class SimulatorTests
                 Assert.Contains("\"UserId\": 101, \"NetWorkId\": 51 }", simulator.WaitLine("<- 303 InstantiationAck"));
                 Assert.Contains("{ \"UserId\": 101, \"NetWorkId\": 51, \"ObjectType\": 1", simulator.WaitLine("<- 301 NotifyNetObjectsPoolAck"));
                 Assert.Contains("<- 305 DestroyAck { \"NetWorkId\": 51, \"UserId\": 101 }", simulator.Output);
+                // Under a robot's id a simulator is refused.
+                using (Proc robotId = new Proc("Simulator", "1"))
+                {
+                    Assert.True(robotId.WaitExit(10000));
+                    Assert.Contains("login refused", robotId.Output);
+                }
             }
         }
         finally
