@@ -113,18 +113,15 @@ public class DetectKillerConfig
         xe = list[6] as XmlElement;
         m_bullettype_factor = float.Parse(xe.GetAttribute("factor"));
 
-        // Children 6 and 7 both write m_bullettype_factor, so the later one wins.
-        xe = list[7] as XmlElement;
+        xe = list[6] as XmlElement;
         m_bullettype_factor = float.Parse(xe.GetAttribute("factor"));
 
-        xe = list[8] as XmlElement;
+        xe = list[7] as XmlElement;
         m_bullet2golf_factor = float.Parse(xe.GetAttribute("factor"));
 
-        xe = list[9] as XmlElement;
+        xe = list[8] as XmlElement;
         m_golf2bullet_factor = float.Parse(xe.GetAttribute("factor"));
 
-        // Index 9 is read twice here, so TeamFactor ends up holding the same value as
-        // Golf2BulletFactor.
         xe = list[9] as XmlElement;
         m_team_factor = float.Parse(xe.GetAttribute("factor"));
     }
