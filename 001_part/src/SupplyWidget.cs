@@ -109,10 +109,8 @@ public class SupplyWidget : MonoBehaviour {
 		if (m_usableBox != m_data.supplyStatus [m_userid].usableBox) {
 			m_usableBox = m_data.supplyStatus [m_userid].usableBox;
 		}
-		// This reads usedBullets, the same field as the used count below, so both labels always
-		// show the same number.
-		if (m_studentUsableNum != m_data.supplyStatus [m_userid].usedBullets) {
-			m_studentUsableNum = m_data.supplyStatus [m_userid].usedBullets;
+		if (m_studentUsableNum != m_data.supplyStatus [m_userid].usableBullets) {
+			m_studentUsableNum = m_data.supplyStatus [m_userid].usableBullets;
 		}
 		if (m_usedBox != m_data.supplyStatus [m_userid].usedBox) {
 			m_usedBox = m_data.supplyStatus [m_userid].usedBox;
