@@ -21,7 +21,7 @@ public static class ProtoSimulatorDecoder
             return null;
 
         // The length counts the 2-byte proto id plus the body, but not the length field itself.
-        int len = input.GetUnsignedShortLE(input.ArrayOffset + input.ReaderIndex);
+        int len = input.GetUnsignedShortLE(input.ReaderIndex);
 
         if (input.ReadableBytes < len + 2) //不满足包体
             return null;
